@@ -1,0 +1,7 @@
+namespace BrariTor.Models
+{
+    public class TTiposPrecios
+    {
+        public string CodigoTipoPrecio { get; set; }
+    }
+}
