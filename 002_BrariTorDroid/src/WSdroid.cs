@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using Xamarin.Forms;
 using BrariTor.Models;
 using BrariTor.Droid;
@@ -20,6 +20,17 @@ namespace BrariTor.Droid
 	{
 		//Instancia del servicio web que esta en Visual Studio
 		private WS_BrariTor.Service WS_App = new WS_BrariTor.Service();
+
+		public WSdroid()
+		{
+			// La dirección del servicio web se toma de la variable de entorno BRARITOR_WS_URL
+			// cuando está definida.
+			string url = Environment.GetEnvironmentVariable("BRARITOR_WS_URL");
+			if (!string.IsNullOrEmpty(url))
+			{
+				WS_App.Url = url;
+			}
+		}
 
 		#region Iws
 

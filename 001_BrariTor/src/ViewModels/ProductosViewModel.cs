@@ -5,7 +5,6 @@ using BrariTor.Helpers;
 using BrariTor.Models;
 using BrariTor.Services;
 using BrariTor.Views.Popup;
-using BrariTor.Views.Tabs;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using System.Linq;

@@ -1,5 +1,3 @@
-using BrariTor.Clases;
-using BrariTor.ViewModel;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;

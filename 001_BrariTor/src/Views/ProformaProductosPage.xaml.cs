@@ -1,6 +1,5 @@
 using BrariTor.Models;
 using BrariTor.ViewModels;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

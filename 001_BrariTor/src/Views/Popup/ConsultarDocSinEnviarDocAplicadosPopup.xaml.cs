@@ -4,7 +4,6 @@ using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BrariTor.ViewModels;
-using BrariTor.Validations;
 
 
 namespace BrariTor.Views.Popup
