@@ -1,4 +1,14 @@
+using BrariTor.Helpers;
+using BrariTor.Interfaces;
+using BrariTor.Models;
+using BrariTor.Services;
+using BrariTor.Views;
+using BrariTor.Views.Popup;
 using GalaSoft.MvvmLight.Command;
+using Rg.Plugins.Popup.Services;
+using System;
+using System.Data;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -10,6 +20,7 @@ namespace BrariTor.ViewModels
     public class LoginViewModel : BaseViewModel
     {
         #region Variables
+        private DataService dataService;
         private string att_txt_usuario;
         private string att_txt_contrasenna;
         private bool att_ena_ingresar;
@@ -34,6 +45,7 @@ namespace BrariTor.ViewModels
         #region Constructor
         public LoginViewModel()
         {
+            dataService = new DataService();
             txt_usuario = "";
             txt_contrasenna = "";
             ena_ingresar = true;
@@ -55,6 +67,66 @@ namespace BrariTor.ViewModels
             {
                 await Application.Current.MainPage.DisplayAlert("Alerta", "Por favor digite la contraseña", "Aceptar");
                 return;
+            }
+
+            ena_ingresar = false;
+            await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
+            try
+            {
+                if (!await Utility.CheckConnection())
+                {
+                    await PopupNavigation.Instance.PopAsync(true);
+                    await Application.Current.MainPage.DisplayAlert("Error", "No hay conexión a Internet", "Aceptar");
+                    ena_ingresar = true;
+                    return;
+                }
+
+                string usuario = txt_usuario;
+                string contrasenna = txt_contrasenna;
+                DataSet ds = await Task.Run(() => DependencyService.Get<IWS>().VerificaAccesoAppOS(usuario, contrasenna, Device.RuntimePlatform));
+
+                // El servicio rechaza el ingreso con una tabla sin filas.
+                if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+                {
+                    await PopupNavigation.Instance.PopAsync(true);
+                    await Application.Current.MainPage.DisplayAlert("Alerta", "Usuario o contraseña incorrectos", "Aceptar");
+                    ena_ingresar = true;
+                    return;
+                }
+
+                TUsuario _usuario = Utility.ToObject<TUsuario>(ds.Tables[0].Rows[0]);
+                _usuario.Usuario = usuario;
+                _usuario.Contrasena = contrasenna;
+
+                // La tabla guarda solo el usuario de la sesión.
+                await dataService.DeleteAll<TUsuario>("TUsuario");
+                await dataService.Insert(_usuario);
+                MainViewModel.GetInstance()._Usuario = _usuario;
+
+                Settings.Usuario = usuario;
+                Settings.Contrasenna = contrasenna;
+                Settings.HaceVentas = _usuario.HaceVentas.ToString();
+                Settings.HacePreVentas = _usuario.HacePreVentas.ToString();
+                Settings.HaceDevoluciones = _usuario.HaceDevoluciones.ToString();
+                Settings.HaceRecibos = _usuario.HaceRecibos.ToString();
+                Settings.ConsultaCompras = _usuario.ConsultaCompras.ToString();
+                Settings.AppUsaERP = _usuario.AppUsaERP.ToString();
+                Settings.NombreEmisor = _usuario.NombreEmisor;
+                Settings.SiguientePago = _usuario.SiguientePago.ToString("yyyy-MM-dd");
+                // Sin la versión guardada, el siguiente inicio volvería a pedir el ingreso.
+                Settings.Version = DependencyService.Get<IVersionApp>().GetVersionNumber();
+
+                MainViewModel.GetInstance().LoadMenu();
+                txt_contrasenna = "";
+                await PopupNavigation.Instance.PopAsync(true);
+                ena_ingresar = true;
+                Application.Current.MainPage = new MasterPage();
+            }
+            catch (Exception ex)
+            {
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
+                ena_ingresar = true;
             }
         }
         #endregion

@@ -1,15 +1,20 @@
 using BrariTor.Models;
+using System.Collections.ObjectModel;
 
 namespace BrariTor.ViewModels
 {
     /// <summary>
-    /// View model principal: guarda el usuario de la sesión y los view models de cada pantalla.
+    /// View model principal: guarda el usuario de la sesión, el menú y los view models de cada
+    /// pantalla.
     /// </summary>
     public class MainViewModel
     {
         #region Propiedades
         public TUsuario _Usuario { get; set; }
+        public ObservableCollection<MenuItemViewModel> Menus { get; set; }
         public LoginViewModel Login { get; set; }
+        public InicioViewModel Inicio { get; set; }
+        public ConfiguracionViewModel Configuracion { get; set; }
         #endregion
 
         #region Constructor
@@ -17,7 +22,10 @@ namespace BrariTor.ViewModels
         {
             // La instancia se guarda primero, porque los view models creados abajo la leen.
             instance = this;
+            Menus = new ObservableCollection<MenuItemViewModel>();
             Login = new LoginViewModel();
+            Inicio = new InicioViewModel();
+            LoadMenu();
         }
         #endregion
 
@@ -32,6 +40,19 @@ namespace BrariTor.ViewModels
             }
             return instance;
         }
+        #endregion
+
+        #region Metodos
+        /// <summary>
+        /// Carga el menú según los permisos guardados en Settings, que se pueden leer antes de que
+        /// termine de cargarse el usuario.
+        /// </summary>
+        public void LoadMenu()
+        {
+            Menus.Clear();
+            Menus.Add(new MenuItemViewModel { Icon = "ic_menu_configuracion", Title = "Configuración", PageName = "ConfiguracionPage" });
+        }
+
         #endregion
     }
 }

@@ -1,0 +1,47 @@
+using BrariTor.Views;
+using BrariTor.Views.Popup;
+using GalaSoft.MvvmLight.Command;
+using Rg.Plugins.Popup.Services;
+using System.Windows.Input;
+
+namespace BrariTor.ViewModels
+{
+    /// <summary>
+    /// Opción del menú: crea el view model de su página y navega a ella.
+    /// </summary>
+    public class MenuItemViewModel
+    {
+        #region Propiedades
+        public string Icon { get; set; }
+        public string Title { get; set; }
+        public string PageName { get; set; }
+        #endregion
+
+        #region Comandos
+        public ICommand NavigateCommand
+        {
+            get { return new RelayCommand(Navigate); }
+        }
+
+        private async void Navigate()
+        {
+            App.Master.IsPresented = false;
+            MainViewModel MVM = MainViewModel.GetInstance();
+            // El usuario se sigue cargando al iniciar la aplicación.
+            if (MVM._Usuario == null)
+            {
+                return;
+            }
+            await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
+            switch (PageName)
+            {
+                case "ConfiguracionPage":
+                    MVM.Configuracion = new ConfiguracionViewModel();
+                    await App.Navigator.PushAsync(new ConfiguracionPage());
+                    break;
+            }
+            await PopupNavigation.Instance.PopAsync(true);
+        }
+        #endregion
+    }
+}
