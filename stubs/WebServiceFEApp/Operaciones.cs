@@ -1,7 +1,11 @@
 // The operations of the company's web service stand-in, each named as on the wire and working
 // on the store (a DataSet with the tables of Seed.xml).
+using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
 
 namespace WebServiceFEApp
 {
@@ -30,6 +34,57 @@ namespace WebServiceFEApp
         private DataRow Usuario(string usuario, string contrasenna) =>
             almacen.Tables["Usuarios"].Rows.Cast<DataRow>().FirstOrDefault(r =>
                 (string)r["Usuario"] == usuario && (string)r["Contrasena"] == contrasenna);
+
+        /// <summary>The user when user, password and issuer match the store; otherwise null.</summary>
+        private DataRow Autorizado(Peticion p)
+        {
+            DataRow usuario = Usuario(p["Usuario"], p["Contraseña"]);
+            return usuario != null && (string)usuario["CedulaEmisor"] == p["CedulaEmisor"] ? usuario : null;
+        }
+
+        private const string NoAutorizado = "Error: Usuario o contraseña incorrectos";
+
+        private static DataRow[] Filas(DataTable tabla, Func<DataRow, bool> filtro) => tabla.Rows.Cast<DataRow>().Where(filtro).ToArray();
+
+        /// <summary>The issuer's rows of a table that pass the filter, for an authorized user.</summary>
+        private DataSet Lista(string nombre, Peticion p, Func<DataRow, DataRow, bool> filtro = null)
+        {
+            DataTable tabla = almacen.Tables[nombre];
+            DataTable respuesta = tabla.Clone();
+            DataRow usuario = Autorizado(p);
+            if (usuario != null)
+                foreach (DataRow fila in Filas(tabla, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (filtro == null || filtro(usuario, r))))
+                    respuesta.ImportRow(fila);
+            return Respuesta(respuesta);
+        }
+
+        /// <summary>Adds a row from the leaf elements of an uploaded object whose names are columns.</summary>
+        private DataRow Nueva(string nombre, XElement origen, params (string columna, object valor)[] valores)
+        {
+            DataTable tabla = almacen.Tables[nombre];
+            DataRow fila = tabla.NewRow();
+            foreach (XElement e in origen.Elements().Where(e => !e.HasElements && tabla.Columns.Contains(e.Name.LocalName)))
+                fila[e.Name.LocalName] = Valor(tabla.Columns[e.Name.LocalName].DataType, e.Value);
+            foreach (var (columna, valor) in valores)
+                fila[columna] = valor;
+            tabla.Rows.Add(fila);
+            return fila;
+        }
+
+        private static object Valor(Type tipo, string texto)
+        {
+            if (tipo == typeof(DateTime))
+                return DateTimeOffset.Parse(texto, CultureInfo.InvariantCulture).DateTime;
+            if (tipo == typeof(bool))
+                return XmlConvert.ToBoolean(texto);
+            return Convert.ChangeType(texto, tipo, CultureInfo.InvariantCulture);
+        }
+
+        private static XElement Hijo(XElement padre, string nombre) =>
+            padre?.Elements().FirstOrDefault(e => e.Name.LocalName == nombre);
+
+        private static double Numero(XElement padre, string nombre) =>
+            Hijo(padre, nombre) == null ? 0 : XmlConvert.ToDouble(Hijo(padre, nombre).Value);
 
         private DataRow Emisor(string cedula) =>
             almacen.Tables["Emisores"].Rows.Cast<DataRow>().First(r => (string)r["CedulaEmisor"] == cedula);
@@ -70,6 +125,137 @@ namespace WebServiceFEApp
             usuario["Contrasena"] = p["ContraseñaNueva"];
             Guardar();
             return "Contraseña actualizada correctamente";
+        }
+
+        public DataSet BuscarListaClientes(Peticion p) =>
+            Lista("Clientes", p, (usuario, cliente) => !(bool)usuario["AppClientesXUsuario"] || cliente["CodigoVendedor"].Equals(usuario["CodigoUsuario"]));
+
+        public DataSet BuscarListaProductos(Peticion p) => Lista("Productos", p);
+
+        public DataSet BuscarListaPrecios(Peticion p) => Lista("Precios", p);
+
+        public DataSet BuscarListaExistencias(Peticion p) => Lista("Existencias", p);
+
+        public DataSet BuscarListaDocsCreditoPendiente(Peticion p) => Lista("CreditoPendiente", p);
+
+        /// <summary>The user's sales (quotes are not listed), with their totals.</summary>
+        public DataSet BuscarListaDocsXUsuario(Peticion p) =>
+            Lista("Ventas", p, (usuario, venta) => venta["Usuario"].Equals(usuario["Usuario"]) && (string)venta["TipoDocumento"] != "PR");
+
+        /// <summary>The lines of the issuer's sale with that key ("Detalles_Ventas").</summary>
+        public DataSet BuscarListaDetalleTipo(Peticion p)
+        {
+            DataTable lineas = almacen.Tables["VentasLineas"];
+            DataTable respuesta = lineas.Clone();
+            if (p["Tabla"] == "Detalles_Ventas")
+                foreach (DataRow fila in Filas(lineas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["Clave"] == p["Numero"]))
+                    respuesta.ImportRow(fila);
+            return Respuesta(respuesta);
+        }
+
+        public double ConsultaTipoCambio(Peticion p) =>
+            Autorizado(p) == null ? 0 : (double)almacen.Tables["TipoCambio"].Rows[0]["TipoCambio"];
+
+        public string CargarVenta(Peticion p) => CargarDocumento(p, false);
+
+        public string CargarProforma(Peticion p) => CargarDocumento(p, true);
+
+        /// <summary>
+        /// Stores a sale (or a quote) with its lines and answers with its key: the 50-digit key of
+        /// a sale, the consecutive number of a quote. The same document sent again gets the same key.
+        /// </summary>
+        private string CargarDocumento(Peticion p, bool proforma)
+        {
+            DataRow usuario = Autorizado(p);
+            if (usuario == null)
+                return NoAutorizado;
+            XElement documento = p.Elemento("Documento");
+            string numeroInterno = Hijo(documento, "NumeroInterno")?.Value;
+            DataTable ventas = almacen.Tables["Ventas"];
+            DataRow anterior = Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
+                && r["NumeroInterno"].Equals(numeroInterno)).FirstOrDefault();
+            if (anterior != null)
+                return (string)anterior["Clave"];
+
+            XElement[] lineas = Hijo(documento, "Lineas")?.Elements().ToArray() ?? new XElement[0];
+            if (lineas.Length == 0)
+                return "Error: El documento no tiene líneas";
+            string tipo = proforma ? "PR" : Hijo(documento, "TipoDocumento")?.Value ?? "01";
+            string consecutivo = (Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["TipoDocumento"] == tipo).Length + 1).ToString("D10");
+            string numero = ((string)usuario["Sucursal"]).PadLeft(3, '0') + ((string)usuario["Terminal"]).PadLeft(5, '0') + tipo + consecutivo;
+            DateTime fecha = (DateTime)Valor(typeof(DateTime), Hijo(documento, "FechaDocumento").Value);
+            string clave = proforma ? numero
+                : "506" + fecha.ToString("ddMMyy") + p["CedulaEmisor"].PadLeft(12, '0') + numero + "1" + new Random().Next(10000000, 99999999);
+
+            double venta = 0, descuentos = 0, impuestos = 0;
+            foreach (XElement linea in lineas)
+            {
+                double montoTotal = Numero(linea, "Cantidad") * Numero(linea, "PrecioUnitario");
+                double montoDescuento = Math.Round(montoTotal * Numero(linea, "PorcentajeDescuento") / 100, 2);
+                XElement[] impuestosLinea = Hijo(linea, "Impuestos")?.Elements().ToArray() ?? new XElement[0];
+                double montoImpuesto = impuestosLinea.Length > 0 ? impuestosLinea.Sum(i => Numero(i, "MontoImpuesto"))
+                    : Math.Round((montoTotal - montoDescuento) * Numero(linea, "PorcentajeImpuesto") / 100, 2);
+                Nueva("VentasLineas", linea, ("CedulaEmisor", p["CedulaEmisor"]), ("Clave", clave), ("PrecioOriginal", Numero(linea, "PrecioUnitario")),
+                    ("MontoTotal", montoTotal), ("MontoDescuento", montoDescuento), ("MontoImpuesto", montoImpuesto),
+                    ("MontoTotalLinea", montoTotal - montoDescuento + montoImpuesto));
+                venta += montoTotal;
+                descuentos += montoDescuento;
+                impuestos += montoImpuesto;
+            }
+            Nueva("Ventas", documento, ("CedulaEmisor", p["CedulaEmisor"]), ("Usuario", usuario["Usuario"]), ("Clave", clave), ("TipoDocumento", tipo),
+                ("FechaEmision", fecha), ("TotalVenta", venta), ("TotalDescuentos", descuentos), ("TotalImpuesto", impuestos),
+                ("TotalComprobante", venta - descuentos + impuestos - Numero(documento, "TotalIVADevuelto")));
+            Guardar();
+            return clave;
+        }
+
+        /// <summary>Stores an order with its lines; answers with its number.</summary>
+        public string CargarPedido(Peticion p)
+        {
+            DataRow usuario = Autorizado(p);
+            if (usuario == null)
+                return NoAutorizado;
+            XElement pedido = p.Elemento("Pedido");
+            string numero = Hijo(pedido, "NumeroConsecutivo").Value;
+            if (Filas(almacen.Tables["Pedidos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
+                && (string)r["NumeroConsecutivo"] == numero).Length == 0)
+            {
+                var clave = new (string, object)[] { ("CedulaEmisor", p["CedulaEmisor"]), ("Usuario", usuario["Usuario"]) };
+                Nueva("Pedidos", pedido, clave);
+                foreach (XElement linea in Hijo(pedido, "Detalle")?.Elements() ?? Enumerable.Empty<XElement>())
+                    Nueva("PedidosLineas", linea, clave.Concat(new (string, object)[] { ("NumeroConsecutivo", numero) }).ToArray());
+                Guardar();
+            }
+            return numero;
+        }
+
+        /// <summary>
+        /// Stores a receipt and lowers the balance of each credit document it pays; answers with
+        /// its number.
+        /// </summary>
+        public string CargarRecibo(Peticion p)
+        {
+            DataRow usuario = Autorizado(p);
+            if (usuario == null)
+                return NoAutorizado;
+            XElement recibo = p.Elemento("Recibo");
+            string numero = Hijo(recibo, "NumeroConsecutivo").Value;
+            string cliente = Hijo(recibo, "CodigoCliente")?.Value;
+            if (Filas(almacen.Tables["Recibos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
+                && (string)r["NumeroConsecutivo"] == numero).Length == 0)
+            {
+                var clave = new (string, object)[] { ("CedulaEmisor", p["CedulaEmisor"]), ("Usuario", usuario["Usuario"]) };
+                Nueva("Recibos", recibo, clave);
+                foreach (XElement detalle in Hijo(recibo, "Detalle")?.Elements() ?? Enumerable.Empty<XElement>())
+                {
+                    Nueva("RecibosDetalle", detalle, clave.Concat(new (string, object)[] { ("NumeroConsecutivo", numero) }).ToArray());
+                    foreach (DataRow documento in Filas(almacen.Tables["CreditoPendiente"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"]
+                        && r["CodigoCliente"].Equals(cliente) && r["NumeroInterno"].Equals(Hijo(detalle, "NumeroReferencia")?.Value)))
+                        documento["SaldoPendiente"] = (decimal)documento["SaldoPendiente"] - (decimal)Numero(detalle, "Monto");
+                }
+                Guardar();
+            }
+            return numero;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace BrariTor.Tests
             telefono.Arrancar();
             telefono.Ingresar(usuario, contrasenna);
             telefono.Hacer("menu");
-            telefono.Hacer("tap 1.0");
+            telefono.Abrir("Configuración");
             Assert.Contains("[1] Entry \"Digite la contraseña actual\"", telefono.Hacer("tap 1"));
         }
 

@@ -13,7 +13,7 @@ namespace BrariTor.Tests
             {
                 telefono.Arrancar();
                 Assert.Contains("== Inicio ==", telefono.Ingresar("ana", "ana2024"));
-                Assert.Contains("1.0 Configuración", telefono.Hacer("menu"));
+                Assert.Contains("[1] List 2 items\n  1.0 Actualización\n  1.1 Configuración", telefono.Hacer("menu"));
 
                 // Lo que queda guardado: el usuario y sus permisos, y la versión de la aplicación.
                 Assert.Equal("ana", Settings.Usuario);
@@ -65,7 +65,7 @@ namespace BrariTor.Tests
                 Assert.Equal("luis", MainViewModel.GetInstance()._Usuario.Usuario);
                 Assert.Equal("luis2024", MainViewModel.GetInstance()._Usuario.Contrasena);
                 telefono.Hacer("menu");
-                Assert.Contains("== Configuración ==", telefono.Hacer("tap 1.0"));
+                Assert.Contains("== Configuración ==", telefono.Abrir("Configuración"));
             }
         }
 

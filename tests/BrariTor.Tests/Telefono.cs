@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using AndroidDevice;
 using BrariTor.Droid;
+using SQLite;
 using WebServiceFEApp;
 using Xunit;
 
@@ -24,7 +26,7 @@ namespace BrariTor.Tests
         private AndroidPhone telefono;
         private int instalaciones;
 
-        public string Carpeta { get; private set; }
+        public string Carpeta { get; set; }
         public string Pantalla { get; private set; }
 
         static Telefono()
@@ -77,6 +79,30 @@ namespace BrariTor.Tests
             Hacer("type 1 " + usuario);
             Hacer("type 2 " + contrasenna);
             return Hacer("tap 3");
+        }
+
+        /// <summary>Abre el menú y entra a la opción con ese título.</summary>
+        public string Abrir(string opcion)
+        {
+            string menu = Hacer("menu");
+            int i = menu.IndexOf(" " + opcion);
+            Assert.True(i > 0, "No está en el menú: " + opcion);
+            string numero = menu.Substring(0, i).Substring(menu.Substring(0, i).LastIndexOf(' ') + 1);
+            return Hacer("tap " + numero);
+        }
+
+        /// <summary>Guarda filas en la base de datos de la aplicación, como si la aplicación las hubiera creado.</summary>
+        public void Guardar(params object[] filas)
+        {
+            using (var conexion = new SQLiteConnection(Path.Combine(Carpeta, "BrariTor.db3"), true))
+                foreach (var fila in filas)
+                    conexion.Insert(fila);
+        }
+
+        public List<T> Consultar<T>(string sql, params object[] parametros) where T : new()
+        {
+            using (var conexion = new SQLiteConnection(Path.Combine(Carpeta, "BrariTor.db3"), true))
+                return conexion.Query<T>(sql, parametros);
         }
 
         public void Dispose()

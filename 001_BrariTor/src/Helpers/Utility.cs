@@ -1,8 +1,15 @@
+using BrariTor.Models;
+using BrariTor.Services;
+using BrariTor.ViewModels;
+using BrariTor.Views;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 
 namespace BrariTor.Helpers
 {
@@ -43,6 +50,302 @@ namespace BrariTor.Helpers
                     : Convert.ChangeType(valor, propiedad.PropertyType, CultureInfo.InvariantCulture));
             }
             return objeto;
+        }
+
+        /// <summary>
+        /// Crea una lista con un objeto por cada fila de la tabla, en el mismo orden.
+        /// </summary>
+        public static List<T> ToList<T>(DataTable tabla) where T : new()
+        {
+            List<T> lista = new List<T>();
+            foreach (DataRow row in tabla.Rows)
+            {
+                lista.Add(ToObject<T>(row));
+            }
+            return lista;
+        }
+
+        /// <summary>
+        /// Verifica con el servicio que el usuario guardado todavía tiene acceso. Si ya no lo tiene,
+        /// cierra la sesión y vuelve a la pantalla de ingreso. Devuelve un texto con "Error" cuando
+        /// no se puede seguir y un texto vacío cuando la sesión sigue.
+        /// </summary>
+        public static async Task<string> CerrarSesionUsuario()
+        {
+            MainViewModel MVM = MainViewModel.GetInstance();
+            if (MVM._Usuario == null)
+            {
+                return "Error: No hay un usuario en la sesión";
+            }
+            try
+            {
+                string usuario = MVM._Usuario.Usuario;
+                string contrasenna = MVM._Usuario.Contrasena;
+                DataSet ds = await Task.Run(() => DependencyService.Get<IWS>().VerificaAccesoAppOS(usuario, contrasenna, Device.RuntimePlatform));
+                if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+                {
+                    // Se cierra la sesión igual que al iniciar con otra versión.
+                    Settings.Usuario = string.Empty;
+                    Settings.Contrasenna = string.Empty;
+                    MVM._Usuario = null;
+                    await new DataService().DeleteAll<TUsuario>("TUsuario");
+                    MVM.Login = new LoginViewModel();
+                    Application.Current.MainPage = new NavigationPage(new LoginPage());
+                    return "Error: El usuario ya no tiene acceso, ingrese de nuevo";
+                }
+                return "";
+            }
+            catch (Exception ex)
+            {
+                return "Error: " + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Guarda el tipo de cambio que da el servicio; sin conexión o con un error no cambia nada.
+        /// </summary>
+        public static async Task ActualizarTipoCambio()
+        {
+            MainViewModel MVM = MainViewModel.GetInstance();
+            try
+            {
+                if (MVM._Usuario == null || !await CheckConnection())
+                {
+                    return;
+                }
+                TUsuario U = MVM._Usuario;
+                double tipoCambio = await Task.Run(() => DependencyService.Get<IWS>().ConsultaTipoCambio(U.Usuario, U.Contrasena, U.CedulaEmisor));
+                DataService dataService = new DataService();
+                await dataService.DeleteAll<TTipoCambio>("TTipoCambio");
+                await dataService.Insert(new TTipoCambio { TipoCambio = tipoCambio, Fecha = DateTime.Now });
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Envía los documentos de venta sin enviar (con "" todos los del usuario, con un número
+        /// solo ese). Devuelve "enviados|no enviados", o el texto que impidió enviar.
+        /// </summary>
+        public static Task<string> EnviarDocumentosPendientes(string NumeroInterno)
+        {
+            return ConSesion(async (dataService, U) =>
+            {
+                List<TDocumentos> documentos = NumeroInterno == ""
+                    ? await dataService.ObtenerDocumentos("0", "asc", "Factura")
+                    : SinEnviar(await dataService.ObtenerDocumento(NumeroInterno));
+                return await EnviarCada(documentos, documento => EnviarDocumento(dataService, documento));
+            });
+        }
+
+        /// <summary>
+        /// Envía los pedidos sin enviar y las proformas sin enviar, que son los pedidos de quien no
+        /// trabaja con el ERP. Devuelve "enviados|no enviados" de los dos juntos.
+        /// </summary>
+        public static Task<string> EnviarPedidosPendientes(string NumeroConsecutivo)
+        {
+            return ConSesion(async (dataService, U) =>
+            {
+                List<TPedidos> pedidos;
+                List<TDocumentos> proformas;
+                if (NumeroConsecutivo == "")
+                {
+                    pedidos = await dataService.ObtenerPedidos("0", "asc");
+                    proformas = await dataService.ObtenerDocumentos("0", "asc", "Proforma");
+                }
+                else
+                {
+                    TPedidos pedido = await dataService.ObtenerPedido(NumeroConsecutivo);
+                    pedidos = pedido != null && !pedido.Enviado ? new List<TPedidos> { pedido } : new List<TPedidos>();
+                    proformas = pedido != null ? new List<TDocumentos>()
+                        : SinEnviar(await dataService.ObtenerDocumento(NumeroConsecutivo)).Where(d => d.TipoDocumento == "PR").ToList();
+                }
+                string pedidosEnviados = await EnviarCada(pedidos, async p =>
+                {
+                    clasePedido pedido = Copiar<clasePedido>(p);
+                    pedido.Detalle = (await dataService.ObtenerLineasPedidos(p.NumeroConsecutivo)).Select(Copiar<claseDetallePedido>).ToArray();
+                    string respuesta = await Task.Run(() => DependencyService.Get<IWS>().CargarPedido(U.Usuario, U.Contrasena, U.CedulaEmisor, pedido));
+                    if (!Aceptado(respuesta))
+                    {
+                        return false;
+                    }
+                    await dataService.UpdateTPedidos(p.NumeroConsecutivo, "Enviado", "1");
+                    return true;
+                });
+                string proformasEnviadas = await EnviarCada(proformas, documento => EnviarDocumento(dataService, documento));
+                return Sumar(pedidosEnviados, proformasEnviadas);
+            });
+        }
+
+        /// <summary>
+        /// Envía los recibos sin enviar (con "" todos los del usuario, con un número solo ese).
+        /// Devuelve "enviados|no enviados", o el texto que impidió enviar.
+        /// </summary>
+        public static Task<string> EnviarRecibosPendientes(string NumeroInterno)
+        {
+            return ConSesion(async (dataService, U) =>
+            {
+                List<TDocRecibos> recibos;
+                if (NumeroInterno == "")
+                {
+                    recibos = await dataService.ObtenerRecibos("0", "asc");
+                }
+                else
+                {
+                    TDocRecibos recibo = await dataService.ObtenerRecibo(NumeroInterno);
+                    recibos = recibo != null && !recibo.Enviado ? new List<TDocRecibos> { recibo } : new List<TDocRecibos>();
+                }
+                return await EnviarCada(recibos, async r =>
+                {
+                    claseRecibo recibo = Copiar<claseRecibo>(r);
+                    recibo.NumeroConsecutivo = r.NumeroInterno;
+                    recibo.Detalle = (await dataService.ObtenerLineasRecibos(r.NumeroInterno)).Select(Copiar<claseDetalleRecibo>).ToArray();
+                    string respuesta = await Task.Run(() => DependencyService.Get<IWS>().CargarRecibo(U.Usuario, U.Contrasena, U.CedulaEmisor, recibo));
+                    if (!Aceptado(respuesta))
+                    {
+                        return false;
+                    }
+                    await dataService.UpdateTDocRecibos(r.NumeroInterno, "Enviado", "1");
+                    return true;
+                });
+            });
+        }
+
+        /// <summary>
+        /// Hace el trabajo con el servicio si hay usuario, conexión y la sesión sigue; si no,
+        /// devuelve el texto que lo impide. Un error se devuelve como texto.
+        /// </summary>
+        private static async Task<string> ConSesion(Func<DataService, TUsuario, Task<string>> trabajo)
+        {
+            TUsuario U = MainViewModel.GetInstance()._Usuario;
+            if (U == null)
+            {
+                return "Error: No hay un usuario en la sesión";
+            }
+            if (!await CheckConnection())
+            {
+                return "No hay conexión a Internet";
+            }
+            string respuesta_sesion = await CerrarSesionUsuario();
+            if (respuesta_sesion.Contains("Error"))
+            {
+                return respuesta_sesion;
+            }
+            try
+            {
+                return await trabajo(new DataService(), U);
+            }
+            catch (Exception ex)
+            {
+                return "Error: " + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Envía cada documento; uno rechazado o que falla se cuenta y se sigue con el siguiente.
+        /// </summary>
+        private static async Task<string> EnviarCada<T>(List<T> documentos, Func<T, Task<bool>> enviar)
+        {
+            int enviados = 0;
+            int no_enviados = 0;
+            foreach (T documento in documentos)
+            {
+                bool aceptado;
+                try
+                {
+                    aceptado = await enviar(documento);
+                }
+                catch (Exception)
+                {
+                    aceptado = false;
+                }
+                if (aceptado)
+                {
+                    enviados++;
+                }
+                else
+                {
+                    no_enviados++;
+                }
+            }
+            return enviados + "|" + no_enviados;
+        }
+
+        private static string Sumar(string conteo1, string conteo2)
+        {
+            string[] a = conteo1.Split('|');
+            string[] b = conteo2.Split('|');
+            return (int.Parse(a[0]) + int.Parse(b[0])) + "|" + (int.Parse(a[1]) + int.Parse(b[1]));
+        }
+
+        private static List<TDocumentos> SinEnviar(TDocumentos documento)
+        {
+            return documento != null && !documento.Enviado ? new List<TDocumentos> { documento } : new List<TDocumentos>();
+        }
+
+        /// <summary>
+        /// El servicio acepta un envío cuando responde sin "Error".
+        /// </summary>
+        private static bool Aceptado(string respuesta)
+        {
+            return respuesta != null && !respuesta.Contains("Error");
+        }
+
+        /// <summary>
+        /// Envía una venta (o una proforma, tipo "PR") con sus líneas, impuestos y referencias. Si
+        /// el servicio la acepta, queda como enviada con la clave que el servicio le dio.
+        /// </summary>
+        private static async Task<bool> EnviarDocumento(DataService dataService, TDocumentos d)
+        {
+            TUsuario U = MainViewModel.GetInstance()._Usuario;
+            claseDocumento documento = Copiar<claseDocumento>(d);
+            documento.ClaveAcceso = U.ClaveAcceso;
+            documento.OtrasSeñasCliente = d.DireccionCliente;
+            List<claseLinea> lineas = new List<claseLinea>();
+            foreach (TLineas l in await dataService.ObtenerLineas(d.NumeroInterno))
+            {
+                claseLinea linea = Copiar<claseLinea>(l);
+                // La exoneración del documento va en cada línea.
+                linea.TipoDocExoneracion = d.TipoDocExoneracion;
+                linea.NumeroDocExoneracion = d.NumeroDocExoneracion;
+                linea.NombreInstExoneracion = d.NombreInstExoneracion;
+                linea.FechaEmisionExoneracion = d.FechaEmisionExoneracion;
+                linea.PorcentajeExoneracion = d.PorcentajeExoneracion;
+                linea.Impuestos = (await dataService.ObtenerImpuestosLinea(d.NumeroInterno, l.Linea.ToString())).Select(Copiar<claseImpuestos>).ToArray();
+                lineas.Add(linea);
+            }
+            documento.Lineas = lineas.ToArray();
+            documento.Referencias = (await dataService.ObtenerReferencias(d.NumeroInterno)).Select(Copiar<claseReferencia>).ToArray();
+
+            IWS servicio = DependencyService.Get<IWS>();
+            string respuesta = await Task.Run(() => d.TipoDocumento == "PR"
+                ? servicio.CargarProforma(U.Usuario, U.Contrasena, U.CedulaEmisor, documento)
+                : servicio.CargarVenta(U.Usuario, U.Contrasena, U.CedulaEmisor, documento));
+            if (!Aceptado(respuesta))
+            {
+                return false;
+            }
+            await dataService.UpdateTDocumentos(d.NumeroInterno, "Enviado", "1");
+            await dataService.UpdateTDocumentos(d.NumeroInterno, "ClaveNumerica", respuesta);
+            return true;
+        }
+
+        /// <summary>
+        /// Crea un objeto con las propiedades del mismo nombre y tipo del origen.
+        /// </summary>
+        private static T Copiar<T>(object origen) where T : new()
+        {
+            T copia = new T();
+            foreach (var propiedad in typeof(T).GetProperties().Where(p => p.CanWrite))
+            {
+                var fuente = origen.GetType().GetProperty(propiedad.Name);
+                if (fuente != null && propiedad.PropertyType.IsAssignableFrom(fuente.PropertyType))
+                {
+                    propiedad.SetValue(copia, fuente.GetValue(origen));
+                }
+            }
+            return copia;
         }
     }
 }

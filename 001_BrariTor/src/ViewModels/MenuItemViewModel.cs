@@ -35,6 +35,10 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
             switch (PageName)
             {
+                case "ActualizacionPage":
+                    MVM.Actualizacion = new ActualizacionViewModel();
+                    await App.Navigator.PushAsync(new ActualizacionPage());
+                    break;
                 case "ConfiguracionPage":
                     MVM.Configuracion = new ConfiguracionViewModel();
                     await App.Navigator.PushAsync(new ConfiguracionPage());
