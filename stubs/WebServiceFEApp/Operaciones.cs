@@ -257,5 +257,60 @@ namespace WebServiceFEApp
             }
             return numero;
         }
+
+        /// <summary>The issuer when its access key matches; otherwise null.</summary>
+        private DataRow EmisorConClave(Peticion p) =>
+            Filas(almacen.Tables["Emisores"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["ClaveAcceso"] == p["ClaveAcceso"]).FirstOrDefault();
+
+        /// <summary>
+        /// Adds the issuer's product with a price of every price type, or updates it and all its
+        /// prices, so the next product and price download brings it.
+        /// </summary>
+        public string CargarProductosWeb(Peticion p)
+        {
+            if (EmisorConClave(p) == null)
+                return "Error: Clave de acceso incorrecta";
+            XElement producto = p.Elemento("Producto");
+            string codigo = Hijo(producto, "CodigoArticulo")?.Value;
+            if (string.IsNullOrEmpty(codigo))
+                return "Error: El código del producto esta en blanco";
+            DataRow fila = Filas(almacen.Tables["Productos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["CodigoArticulo"] == codigo).FirstOrDefault();
+            bool nuevo = fila == null;
+            if (nuevo)
+            {
+                fila = Nueva("Productos", producto, ("CedulaEmisor", p["CedulaEmisor"]), ("CodigoMoneda", "CRC"), ("PorcentajeImpuestoOtro", 0m),
+                    ("PorcentajeDescuentoMax", 0), ("Existencia", 0m), ("UnidadVenta", 1m), ("UnidadCompra", 1m));
+                foreach (string tipo in Filas(almacen.Tables["Precios"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"]).Select(r => (string)r["CodigoTipoPrecio"]).Distinct().ToList())
+                    almacen.Tables["Precios"].Rows.Add(p["CedulaEmisor"], codigo, tipo, 0m, 0);
+            }
+            fila["DetalleArticulo"] = Hijo(producto, "DetalleArticulo")?.Value ?? "";
+            fila["EsServicio"] = Hijo(producto, "EsServicio")?.Value == "1";
+            fila["PrecioUnitario"] = (decimal)Numero(producto, "PrecioUnitario");
+            fila["PorcentajeImpuestoVenta"] = (decimal)Numero(producto, "PorcentajeImpuesto");
+            fila["CodigoCatalogo"] = Hijo(producto, "CodigoCatalogo")?.Value ?? "";
+            fila["DescripcionCatalogo"] = Filas(almacen.Tables["Cabys"], r => r["CodigoCatalogo"].Equals(fila["CodigoCatalogo"]))
+                .Select(r => (string)r["DescripcionCatalogo"]).FirstOrDefault() ?? "";
+            foreach (DataRow precio in Filas(almacen.Tables["Precios"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["CodigoArticulo"] == codigo))
+                precio["PrecioUnitario"] = fila["PrecioUnitario"];
+            Guardar();
+            return nuevo ? "Producto agregado correctamente" : "Producto actualizado correctamente";
+        }
+
+        /// <summary>
+        /// The CABYS entries whose description holds the text or whose code starts with it,
+        /// within the category code when one is given.
+        /// </summary>
+        public DataSet ListaCatalogoCabys(Peticion p)
+        {
+            DataTable cabys = almacen.Tables["Cabys"];
+            DataTable respuesta = cabys.Clone();
+            string texto = (p["texto_busca"] ?? "").Trim().ToLowerInvariant();
+            string categoria = p["cod_categoria_busca"] ?? "";
+            if (EmisorConClave(p) != null)
+                foreach (DataRow fila in Filas(cabys, r => ((string)r["CodigoCatalogo"]).StartsWith(categoria)
+                    && (((string)r["DescripcionCatalogo"]).ToLowerInvariant().Contains(texto) || ((string)r["CodigoCatalogo"]).StartsWith(texto))))
+                    respuesta.ImportRow(fila);
+            return Respuesta(respuesta);
+        }
     }
 }

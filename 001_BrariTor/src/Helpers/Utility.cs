@@ -213,6 +213,23 @@ namespace BrariTor.Helpers
         }
 
         /// <summary>
+        /// Envía un producto nuevo o editado al servicio; si lo acepta, también se actualiza en el
+        /// teléfono. Devuelve la respuesta del servicio.
+        /// </summary>
+        public static Task<string> EnviarProductoPendiente(claseProductoWeb producto)
+        {
+            return ConSesion(async (dataService, U) =>
+            {
+                string respuesta = await Task.Run(() => DependencyService.Get<IWS>().CargarProductosWeb(U.CedulaEmisor, U.ClaveAcceso, producto));
+                if (Aceptado(respuesta))
+                {
+                    await dataService.UpdateTProducto(producto);
+                }
+                return respuesta;
+            });
+        }
+
+        /// <summary>
         /// Hace el trabajo con el servicio si hay usuario, conexión y la sesión sigue; si no,
         /// devuelve el texto que lo impide. Un error se devuelve como texto.
         /// </summary>

@@ -14,6 +14,7 @@ namespace BrariTor.ViewModels
         public ObservableCollection<MenuItemViewModel> Menus { get; set; }
         public LoginViewModel Login { get; set; }
         public InicioViewModel Inicio { get; set; }
+        public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
         public ConfiguracionViewModel Configuracion { get; set; }
         #endregion
@@ -51,6 +52,7 @@ namespace BrariTor.ViewModels
         public void LoadMenu()
         {
             Menus.Clear();
+            Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_configuracion", Title = "Configuración", PageName = "ConfiguracionPage" });
         }

@@ -35,6 +35,10 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
             switch (PageName)
             {
+                case "ProductosPage":
+                    MVM.Producto = new ProductosViewModel();
+                    await App.Navigator.PushAsync(new ProductosPage());
+                    break;
                 case "ActualizacionPage":
                     MVM.Actualizacion = new ActualizacionViewModel();
                     await App.Navigator.PushAsync(new ActualizacionPage());

@@ -141,7 +141,7 @@ namespace BrariTor.ViewModels
         {
             // This is async void and is not awaited by callers, so ListaProductos can still be
             // null while the search filter runs just after construction or a save.
-            ListaProductos = await dataService.ObtenerProductos("", "", "", 0);
+            ListaProductos = await dataService.ObtenerProductos("0", "", "", 0);
             lv_productos = new ObservableCollection<TProductos>(ListaProductos);
             // Setting sbr_productos also runs the filter, so an old search is cleared and the full
             // list is shown.
