@@ -21,6 +21,9 @@ namespace AndroidDevice
     {
         public static AndroidPhone Current { get; private set; }
 
+        /// <summary>The Bluetooth printers paired when DEVICE_BLUETOOTH does not name others.</summary>
+        internal const string PairedByDefault = "PT-210,Zebra ZQ320";
+
         private readonly TextWriter output;
         private readonly MainLoop loop = new MainLoop();
         private readonly Screen screen = new Screen();

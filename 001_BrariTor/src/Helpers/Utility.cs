@@ -1,3 +1,4 @@
+using BrariTor.Interfaces;
 using BrariTor.Models;
 using BrariTor.Services;
 using BrariTor.ViewModels;
@@ -7,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -227,6 +229,251 @@ namespace BrariTor.Helpers
                 }
                 return respuesta;
             });
+        }
+
+        /// <summary>
+        /// Las impresoras Bluetooth vinculadas al teléfono; ninguna si no se pueden leer.
+        /// </summary>
+        public static string[] ObtenerDispositivos()
+        {
+            try
+            {
+                return DependencyService.Get<IBlueToothService>()?.GetDeviceList()?.ToArray() ?? new string[0];
+            }
+            catch (Exception)
+            {
+                return new string[0];
+            }
+        }
+
+        /// <summary>
+        /// Imprime una venta o proforma guardada con sus líneas y totales.
+        /// </summary>
+        public static async Task ImprimirDocumento(TDocumentos documento)
+        {
+            await Imprimir(async (ticket, ancho) =>
+            {
+                DataService dataService = new DataService();
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                ticket.AppendLine(Tipo(documento.TipoDocumento));
+                ticket.AppendLine("No: " + documento.NumeroInterno);
+                if (!string.IsNullOrEmpty(documento.ClaveNumerica))
+                {
+                    ticket.AppendLine("Clave: " + documento.ClaveNumerica);
+                }
+                ticket.AppendLine("Fecha: " + documento.FechaDocumento.ToString("dd/MM/yyyy HH:mm"));
+                ticket.AppendLine("Cliente: " + documento.NombreCliente);
+                ticket.AppendLine("Cédula: " + documento.CedulaCliente);
+                ticket.AppendLine("Condición: " + Condicion(documento.CondicionVenta, documento.PlazoCredito));
+                ticket.AppendLine("Medio de pago: " + MedioPago(documento.MedioPago));
+                ticket.AppendLine("Moneda: " + documento.CodigoMoneda + (documento.CodigoMoneda != "CRC" ? " T.C.: " + Monto(documento.TipoCambio) : ""));
+                ticket.AppendLine(new string('-', ancho));
+                foreach (TLineas linea in await dataService.ObtenerLineas(documento.NumeroInterno))
+                {
+                    ticket.AppendLine(linea.DetalleArticulo);
+                    ticket.AppendLine(Columnas(linea.Cantidad + " x " + Monto(linea.PrecioUnitario), Monto(linea.Total), ancho));
+                }
+                ticket.AppendLine(new string('-', ancho));
+                ticket.AppendLine(Columnas("Subtotal:", Monto(documento.Subtotal), ancho));
+                ticket.AppendLine(Columnas("Descuentos:", Monto(documento.Descuentos), ancho));
+                ticket.AppendLine(Columnas("Impuestos:", Monto(documento.Impuestos), ancho));
+                if (documento.TotalIVADevuelto > 0)
+                {
+                    ticket.AppendLine(Columnas("IVA devuelto:", Monto(documento.TotalIVADevuelto), ancho));
+                }
+                ticket.AppendLine(Columnas("Total:", Monto(documento.Total), ancho));
+                if (!string.IsNullOrEmpty(documento.Observacion))
+                {
+                    ticket.AppendLine(documento.Observacion);
+                }
+                foreach (string pie in new[] { U.PiePaginaDocsVentas1, U.PiePaginaDocsVentas2, U.PiePaginaDocsVentas3, U.PiePaginaDocsVentas4 }.Where(p => !string.IsNullOrEmpty(p)))
+                {
+                    ticket.AppendLine(pie);
+                }
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Imprime un pedido guardado; los montos solo si el usuario imprime montos de pedidos.
+        /// </summary>
+        public static async Task ImprimirPedido(string NumeroConsecutivo)
+        {
+            await Imprimir(async (ticket, ancho) =>
+            {
+                DataService dataService = new DataService();
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                TPedidos pedido = await dataService.ObtenerPedido(NumeroConsecutivo);
+                if (pedido == null)
+                {
+                    return false;
+                }
+                ticket.AppendLine(Tipo(pedido.TipoDocumento));
+                ticket.AppendLine("No: " + pedido.NumeroConsecutivo);
+                ticket.AppendLine("Fecha: " + pedido.FechaEmision.ToString("dd/MM/yyyy HH:mm"));
+                ticket.AppendLine("Cliente: " + pedido.CodigoCliente + " " + pedido.NombreCliente);
+                ticket.AppendLine("Condición: " + Condicion(pedido.CondicionVenta, pedido.PlazoCredito));
+                ticket.AppendLine("Moneda: " + pedido.CodigoMoneda);
+                ticket.AppendLine(new string('-', ancho));
+                foreach (TLineasPedidos linea in await dataService.ObtenerLineasPedidos(NumeroConsecutivo))
+                {
+                    ticket.AppendLine(linea.CodigoArticulo + " " + linea.DetalleArticulo);
+                    ticket.AppendLine(U.ImprimeMontosPedidos
+                        ? Columnas(linea.Cantidad + " x " + Monto(linea.PrecioUnitario), Monto(linea.TotalLinea), ancho)
+                        : "Cantidad: " + linea.Cantidad);
+                }
+                ticket.AppendLine(new string('-', ancho));
+                if (U.ImprimeMontosPedidos)
+                {
+                    ticket.AppendLine(Columnas("Subtotal:", Monto(pedido.SubTotal), ancho));
+                    ticket.AppendLine(Columnas("Descuentos:", Monto(pedido.Descuentos), ancho));
+                    ticket.AppendLine(Columnas("Impuestos:", Monto(pedido.Impuestos), ancho));
+                    ticket.AppendLine(Columnas("Total:", Monto(pedido.Total), ancho));
+                }
+                if (!string.IsNullOrEmpty(pedido.Observacion))
+                {
+                    ticket.AppendLine(pedido.Observacion);
+                }
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Imprime un recibo guardado con los documentos que abona.
+        /// </summary>
+        public static async Task ImprimirRecibo(string NumeroInterno)
+        {
+            await Imprimir(async (ticket, ancho) =>
+            {
+                DataService dataService = new DataService();
+                TDocRecibos recibo = await dataService.ObtenerRecibo(NumeroInterno);
+                if (recibo == null)
+                {
+                    return false;
+                }
+                ticket.AppendLine("Recibo");
+                ticket.AppendLine("No: " + recibo.NumeroInterno);
+                ticket.AppendLine("Fecha: " + recibo.FechaEmision.ToString("dd/MM/yyyy HH:mm"));
+                ticket.AppendLine("Cliente: " + recibo.CodigoCliente + " " + recibo.NombreCliente);
+                ticket.AppendLine("Cédula: " + recibo.CedulaCliente);
+                ticket.AppendLine("Medio de pago: " + MedioPago(recibo.MedioPago));
+                ticket.AppendLine("Moneda: " + recibo.CodigoMoneda);
+                ticket.AppendLine(new string('-', ancho));
+                foreach (TLineasRecibos linea in await dataService.ObtenerLineasRecibos(NumeroInterno))
+                {
+                    ticket.AppendLine(linea.NumeroReferencia + " " + linea.DescripMovimiento);
+                    if (!string.IsNullOrEmpty(linea.NumeroConsecutivo))
+                    {
+                        ticket.AppendLine(linea.NumeroConsecutivo);
+                    }
+                    ticket.AppendLine(Columnas("Saldo anterior:", Monto(linea.SaldoAnterior), ancho));
+                    ticket.AppendLine(Columnas("Abono:", Monto(linea.Monto), ancho));
+                    ticket.AppendLine(Columnas("Intereses:", Monto(linea.Interes), ancho));
+                    ticket.AppendLine(Columnas("Saldo actual:", Monto(linea.SaldoActual), ancho));
+                }
+                ticket.AppendLine(new string('-', ancho));
+                ticket.AppendLine(Columnas("Monto:", Monto(recibo.Monto), ancho));
+                ticket.AppendLine(Columnas("Intereses:", Monto(recibo.Interes), ancho));
+                ticket.AppendLine(Columnas("Total:", Monto(recibo.Total), ancho));
+                if (!string.IsNullOrEmpty(recibo.Observacion))
+                {
+                    ticket.AppendLine(recibo.Observacion);
+                }
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Arma el ticket con el encabezado del emisor y lo envía a la impresora guardada, según
+        /// su tamaño de papel. Sin impresora guardada no se imprime y se avisa.
+        /// </summary>
+        private static async Task Imprimir(Func<StringBuilder, int, Task<bool>> contenido)
+        {
+            try
+            {
+                TImpresora impresora = await new DataService().ObtenerImpresora();
+                if (impresora == null || string.IsNullOrEmpty(impresora.NombreImpresora) || string.IsNullOrEmpty(impresora.TamannoImpresora))
+                {
+                    await Application.Current.MainPage.DisplayAlert("Alerta", "Por favor seleccione la impresora y el tamaño del papel", "Aceptar");
+                    return;
+                }
+                int ancho = impresora.TamannoImpresora == "58" ? 32 : 48;
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                StringBuilder ticket = new StringBuilder();
+                ticket.AppendLine(U.NombreEmisor);
+                ticket.AppendLine("Cédula: " + U.CedulaEmisor);
+                ticket.AppendLine("Tel: " + U.TelefonoEmisor);
+                ticket.AppendLine(U.CorreoElectronicoEmisor);
+                ticket.AppendLine(new string('=', ancho));
+                if (!await contenido(ticket, ancho))
+                {
+                    return;
+                }
+                ticket.AppendLine().AppendLine().AppendLine();
+                IBlueToothService bluetooth = DependencyService.Get<IBlueToothService>();
+                if (impresora.TamannoImpresora == "Zebra80")
+                {
+                    await bluetooth.PrintZebra(impresora.NombreImpresora, ticket.ToString());
+                }
+                else
+                {
+                    await bluetooth.Print(impresora.NombreImpresora, ticket.ToString());
+                }
+            }
+            catch (Exception ex)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
+            }
+        }
+
+        private static string Columnas(string izquierda, string derecha, int ancho)
+        {
+            return izquierda + " " + derecha.PadLeft(Math.Max(0, ancho - izquierda.Length - 1));
+        }
+
+        private static string Monto(double monto)
+        {
+            return monto.ToString("###,###,###,##0.00");
+        }
+
+        private static string Tipo(string TipoDocumento)
+        {
+            switch (TipoDocumento)
+            {
+                case "01": return "Factura electrónica";
+                case "02": return "Nota de débito electrónica";
+                case "03": return "Nota de crédito electrónica";
+                case "04": return "Tiquete electrónico";
+                case "Pe": return "Pedido";
+                case "Or": return "Orden App";
+                case "PR": return "Proforma";
+                default: return TipoDocumento;
+            }
+        }
+
+        private static string Condicion(string CondicionVenta, string PlazoCredito)
+        {
+            switch (CondicionVenta)
+            {
+                case "01": return "Contado";
+                case "02": return "Crédito " + PlazoCredito + " días";
+                case "99": return "Otros";
+                default: return CondicionVenta;
+            }
+        }
+
+        private static string MedioPago(string MedioPago)
+        {
+            switch (MedioPago)
+            {
+                case "01": return "Efectivo";
+                case "02": return "Tarjeta";
+                case "03": return "Cheque";
+                case "04": return "Transferencia";
+                case "05": return "Recaudado por terceros";
+                case "99": return "Otros";
+                default: return MedioPago;
+            }
         }
 
         /// <summary>

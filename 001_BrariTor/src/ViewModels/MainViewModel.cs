@@ -16,6 +16,7 @@ namespace BrariTor.ViewModels
         public InicioViewModel Inicio { get; set; }
         public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
+        public ImpresionViewModel Impresion { get; set; }
         public ConfiguracionViewModel Configuracion { get; set; }
         #endregion
 
@@ -54,6 +55,7 @@ namespace BrariTor.ViewModels
             Menus.Clear();
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });
+            Menus.Add(new MenuItemViewModel { Icon = "ic_menu_impresion", Title = "Impresión", PageName = "ImpresionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_configuracion", Title = "Configuración", PageName = "ConfiguracionPage" });
         }
 

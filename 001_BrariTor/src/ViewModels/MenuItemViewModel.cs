@@ -43,6 +43,10 @@ namespace BrariTor.ViewModels
                     MVM.Actualizacion = new ActualizacionViewModel();
                     await App.Navigator.PushAsync(new ActualizacionPage());
                     break;
+                case "ImpresionPage":
+                    MVM.Impresion = new ImpresionViewModel();
+                    await App.Navigator.PushAsync(new ImpresionPage());
+                    break;
                 case "ConfiguracionPage":
                     MVM.Configuracion = new ConfiguracionViewModel();
                     await App.Navigator.PushAsync(new ConfiguracionPage());
