@@ -60,11 +60,13 @@ namespace AndroidDevice
                 case TabbedPage tabs:
                     text.AppendLine($"== {tabs.Title} ==");
                     foreach (var tab in tabs.Children)
-                        Line(tab, $"Tab \"{tab.Title}\"" + (tab == tabs.CurrentPage ? " *" : ""));
+                        Line(tab, $"Tab \"{(string.IsNullOrEmpty(tab.Title) ? (tab.IconImageSource as FileImageSource)?.File : tab.Title)}\""
+                            + (tab == tabs.CurrentPage ? " *" : ""));
                     PageOnShow(tabs.CurrentPage);
                     break;
                 case ContentPage content:
-                    text.AppendLine($"== {content.Title} ==");
+                    if (!(content.Parent is TabbedPage))
+                        text.AppendLine($"== {content.Title} ==");
                     Element(content.Content);
                     break;
             }

@@ -209,7 +209,7 @@ namespace WebServiceFEApp
             return clave;
         }
 
-        /// <summary>Stores an order with its lines; answers with its number.</summary>
+        /// <summary>Stores an order of a client of the issuer, with its lines; answers with its number.</summary>
         public string CargarPedido(Peticion p)
         {
             DataRow usuario = Autorizado(p);
@@ -217,6 +217,8 @@ namespace WebServiceFEApp
                 return NoAutorizado;
             XElement pedido = p.Elemento("Pedido");
             string numero = Hijo(pedido, "NumeroConsecutivo").Value;
+            if (Filas(almacen.Tables["Clientes"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["CodigoCliente"].Equals(Hijo(pedido, "CodigoCliente")?.Value)).Length == 0)
+                return "Error: El cliente no existe";
             if (Filas(almacen.Tables["Pedidos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
                 && (string)r["NumeroConsecutivo"] == numero).Length == 0)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -105,10 +106,19 @@ namespace BrariTor.Tests
                 return conexion.Query<T>(sql, parametros);
         }
 
+        /// <summary>Lo que el servicio web tiene guardado.</summary>
+        public DataSet Servicio()
+        {
+            var almacen = new DataSet();
+            almacen.ReadXml(Path.Combine(raiz, "servicio", "Almacen.xml"), XmlReadMode.ReadSchema);
+            return almacen;
+        }
+
         public void Dispose()
         {
             telefono?.Execute("quit");
             servicio.Detener();
+            Environment.SetEnvironmentVariable("DEVICE_LOCATION", null);
             try { Directory.Delete(raiz, true); } catch (IOException) { }
         }
     }

@@ -21,6 +21,50 @@ namespace BrariTor.Helpers
     public static class Utility
     {
         /// <summary>
+        /// Cambia el punto y la coma por el separador decimal del teléfono, antes de convertir el
+        /// texto en número.
+        /// </summary>
+        public static string ReplacePunto(string texto)
+        {
+            if (string.IsNullOrEmpty(texto))
+            {
+                return texto;
+            }
+            string separador = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            return texto.Replace(".", separador).Replace(",", separador);
+        }
+
+        /// <summary>
+        /// Indica si el texto es una sola dirección de correo: usuario@dominio.ext, sin espacios.
+        /// </summary>
+        public static bool EsCorreoValido(string CorreoElectronico)
+        {
+            string correo = (CorreoElectronico ?? "").Trim();
+            string[] partes = correo.Split('@');
+            if (correo.Contains(" ") || partes.Length != 2 || partes[0].Length == 0)
+            {
+                return false;
+            }
+            int punto = partes[1].IndexOf('.');
+            return punto > 0 && partes[1].LastIndexOf('.') < partes[1].Length - 1;
+        }
+
+        /// <summary>
+        /// La posición del teléfono, o null si no se puede obtener.
+        /// </summary>
+        public static async Task<Location> ObtenerPosicion()
+        {
+            try
+            {
+                return await Geolocation.GetLocationAsync(new GeolocationRequest(GeolocationAccuracy.Medium));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Indica si el teléfono tiene conexión a Internet.
         /// </summary>
         public static async Task<bool> CheckConnection()

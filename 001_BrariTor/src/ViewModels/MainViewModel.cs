@@ -1,3 +1,4 @@
+using BrariTor.Helpers;
 using BrariTor.Models;
 using System.Collections.ObjectModel;
 
@@ -14,6 +15,7 @@ namespace BrariTor.ViewModels
         public ObservableCollection<MenuItemViewModel> Menus { get; set; }
         public LoginViewModel Login { get; set; }
         public InicioViewModel Inicio { get; set; }
+        public ProformaViewModel Proforma { get; set; }
         public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
         public ImpresionViewModel Impresion { get; set; }
@@ -53,12 +55,24 @@ namespace BrariTor.ViewModels
         public void LoadMenu()
         {
             Menus.Clear();
+            if (Permiso(Settings.HacePreVentas) && Permiso(Settings.AppUsaERP))
+            {
+                Menus.Add(new MenuItemViewModel { Icon = "ic_menu_pedido", Title = "Pedido", PageName = "ProformaTabbedPage" });
+            }
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_impresion", Title = "Impresión", PageName = "ImpresionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_configuracion", Title = "Configuración", PageName = "ConfiguracionPage" });
         }
 
+
+        /// <summary>
+        /// Un permiso guardado como texto; vacío cuenta como falso.
+        /// </summary>
+        private static bool Permiso(string valor)
+        {
+            return bool.TryParse(valor, out bool permiso) && permiso;
+        }
         #endregion
     }
 }

@@ -35,6 +35,10 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
             switch (PageName)
             {
+                case "ProformaTabbedPage":
+                    MVM.Proforma = new ProformaViewModel();
+                    await App.Navigator.PushAsync(new ProformaTabbedPage());
+                    break;
                 case "ProductosPage":
                     MVM.Producto = new ProductosViewModel();
                     await App.Navigator.PushAsync(new ProductosPage());

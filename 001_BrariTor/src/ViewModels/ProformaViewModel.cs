@@ -1415,8 +1415,8 @@ namespace BrariTor.ViewModels
                     }
 
                     // The tax rows are inserted only after all checks pass, so a rejected entry
-                    // leaves no tax rows behind. The two taxes are summed into the line's tax
-                    // amount.
+                    // leaves no tax rows behind. Each tax row keeps its own amount, and the two
+                    // are summed into the line's tax amount.
                     double MontoImpuesto = 0;
                     if (producto_impuesto_venta_seleccionado != null)
                     {
@@ -1427,8 +1427,8 @@ namespace BrariTor.ViewModels
                     }
                     if (producto_impuesto_servicio_seleccionado != null)
                     {
-                        MontoImpuesto = MontoImpuesto + CalcularImp(cantidad, precio, porcentaje_desc, producto_impuesto_servicio_seleccionado.PorcentajeImpuesto);
-                        producto_impuesto_servicio_seleccionado.MontoImpuesto = MontoImpuesto;
+                        producto_impuesto_servicio_seleccionado.MontoImpuesto = CalcularImp(cantidad, precio, porcentaje_desc, producto_impuesto_servicio_seleccionado.PorcentajeImpuesto);
+                        MontoImpuesto = MontoImpuesto + producto_impuesto_servicio_seleccionado.MontoImpuesto;
                         porcentaje_impuesto = producto_impuesto_servicio_seleccionado.PorcentajeImpuesto;
                         await dataService.Insert(producto_impuesto_servicio_seleccionado);
                     }
@@ -1596,8 +1596,9 @@ namespace BrariTor.ViewModels
                     TImpuestosTem ti2 = await dataService.ObtenerImpuesto(producto_car_seleccionado.Linea.ToString(), CodigoOtroImpuesto);
                     if (ti2 != null)
                     {
-                        MontoImpuesto = MontoImpuesto + CalcularImp(producto_car_seleccionado.Cantidad, producto_car_seleccionado.PrecioUnitario, producto_car_seleccionado.PorcentajeDescuento, ti2.PorcentajeImpuesto);
-                        await dataService.UpdateImpuesto(producto_car_seleccionado.Linea.ToString(), CodigoOtroImpuesto, MontoImpuesto.ToString());
+                        double MontoImpuestoOtro = CalcularImp(producto_car_seleccionado.Cantidad, producto_car_seleccionado.PrecioUnitario, producto_car_seleccionado.PorcentajeDescuento, ti2.PorcentajeImpuesto);
+                        MontoImpuesto = MontoImpuesto + MontoImpuestoOtro;
+                        await dataService.UpdateImpuesto(producto_car_seleccionado.Linea.ToString(), CodigoOtroImpuesto, MontoImpuestoOtro.ToString());
                     }
                 }
                 // The totals here use the same formula as when the line is added, so edited and
