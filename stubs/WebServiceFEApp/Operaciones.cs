@@ -217,7 +217,7 @@ namespace WebServiceFEApp
                 return NoAutorizado;
             XElement pedido = p.Elemento("Pedido");
             string numero = Hijo(pedido, "NumeroConsecutivo").Value;
-            if (Filas(almacen.Tables["Clientes"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["CodigoCliente"].Equals(Hijo(pedido, "CodigoCliente")?.Value)).Length == 0)
+            if (!EsCliente(p, Hijo(pedido, "CodigoCliente")?.Value))
                 return "Error: El cliente no existe";
             if (Filas(almacen.Tables["Pedidos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
                 && (string)r["NumeroConsecutivo"] == numero).Length == 0)
@@ -231,8 +231,11 @@ namespace WebServiceFEApp
             return numero;
         }
 
+        private bool EsCliente(Peticion p, string codigo) =>
+            Filas(almacen.Tables["Clientes"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["CodigoCliente"].Equals(codigo)).Length > 0;
+
         /// <summary>
-        /// Stores a receipt and lowers the balance of each credit document it pays; answers with
+        /// Stores a receipt of a client of the issuer and lowers the balance of each credit document it pays; answers with
         /// its number.
         /// </summary>
         public string CargarRecibo(Peticion p)
@@ -243,6 +246,8 @@ namespace WebServiceFEApp
             XElement recibo = p.Elemento("Recibo");
             string numero = Hijo(recibo, "NumeroConsecutivo").Value;
             string cliente = Hijo(recibo, "CodigoCliente")?.Value;
+            if (!EsCliente(p, cliente))
+                return "Error: El cliente no existe";
             if (Filas(almacen.Tables["Recibos"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
                 && (string)r["NumeroConsecutivo"] == numero).Length == 0)
             {

@@ -7,15 +7,6 @@ namespace BrariTor.Tests
 {
     public class ActualizacionTests
     {
-        private static string Tocar(Telefono telefono, string titulo)
-        {
-            string pantalla = telefono.Pantalla;
-            int i = pantalla.IndexOf("\n" + titulo + "\n");
-            Assert.True(i > 0, "No está en pantalla: " + titulo);
-            string linea = pantalla.Substring(0, i).Split('\n').Last();
-            return telefono.Hacer("tap " + linea.Substring(1, linea.IndexOf(']') - 1));
-        }
-
         private static Telefono Actualizacion(string usuario, string contrasenna)
         {
             var telefono = new Telefono();
@@ -30,9 +21,9 @@ namespace BrariTor.Tests
         {
             using (var telefono = Actualizacion("ana", "ana2024"))
             {
-                Assert.Contains("!! Actualización: Clientes actualizados: 4 [Aceptar]", Tocar(telefono, "Clientes"));
+                Assert.Contains("!! Actualización: Clientes actualizados: 4 [Aceptar]", telefono.Tocar("Clientes"));
                 telefono.Hacer("answer Aceptar");
-                Assert.Contains("!! Actualización: Productos actualizados: 8\nPrecios actualizados: 24 [Aceptar]", Tocar(telefono, "Productos"));
+                Assert.Contains("!! Actualización: Productos actualizados: 8\nPrecios actualizados: 24 [Aceptar]", telefono.Tocar("Productos"));
                 telefono.Hacer("answer Aceptar");
 
                 var clientes = telefono.Consultar<TClientes>("select * from TClientes order by CodigoCliente");
@@ -51,9 +42,9 @@ namespace BrariTor.Tests
         {
             using (var telefono = Actualizacion("luis", "luis2024"))
             {
-                Assert.Contains("!! Actualización: Existencias actualizadas: 16 [Aceptar]", Tocar(telefono, "Existencias"));
+                Assert.Contains("!! Actualización: Existencias actualizadas: 16 [Aceptar]", telefono.Tocar("Existencias"));
                 telefono.Hacer("answer Aceptar");
-                Assert.Contains("!! Actualización: Documentos crédito pendiente actualizados: 4 [Aceptar]", Tocar(telefono, "Documentos crédito pendiente"));
+                Assert.Contains("!! Actualización: Documentos crédito pendiente actualizados: 4 [Aceptar]", telefono.Tocar("Documentos crédito pendiente"));
                 telefono.Hacer("answer Aceptar");
 
                 var documento = telefono.Consultar<TCreditoPendiente>("select * from TCreditoPendiente where NumeroInterno = 'FA-1001'").Single();
@@ -69,9 +60,9 @@ namespace BrariTor.Tests
         {
             using (var telefono = Actualizacion("ana", "ana2024"))
             {
-                Assert.Contains("!! Actualización: Histórico de Documentos actualizados: 2 [Aceptar]", Tocar(telefono, "Histórico Documentos"));
+                Assert.Contains("!! Actualización: Histórico de Documentos actualizados: 2 [Aceptar]", telefono.Tocar("Histórico Documentos"));
                 telefono.Hacer("answer Aceptar");
-                Assert.Contains("Histórico de Documentos actualizados: 0", Tocar(telefono, "Histórico Documentos"));
+                Assert.Contains("Histórico de Documentos actualizados: 0", telefono.Tocar("Histórico Documentos"));
 
                 var venta = telefono.Consultar<TDocumentos>("select * from TDocumentos where TipoDocumento = '01'").Single();
                 Assert.True(venta.Enviado);
@@ -109,7 +100,7 @@ namespace BrariTor.Tests
                     new TDocRecibos { NumeroInterno = "20261214093000", Usuario = "ana", CodigoCliente = "C001", CodigoMoneda = "CRC", Total = 50000, MedioPago = "01", FechaEmision = DateTime.Now },
                     new TLineasRecibos { NumeroInterno = "20261214093000", Linea = 1, NumeroReferencia = "FA-1001", TipoMovimiento = "FA", Monto = 50000 });
 
-                string resultado = Tocar(telefono, "Enviar");
+                string resultado = telefono.Tocar("Enviar");
                 Assert.Contains("Documentos enviados: 1", resultado);
                 // La venta sin líneas la rechaza el servicio y queda sin enviar.
                 Assert.Contains("Documentos sin enviar: 1", resultado);
@@ -125,12 +116,12 @@ namespace BrariTor.Tests
                 Assert.True(telefono.Consultar<TDocRecibos>("select * from TDocRecibos").Single().Enviado);
 
                 telefono.Hacer("tap 1");
-                Assert.Contains("Documentos sin enviar: 1", Tocar(telefono, "Enviar"));
+                Assert.Contains("Documentos sin enviar: 1", telefono.Tocar("Enviar"));
                 Assert.DoesNotContain("Documentos enviados", telefono.Pantalla);
                 telefono.Hacer("tap 1");
 
                 // El servicio devuelve la venta enviada en el histórico con su clave, y no se repite.
-                Assert.Contains("Histórico de Documentos actualizados: 2", Tocar(telefono, "Histórico Documentos"));
+                Assert.Contains("Histórico de Documentos actualizados: 2", telefono.Tocar("Histórico Documentos"));
             }
         }
 
@@ -139,7 +130,7 @@ namespace BrariTor.Tests
         {
             using (var telefono = Actualizacion("marta", "marta2024"))
             {
-                string resultado = Tocar(telefono, "Enviar");
+                string resultado = telefono.Tocar("Enviar");
                 Assert.Contains("No hay documentos pendientes de enviar", resultado);
                 Assert.DoesNotContain("pedidos", resultado);
             }
@@ -151,7 +142,7 @@ namespace BrariTor.Tests
             using (var telefono = Actualizacion("ana", "ana2024"))
             {
                 telefono.Hacer("network off");
-                Assert.Contains("!! Error: No hay conexión a Internet [Aceptar]", Tocar(telefono, "Clientes"));
+                Assert.Contains("!! Error: No hay conexión a Internet [Aceptar]", telefono.Tocar("Clientes"));
                 telefono.Hacer("answer Aceptar");
                 telefono.Hacer("network on");
 
@@ -171,7 +162,7 @@ namespace BrariTor.Tests
                 telefono.Arrancar();
                 telefono.Guardar(Venta("V-9", false), Linea("V-9"));
                 telefono.Abrir("Actualización");
-                Assert.Contains("!! Error: Error: El usuario ya no tiene acceso, ingrese de nuevo [Aceptar]", Tocar(telefono, "Clientes"));
+                Assert.Contains("!! Error: Error: El usuario ya no tiene acceso, ingrese de nuevo [Aceptar]", telefono.Tocar("Clientes"));
                 Assert.Contains("== Ingresar ==", telefono.Hacer("answer Aceptar"));
                 Assert.Empty(telefono.Consultar<TUsuario>("select * from TUsuario"));
                 Assert.False(telefono.Consultar<TDocumentos>("select * from TDocumentos").Single().Enviado);

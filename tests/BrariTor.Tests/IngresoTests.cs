@@ -13,7 +13,7 @@ namespace BrariTor.Tests
             {
                 telefono.Arrancar();
                 Assert.Contains("== Inicio ==", telefono.Ingresar("ana", "ana2024"));
-                Assert.Contains("[1] List 4 items\n  1.0 Lista Productos\n  1.1 Actualización\n  1.2 Impresión\n  1.3 Configuración", telefono.Hacer("menu"));
+                Assert.Contains("[1] List 5 items\n  1.0 Recibo\n  1.1 Lista Productos\n  1.2 Actualización\n  1.3 Impresión\n  1.4 Configuración", telefono.Hacer("menu"));
 
                 // Lo que queda guardado: el usuario y sus permisos, y la versión de la aplicación.
                 Assert.Equal("ana", Settings.Usuario);

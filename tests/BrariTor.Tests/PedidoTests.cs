@@ -14,14 +14,7 @@ namespace BrariTor.Tests
             var telefono = new Telefono();
             telefono.Arrancar();
             telefono.Ingresar("luis", "luis2024");
-            telefono.Abrir("Actualización");
-            Assert.Contains("Clientes actualizados: 4", telefono.Hacer("tap 7"));
-            telefono.Hacer("answer Aceptar");
-            telefono.Abrir("Impresión");
-            telefono.Hacer("tap 1");
-            telefono.Hacer("pick 1 0");
-            telefono.Hacer("pick 2 1");
-            telefono.Hacer("tap 4");
+            telefono.DescargarTodo(1);
             telefono.Guardar(filas);
             Assert.Contains("[5] Picker \"\": Pedido (0 Pedido, 1 Orden App)", telefono.Abrir("Pedido"));
             telefono.Hacer("tap 2");

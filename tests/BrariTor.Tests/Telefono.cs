@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using AndroidDevice;
@@ -90,6 +91,28 @@ namespace BrariTor.Tests
             Assert.True(i > 0, "No está en el menú: " + opcion);
             string numero = menu.Substring(0, i).Substring(menu.Substring(0, i).LastIndexOf(' ') + 1);
             return Hacer("tap " + numero);
+        }
+
+        /// <summary>Toca la imagen que está sobre la etiqueta con ese texto.</summary>
+        public string Tocar(string etiqueta)
+        {
+            int i = Pantalla.IndexOf("\n" + etiqueta + "\n");
+            Assert.True(i > 0, "No está en pantalla: " + etiqueta);
+            string linea = Pantalla.Substring(0, i).Split('\n').Last();
+            return Hacer("tap " + linea.Substring(1, linea.IndexOf(']') - 1));
+        }
+
+        /// <summary>Descarga todo en Actualización y guarda la impresora PT-210 con el tamaño de la fila dada.</summary>
+        public void DescargarTodo(int tamanno)
+        {
+            Abrir("Actualización");
+            Assert.Contains("Clientes actualizados: 4", Tocar("General"));
+            Hacer("answer Aceptar");
+            Abrir("Impresión");
+            Hacer("tap 1");
+            Hacer("pick 1 0");
+            Hacer($"pick 2 {tamanno}");
+            Hacer("tap 4");
         }
 
         /// <summary>Guarda filas en la base de datos de la aplicación, como si la aplicación las hubiera creado.</summary>

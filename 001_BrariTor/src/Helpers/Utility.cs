@@ -276,6 +276,44 @@ namespace BrariTor.Helpers
         }
 
         /// <summary>
+        /// Interés moratorio de un documento: el porcentaje es mensual y se cobra por los días
+        /// desde la fecha de cálculo hasta hoy (30 días por mes). Sin cálculo, sin porcentaje, sin
+        /// fecha o con una fecha que no ha pasado, es 0.
+        /// </summary>
+        public static double CalcularInteres(bool CalculaInteres, double Monto, DateTime FechaCalculaInt, double PorcentajeInteres)
+        {
+            if (!CalculaInteres || PorcentajeInteres <= 0 || FechaCalculaInt == DateTime.MinValue || FechaCalculaInt.Date >= DateTime.Today)
+            {
+                return 0;
+            }
+            int dias = (DateTime.Today - FechaCalculaInt.Date).Days;
+            return Math.Round(Monto * PorcentajeInteres / 100 * dias / 30, 2);
+        }
+
+        /// <summary>
+        /// Rebaja del saldo pendiente de cada documento el monto que le abona el recibo.
+        /// </summary>
+        public static async Task RebajarRecibosAplicados(string NumeroInterno, string CodigoCliente)
+        {
+            try
+            {
+                DataService dataService = new DataService();
+                foreach (TLineasRecibos linea in await dataService.ObtenerLineasRecibos(NumeroInterno))
+                {
+                    TCreditoPendiente documento = await dataService.ObtenerDocumentoCreditoPendiente(CodigoCliente, linea.NumeroReferencia);
+                    if (documento != null)
+                    {
+                        documento.SaldoPendiente = Math.Round(documento.SaldoPendiente - (decimal)linea.Monto, 2);
+                        await dataService.Update(documento);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
         /// Las impresoras Bluetooth vinculadas al teléfono; ninguna si no se pueden leer.
         /// </summary>
         public static string[] ObtenerDispositivos()

@@ -16,6 +16,7 @@ namespace BrariTor.ViewModels
         public LoginViewModel Login { get; set; }
         public InicioViewModel Inicio { get; set; }
         public ProformaViewModel Proforma { get; set; }
+        public ReciboViewModel Recibo { get; set; }
         public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
         public ImpresionViewModel Impresion { get; set; }
@@ -58,6 +59,10 @@ namespace BrariTor.ViewModels
             if (Permiso(Settings.HacePreVentas) && Permiso(Settings.AppUsaERP))
             {
                 Menus.Add(new MenuItemViewModel { Icon = "ic_menu_pedido", Title = "Pedido", PageName = "ProformaTabbedPage" });
+            }
+            if (Permiso(Settings.HaceRecibos))
+            {
+                Menus.Add(new MenuItemViewModel { Icon = "ic_menu_recibo", Title = "Recibo", PageName = "ReciboTabbedPage" });
             }
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });

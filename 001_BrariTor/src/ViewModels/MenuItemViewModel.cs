@@ -39,6 +39,10 @@ namespace BrariTor.ViewModels
                     MVM.Proforma = new ProformaViewModel();
                     await App.Navigator.PushAsync(new ProformaTabbedPage());
                     break;
+                case "ReciboTabbedPage":
+                    MVM.Recibo = new ReciboViewModel();
+                    await App.Navigator.PushAsync(new ReciboTabbedPage());
+                    break;
                 case "ProductosPage":
                     MVM.Producto = new ProductosViewModel();
                     await App.Navigator.PushAsync(new ProductosPage());
