@@ -161,7 +161,7 @@ namespace WebServiceFEApp
         public string CargarProforma(Peticion p) => CargarDocumento(p, true);
 
         /// <summary>
-        /// Stores a sale (or a quote) with its lines and answers with its key: the 50-digit key of
+        /// Stores a sale (or a quote) with its lines, taxes and references and answers with its key: the 50-digit key of
         /// a sale, the consecutive number of a quote. The same document sent again gets the same key.
         /// </summary>
         private string CargarDocumento(Peticion p, bool proforma)
@@ -180,6 +180,9 @@ namespace WebServiceFEApp
             XElement[] lineas = Hijo(documento, "Lineas")?.Elements().ToArray() ?? new XElement[0];
             if (lineas.Length == 0)
                 return "Error: El documento no tiene líneas";
+            XElement sinCabys = lineas.FirstOrDefault(l => string.IsNullOrEmpty(Hijo(l, "CodigoCatalogo")?.Value));
+            if (sinCabys != null)
+                return "Error: La línea " + Hijo(sinCabys, "Linea")?.Value + " no tiene código CABYS";
             string tipo = proforma ? "PR" : Hijo(documento, "TipoDocumento")?.Value ?? "01";
             string consecutivo = (Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["TipoDocumento"] == tipo).Length + 1).ToString("D10");
             string numero = ((string)usuario["Sucursal"]).PadLeft(3, '0') + ((string)usuario["Terminal"]).PadLeft(5, '0') + tipo + consecutivo;
@@ -195,6 +198,8 @@ namespace WebServiceFEApp
                 XElement[] impuestosLinea = Hijo(linea, "Impuestos")?.Elements().ToArray() ?? new XElement[0];
                 double montoImpuesto = impuestosLinea.Length > 0 ? impuestosLinea.Sum(i => Numero(i, "MontoImpuesto"))
                     : Math.Round((montoTotal - montoDescuento) * Numero(linea, "PorcentajeImpuesto") / 100, 2);
+                foreach (XElement impuesto in impuestosLinea)
+                    Nueva("VentasImpuestos", impuesto, ("CedulaEmisor", p["CedulaEmisor"]), ("Clave", clave), ("Linea", (int)Numero(linea, "Linea")));
                 Nueva("VentasLineas", linea, ("CedulaEmisor", p["CedulaEmisor"]), ("Clave", clave), ("PrecioOriginal", Numero(linea, "PrecioUnitario")),
                     ("MontoTotal", montoTotal), ("MontoDescuento", montoDescuento), ("MontoImpuesto", montoImpuesto),
                     ("MontoTotalLinea", montoTotal - montoDescuento + montoImpuesto));
@@ -202,6 +207,8 @@ namespace WebServiceFEApp
                 descuentos += montoDescuento;
                 impuestos += montoImpuesto;
             }
+            foreach (XElement referencia in Hijo(documento, "Referencias")?.Elements() ?? Enumerable.Empty<XElement>())
+                Nueva("VentasReferencias", referencia, ("CedulaEmisor", p["CedulaEmisor"]), ("Clave", clave));
             Nueva("Ventas", documento, ("CedulaEmisor", p["CedulaEmisor"]), ("Usuario", usuario["Usuario"]), ("Clave", clave), ("TipoDocumento", tipo),
                 ("FechaEmision", fecha), ("TotalVenta", venta), ("TotalDescuentos", descuentos), ("TotalImpuesto", impuestos),
                 ("TotalComprobante", venta - descuentos + impuestos - Numero(documento, "TotalIVADevuelto")));
@@ -317,6 +324,52 @@ namespace WebServiceFEApp
                 foreach (DataRow fila in Filas(cabys, r => ((string)r["CodigoCatalogo"]).StartsWith(categoria)
                     && (((string)r["DescripcionCatalogo"]).ToLowerInvariant().Contains(texto) || ((string)r["CodigoCatalogo"]).StartsWith(texto))))
                     respuesta.ImportRow(fila);
+            return Respuesta(respuesta);
+        }
+
+        /// <summary>
+        /// A person's or company's data by identification, from the register and the issuer's
+        /// clients, as the client reads it (elements in http://tempuri.org/). Unknown: only
+        /// MensajeError.
+        /// </summary>
+        public XElement[] ConsultaCliente(Peticion p)
+        {
+            XNamespace ns = "http://tempuri.org/";
+            if (EmisorConClave(p) == null)
+                return new[] { new XElement(ns + "MensajeError", "Error: Clave de acceso incorrecta") };
+            string cedula = (p["CedulaCliente"] ?? "").Trim();
+            DataRow persona = Filas(almacen.Tables["Personas"], r => (string)r["CedulaCliente"] == cedula).FirstOrDefault();
+            DataRow cliente = Filas(almacen.Tables["Clientes"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["CedulaCliente"] == cedula).FirstOrDefault();
+            if (persona == null && cliente == null)
+                return new[] { new XElement(ns + "MensajeError", "No se encontró la identificación " + cedula) };
+            DataRow fila = persona ?? cliente;
+            return new[] { "NombreCliente", "CedulaCliente", "TipoCedulaCliente", "ClienteExtranjero", "ProvinciaCliente", "CantonCliente",
+                "DistritoCliente", "BarrioCliente", "OtrasSeñasCliente", "TelefonoCliente", "CodigoPaisCliente", "CorreoElectronicoCliente" }
+                .Select(n => new XElement(ns + n, fila.Table.Columns.Contains(n) ? fila[n] : fila["DireccionCliente"]))
+                .Select(e => { if (e.Name.LocalName == "ClienteExtranjero") e.Value = e.Value.ToLowerInvariant(); return e; })
+                .ToArray();
+        }
+
+        /// <summary>
+        /// One level of locations: provinces, a province's cantons, a canton's districts or a
+        /// district's neighbourhoods, as Codigo and Descripcion.
+        /// </summary>
+        public DataSet ConsultaUbicaciones(Peticion p)
+        {
+            DataTable respuesta = new DataTable();
+            respuesta.Columns.Add("Codigo");
+            respuesta.Columns.Add("Descripcion");
+            string provincia = p["Provincia"] ?? "", canton = p["Canton"] ?? "", distrito = p["Distrito"] ?? "";
+            if (Autorizado(p) != null)
+                foreach (DataRow fila in Filas(almacen.Tables["Ubicaciones"], r =>
+                    provincia == "" ? (string)r["Canton"] == ""
+                    : canton == "" ? (string)r["Provincia"] == provincia && (string)r["Canton"] != "" && (string)r["Distrito"] == ""
+                    : distrito == "" ? (string)r["Provincia"] == provincia && (string)r["Canton"] == canton && (string)r["Distrito"] != "" && (string)r["Barrio"] == ""
+                    : (string)r["Provincia"] == provincia && (string)r["Canton"] == canton && (string)r["Distrito"] == distrito && (string)r["Barrio"] != ""))
+                {
+                    string codigo = provincia == "" ? "Provincia" : canton == "" ? "Canton" : distrito == "" ? "Distrito" : "Barrio";
+                    respuesta.Rows.Add(fila[codigo], fila["Descripcion"]);
+                }
             return Respuesta(respuesta);
         }
     }

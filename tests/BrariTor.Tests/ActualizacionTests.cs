@@ -84,7 +84,7 @@ namespace BrariTor.Tests
         private static TLineas Linea(string numero) => new TLineas
         {
             NumeroInterno = numero, Linea = 1, CodigoArticulo = "P004", DetalleArticulo = "Martillo de uña 16 oz", Cantidad = 2,
-            PrecioUnitario = 6500, PorcentajeImpuesto = 13, EsServicio = "0"
+            PrecioUnitario = 6500, PorcentajeImpuesto = 13, EsServicio = "0", CodigoCatalogo = "4291102000100"
         };
 
         [Fact]

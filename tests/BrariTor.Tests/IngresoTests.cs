@@ -13,7 +13,7 @@ namespace BrariTor.Tests
             {
                 telefono.Arrancar();
                 Assert.Contains("== Inicio ==", telefono.Ingresar("ana", "ana2024"));
-                Assert.Contains("[1] List 5 items\n  1.0 Recibo\n  1.1 Lista Productos\n  1.2 Actualización\n  1.3 Impresión\n  1.4 Configuración", telefono.Hacer("menu"));
+                Assert.Contains("[1] List 6 items\n  1.0 Crear Documento\n  1.1 Recibo\n  1.2 Lista Productos\n  1.3 Actualización\n  1.4 Impresión\n  1.5 Configuración", telefono.Hacer("menu"));
 
                 // Lo que queda guardado: el usuario y sus permisos, y la versión de la aplicación.
                 Assert.Equal("ana", Settings.Usuario);

@@ -35,6 +35,42 @@ namespace BrariTor.Helpers
         }
 
         /// <summary>
+        /// Devuelve "" cuando el correo (o la lista separada por ; o ,) es válido o está en blanco,
+        /// y el mensaje del error en otro caso.
+        /// </summary>
+        public static string VerificaCorreo(string CorreoElectronico)
+        {
+            if (string.IsNullOrEmpty(CorreoElectronico))
+            {
+                return "";
+            }
+            CorreoElectronico = CorreoElectronico.Replace(",", ";");
+            if (!CorreoElectronico.Contains("@"))
+            {
+                return "Error: Formato del correo (" + CorreoElectronico + ") incorrecto, no contiene @";
+            }
+            if (!CorreoElectronico.Split('@')[1].Contains("."))
+            {
+                return "Error: Formato del correo (" + CorreoElectronico + ") incorrecto";
+            }
+            if (CorreoElectronico.Length > 120)
+            {
+                return "Error: Correo (" + CorreoElectronico + ") no puede ser mayor de 120 caracteres";
+            }
+            if (CorreoElectronico.Contains(";"))
+            {
+                foreach (string correo in CorreoElectronico.Split(';'))
+                {
+                    if (!EsCorreoValido(correo))
+                    {
+                        return "Error: Formato del correo (" + correo + ") es incorrecto";
+                    }
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
         /// Indica si el texto es una sola dirección de correo: usuario@dominio.ext, sin espacios.
         /// </summary>
         public static bool EsCorreoValido(string CorreoElectronico)

@@ -15,6 +15,7 @@ namespace BrariTor.ViewModels
         public ObservableCollection<MenuItemViewModel> Menus { get; set; }
         public LoginViewModel Login { get; set; }
         public InicioViewModel Inicio { get; set; }
+        public FacturaViewModel Factura { get; set; }
         public ProformaViewModel Proforma { get; set; }
         public ReciboViewModel Recibo { get; set; }
         public ProductosViewModel Producto { get; set; }
@@ -56,6 +57,10 @@ namespace BrariTor.ViewModels
         public void LoadMenu()
         {
             Menus.Clear();
+            if (Permiso(Settings.HaceVentas))
+            {
+                Menus.Add(new MenuItemViewModel { Icon = "ic_menu_factura", Title = "Crear Documento", PageName = "FacturaTabbedPage" });
+            }
             if (Permiso(Settings.HacePreVentas) && Permiso(Settings.AppUsaERP))
             {
                 Menus.Add(new MenuItemViewModel { Icon = "ic_menu_pedido", Title = "Pedido", PageName = "ProformaTabbedPage" });

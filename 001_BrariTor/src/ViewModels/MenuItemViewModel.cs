@@ -35,6 +35,10 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
             switch (PageName)
             {
+                case "FacturaTabbedPage":
+                    MVM.Factura = new FacturaViewModel("Factura", null);
+                    await App.Navigator.PushAsync(new FacturaTabbedPage());
+                    break;
                 case "ProformaTabbedPage":
                     MVM.Proforma = new ProformaViewModel();
                     await App.Navigator.PushAsync(new ProformaTabbedPage());
