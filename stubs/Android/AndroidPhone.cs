@@ -148,6 +148,13 @@ namespace AndroidDevice
 
         public void Notice(string text) => notices.Add(text);
 
+        /// <summary>A question of the phone itself (a permission, say), answered like an alert.</summary>
+        public System.Threading.Tasks.Task<bool> Ask(string title, string message, string accept, string cancel)
+        {
+            Alert = new AlertArguments(title, message, accept, cancel);
+            return Alert.Result.Task;
+        }
+
         internal void Post(Action action) => loop.Post(_ => action(), null);
 
         internal void Quit()

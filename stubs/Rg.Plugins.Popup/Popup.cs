@@ -77,7 +77,7 @@ namespace Rg.Plugins.Popup.Services
         public Task PushAsync(PopupPage page, bool animate = true)
         {
             stack.Add(page);
-            page.Parent = Application.Current;
+            page.Parent = Application.Current.MainPage;
             page.SendAppearing();
             return Task.CompletedTask;
         }

@@ -1,6 +1,7 @@
 // The operations of the company's web service stand-in, each named as on the wire and working
 // on the store (a DataSet with the tables of Seed.xml).
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -20,7 +21,11 @@ namespace WebServiceFEApp
             almacen.ReadXml(archivo, XmlReadMode.ReadSchema);
         }
 
-        private void Guardar() => almacen.WriteXml(archivo, XmlWriteMode.WriteSchema);
+        private void Guardar()
+        {
+            almacen.AcceptChanges();
+            almacen.WriteXml(archivo, XmlWriteMode.WriteSchema);
+        }
 
         private static DataSet Respuesta(DataTable tabla)
         {
@@ -371,6 +376,59 @@ namespace WebServiceFEApp
                     respuesta.Rows.Add(fila[codigo], fila["Descripcion"]);
                 }
             return Respuesta(respuesta);
+        }
+
+        /// <summary>The PDF of a sale of the issuer by its key, in base64.</summary>
+        public string ConsultarPDFbase64(Peticion p) => PdfDocumento(p, p["ClaveDocumento"], false);
+
+        /// <summary>The PDF of a quote by its consecutive number (or the phone's own number), in base64.</summary>
+        public string ConsultarProformaPDFbase64(Peticion p) => PdfDocumento(p, p["Consecutivo"], true);
+
+        private string PdfDocumento(Peticion p, string clave, bool proforma)
+        {
+            if (EmisorConClave(p) == null)
+                return "Error: Clave de acceso incorrecta";
+            DataRow venta = Documento(p["CedulaEmisor"], clave, proforma);
+            if (venta == null)
+                return "Error: No existe el documento " + clave;
+            DataRow emisor = Emisor(p["CedulaEmisor"]);
+            string Monto(object valor) => ((double)valor).ToString("#,##0.00", CultureInfo.InvariantCulture);
+            var lineas = new List<string>
+            {
+                (string)emisor["NombreEmisor"], "Cédula: " + emisor["CedulaEmisor"] + "   Tel: " + emisor["TelefonoEmisor"], (string)emisor["CorreoElectronicoEmisor"], "",
+                proforma ? "Proforma" : (string)venta["TipoDocumento"] == "04" ? "Tiquete electrónico" : "Factura electrónica",
+                (proforma ? "Consecutivo: " : "Clave: ") + venta["Clave"], "No: " + venta["NumeroInterno"],
+                "Fecha: " + ((DateTime)venta["FechaEmision"]).ToString("dd/MM/yyyy HH:mm"), "",
+                "Cliente: " + venta["NombreCliente"], "Identificación: " + venta["CedulaCliente"], "Correo: " + venta["CorreoElectronicoCliente"], "",
+                "Línea  Código  Descripción  Cantidad x Precio  Total",
+            };
+            foreach (DataRow linea in Filas(almacen.Tables["VentasLineas"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Clave"].Equals(venta["Clave"])).OrderBy(r => r["Linea"]))
+                lineas.Add(linea["Linea"] + "  " + linea["CodigoArticulo"] + "  " + linea["DetalleArticulo"] + "  " + linea["Cantidad"] + " x " + Monto(linea["PrecioUnitario"]) + "  " + Monto(linea["MontoTotalLinea"]));
+            lineas.AddRange(new[] { "", "Subtotal: " + Monto(venta["TotalVenta"]), "Descuentos: " + Monto(venta["TotalDescuentos"]),
+                "Impuestos: " + Monto(venta["TotalImpuesto"]), "Total: " + Monto(venta["TotalComprobante"]) });
+            return Convert.ToBase64String(Pdf.DeTexto(lineas));
+        }
+
+        /// <summary>A stored sale (or quote) of the issuer by its key; a quote also by the phone's number.</summary>
+        private DataRow Documento(string cedula, string clave, bool proforma) =>
+            Filas(almacen.Tables["Ventas"], r => (string)r["CedulaEmisor"] == cedula && ((string)r["TipoDocumento"] == "PR") == proforma
+                && ((string)r["Clave"] == clave || proforma && r["NumeroInterno"].Equals(clave))).FirstOrDefault();
+
+        /// <summary>Deletes a quote of the issuer with its lines, taxes and references.</summary>
+        public string EliminarProforma(Peticion p)
+        {
+            if (Autorizado(p) == null)
+                return NoAutorizado;
+            DataRow proforma = Documento(p["CedulaEmisor"], p["Consecutivo"], true);
+            if (proforma == null)
+                return "Error: No existe la proforma " + p["Consecutivo"];
+            foreach (string tabla in new[] { "VentasLineas", "VentasImpuestos", "VentasReferencias" })
+                foreach (DataRow fila in Filas(almacen.Tables[tabla], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Clave"].Equals(proforma["Clave"])))
+                    fila.Delete();
+            proforma.Delete();
+            almacen.AcceptChanges();
+            Guardar();
+            return "Proforma eliminada correctamente";
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the members of Xamarin.Essentials that the app calls, answered by the Android
 // phone stand-in: its network state, the addresses it is asked to open and its location (the
-// device setting DEVICE_LOCATION, "latitude,longitude"; unset means the phone has no position).
+// device setting DEVICE_LOCATION, "latitude,longitude"; unset means the phone has no position),
+// and what is shared, which the screen shows.
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
@@ -53,6 +54,27 @@ namespace Xamarin.Essentials
             return Task.FromResult(posicion.Length == 2
                 ? new Location(double.Parse(posicion[0], CultureInfo.InvariantCulture), double.Parse(posicion[1], CultureInfo.InvariantCulture))
                 : null);
+        }
+    }
+
+    public class ShareFile
+    {
+        public ShareFile(string fullPath) => FullPath = fullPath;
+        public string FullPath { get; }
+    }
+
+    public class ShareFileRequest
+    {
+        public string Title { get; set; }
+        public ShareFile File { get; set; }
+    }
+
+    public static class Share
+    {
+        public static Task RequestAsync(ShareFileRequest request)
+        {
+            AndroidPhone.Current.Notice("Comparte " + request.Title + ": " + request.File.FullPath);
+            return Task.CompletedTask;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace BrariTor.Tests
     public class FacturaTests
     {
         /// <summary>ana descarga clientes y productos, guarda la impresora y abre Crear Documento.</summary>
-        private static Telefono CrearDocumento()
+        internal static Telefono CrearDocumento()
         {
             var telefono = new Telefono();
             telefono.Arrancar();
@@ -28,7 +28,7 @@ namespace BrariTor.Tests
             return telefono;
         }
 
-        private static string Agregar(Telefono telefono, int producto, string cantidad, string descuento = "")
+        internal static string Agregar(Telefono telefono, int producto, string cantidad, string descuento = "")
         {
             telefono.Hacer($"select 10 {producto}");
             telefono.Hacer("type 1 " + cantidad);
@@ -36,7 +36,7 @@ namespace BrariTor.Tests
             return telefono.Hacer("tap 5");
         }
 
-        private static string Aplicar(Telefono telefono, string copiaCorreo = "")
+        internal static string Aplicar(Telefono telefono, string copiaCorreo = "")
         {
             telefono.Hacer("tap 5");
             telefono.Hacer("type 10 " + copiaCorreo);

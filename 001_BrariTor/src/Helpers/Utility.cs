@@ -7,9 +7,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Plugin.XamarinFormsSaveOpenPDFPackage;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -591,6 +593,112 @@ namespace BrariTor.Helpers
                 case "05": return "Recaudado por terceros";
                 case "99": return "Otros";
                 default: return MedioPago;
+            }
+        }
+
+        /// <summary>
+        /// El PDF de una venta enviada, en base64, como lo da el servicio.
+        /// </summary>
+        public static string ConsultarPDFbase64(string ClaveDocumento)
+        {
+            try
+            {
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                return DependencyService.Get<IWS>().ConsultarPDFbase64(U.CedulaEmisor, U.ClaveAcceso, ClaveDocumento);
+            }
+            catch (Exception ex)
+            {
+                return "Error: " + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// El PDF de una proforma, buscada por su consecutivo, en base64.
+        /// </summary>
+        public static string ConsultarProformaPDFbase64(string Consecutivo)
+        {
+            try
+            {
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                return DependencyService.Get<IWS>().ConsultarProformaPDFbase64(U.CedulaEmisor, U.ClaveAcceso, Consecutivo);
+            }
+            catch (Exception ex)
+            {
+                return "Error: " + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Elimina la proforma en el servicio y, si la elimina, también en el teléfono. Devuelve la
+        /// respuesta del servicio.
+        /// </summary>
+        public static Task<string> EliminarProforma(string ClaveNumerica, string NumeroInterno)
+        {
+            return ConSesion(async (dataService, U) =>
+            {
+                string respuesta = await Task.Run(() => DependencyService.Get<IWS>().EliminarProforma(U.Usuario, U.Contrasena, U.CedulaEmisor, ClaveNumerica));
+                if (Aceptado(respuesta))
+                {
+                    await dataService.DeleteTDocumentos(NumeroInterno);
+                }
+                return respuesta;
+            });
+        }
+
+        /// <summary>
+        /// Guarda el archivo en el teléfono y lo abre.
+        /// </summary>
+        public static async Task GuardarMostrarArchivo(string NombreArchivo, string Base64)
+        {
+            byte[] bytes = await Decodificar(Base64);
+            if (bytes != null)
+            {
+                await CrossXamarinFormsSaveOpenPDFPackage.Current.SaveAndView(NombreArchivo, TipoContenido(NombreArchivo), new MemoryStream(bytes), PDFOpenContext.InApp);
+            }
+        }
+
+        /// <summary>
+        /// Guarda el archivo en el teléfono y lo ofrece para compartir.
+        /// </summary>
+        public static async Task CompartirArchivo(string NombreArchivo, string Base64)
+        {
+            byte[] bytes = await Decodificar(Base64);
+            if (bytes != null)
+            {
+                string ruta = await DependencyService.Get<ISaveFile>().SaveFiles(NombreArchivo, bytes);
+                await Share.RequestAsync(new ShareFileRequest { Title = NombreArchivo, File = new ShareFile(ruta) });
+            }
+        }
+
+        /// <summary>
+        /// El contenido del archivo; un texto vacío o que no es base64 (un mensaje de error del
+        /// servicio) se muestra y no da contenido.
+        /// </summary>
+        private static async Task<byte[]> Decodificar(string Base64)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(Base64))
+                {
+                    return Convert.FromBase64String(Base64);
+                }
+            }
+            catch (FormatException)
+            {
+            }
+            await Application.Current.MainPage.DisplayAlert("Alerta", string.IsNullOrEmpty(Base64) ? "El archivo está vacío" : Base64, "Aceptar");
+            return null;
+        }
+
+        private static string TipoContenido(string NombreArchivo)
+        {
+            switch (Path.GetExtension(NombreArchivo).ToLowerInvariant())
+            {
+                case ".pdf": return "application/pdf";
+                case ".jpg":
+                case ".jpeg": return "image/jpeg";
+                case ".png": return "image/png";
+                default: return "application/octet-stream";
             }
         }
 

@@ -282,7 +282,10 @@ namespace BrariTor.ViewModels
                         lv_linea = new ObservableCollection<TLineas>(ListaLineas);
                         break;
                     case "Pe":
-                        ListaLineas = await dataService.ObtenerLineasDocumentosPedidos(NumeroInterno);
+                        // Without the ERP these rows are Proforma documents, whose lines are in
+                        // the document lines.
+                        ListaLineas = MVM._Usuario.AppUsaERP ? await dataService.ObtenerLineasDocumentosPedidos(NumeroInterno)
+                            : await dataService.ObtenerLineas(NumeroInterno);
                         lv_linea = new ObservableCollection<TLineas>(ListaLineas);
                         break;
                     case "Or":

@@ -17,7 +17,10 @@ namespace BrariTor.ViewModels
         public InicioViewModel Inicio { get; set; }
         public FacturaViewModel Factura { get; set; }
         public ProformaViewModel Proforma { get; set; }
+        public ConsultarProformasViewModel ConsultarProformas { get; set; }
         public ReciboViewModel Recibo { get; set; }
+        public ConsultarVentasViewModel ConsultarVentas { get; set; }
+        public ConsultarDocSinEnviarViewModel ConsultarDocSinEnviar { get; set; }
         public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
         public ImpresionViewModel Impresion { get; set; }
@@ -65,10 +68,16 @@ namespace BrariTor.ViewModels
             {
                 Menus.Add(new MenuItemViewModel { Icon = "ic_menu_pedido", Title = "Pedido", PageName = "ProformaTabbedPage" });
             }
+            if (Permiso(Settings.HacePreVentas) && !Permiso(Settings.AppUsaERP))
+            {
+                Menus.Add(new MenuItemViewModel { Icon = "ic_menu_proformas", Title = "Consultar Proformas", PageName = "ConsultarProformasPage" });
+            }
             if (Permiso(Settings.HaceRecibos))
             {
                 Menus.Add(new MenuItemViewModel { Icon = "ic_menu_recibo", Title = "Recibo", PageName = "ReciboTabbedPage" });
             }
+            Menus.Add(new MenuItemViewModel { Icon = "ic_menu_documentos", Title = "Consultar Documentos", PageName = "ConsultarVentasPage" });
+            Menus.Add(new MenuItemViewModel { Icon = "ic_menu_sin_enviar", Title = "Documentos sin enviar", PageName = "ConsultarDocSinEnviarPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_impresion", Title = "Impresión", PageName = "ImpresionPage" });

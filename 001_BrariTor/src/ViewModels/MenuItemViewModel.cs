@@ -43,6 +43,18 @@ namespace BrariTor.ViewModels
                     MVM.Proforma = new ProformaViewModel();
                     await App.Navigator.PushAsync(new ProformaTabbedPage());
                     break;
+                case "ConsultarProformasPage":
+                    MVM.ConsultarProformas = new ConsultarProformasViewModel();
+                    await App.Navigator.PushAsync(new ConsultarProformasPage());
+                    break;
+                case "ConsultarVentasPage":
+                    MVM.ConsultarVentas = new ConsultarVentasViewModel();
+                    await App.Navigator.PushAsync(new ConsultarVentasPage());
+                    break;
+                case "ConsultarDocSinEnviarPage":
+                    MVM.ConsultarDocSinEnviar = new ConsultarDocSinEnviarViewModel();
+                    await App.Navigator.PushAsync(new ConsultarDocSinEnviarPage());
+                    break;
                 case "ReciboTabbedPage":
                     MVM.Recibo = new ReciboViewModel();
                     await App.Navigator.PushAsync(new ReciboTabbedPage());
