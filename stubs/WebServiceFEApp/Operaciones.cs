@@ -179,7 +179,7 @@ namespace WebServiceFEApp
             DataTable ventas = almacen.Tables["Ventas"];
             DataRow anterior = Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Usuario"].Equals(usuario["Usuario"])
                 && r["NumeroInterno"].Equals(numeroInterno)).FirstOrDefault();
-            if (anterior != null)
+            if (anterior != null && !proforma)
                 return (string)anterior["Clave"];
 
             XElement[] lineas = Hijo(documento, "Lineas")?.Elements().ToArray() ?? new XElement[0];
@@ -189,12 +189,26 @@ namespace WebServiceFEApp
             if (sinCabys != null)
                 return "Error: La línea " + Hijo(sinCabys, "Linea")?.Value + " no tiene código CABYS";
             string tipo = proforma ? "PR" : Hijo(documento, "TipoDocumento")?.Value ?? "01";
-            string consecutivo = (Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["TipoDocumento"] == tipo).Length + 1).ToString("D10");
+            if (anterior != null)
+            {
+                // Una proforma enviada de nuevo reemplaza a la guardada con el mismo consecutivo.
+                string anteriorClave = (string)anterior["Clave"];
+                BorrarDocumento(p["CedulaEmisor"], anterior);
+                return GuardarDocumento(p, usuario, documento, lineas, tipo, anteriorClave);
+            }
+            // El consecutivo sigue al mayor del tipo (está en la clave, o es el final del número de una proforma).
+            string consecutivo = (Filas(ventas, r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["TipoDocumento"] == tipo)
+                .Select(r => long.Parse(((string)r["Clave"]).Substring(proforma ? 10 : 31, 10))).DefaultIfEmpty(0).Max() + 1).ToString("D10");
             string numero = ((string)usuario["Sucursal"]).PadLeft(3, '0') + ((string)usuario["Terminal"]).PadLeft(5, '0') + tipo + consecutivo;
             DateTime fecha = (DateTime)Valor(typeof(DateTime), Hijo(documento, "FechaDocumento").Value);
             string clave = proforma ? numero
                 : "506" + fecha.ToString("ddMMyy") + p["CedulaEmisor"].PadLeft(12, '0') + numero + "1" + new Random().Next(10000000, 99999999);
+            return GuardarDocumento(p, usuario, documento, lineas, tipo, clave);
+        }
 
+        private string GuardarDocumento(Peticion p, DataRow usuario, XElement documento, XElement[] lineas, string tipo, string clave)
+        {
+            DateTime fecha = (DateTime)Valor(typeof(DateTime), Hijo(documento, "FechaDocumento").Value);
             double venta = 0, descuentos = 0, impuestos = 0;
             foreach (XElement linea in lineas)
             {
@@ -422,13 +436,38 @@ namespace WebServiceFEApp
             DataRow proforma = Documento(p["CedulaEmisor"], p["Consecutivo"], true);
             if (proforma == null)
                 return "Error: No existe la proforma " + p["Consecutivo"];
-            foreach (string tabla in new[] { "VentasLineas", "VentasImpuestos", "VentasReferencias" })
-                foreach (DataRow fila in Filas(almacen.Tables[tabla], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && r["Clave"].Equals(proforma["Clave"])))
-                    fila.Delete();
-            proforma.Delete();
-            almacen.AcceptChanges();
+            BorrarDocumento(p["CedulaEmisor"], proforma);
             Guardar();
             return "Proforma eliminada correctamente";
+        }
+
+        private void BorrarDocumento(string cedula, DataRow documento)
+        {
+            foreach (string tabla in new[] { "VentasLineas", "VentasImpuestos", "VentasReferencias" })
+                foreach (DataRow fila in Filas(almacen.Tables[tabla], r => (string)r["CedulaEmisor"] == cedula && r["Clave"].Equals(documento["Clave"])))
+                    fila.Delete();
+            documento.Delete();
+            almacen.AcceptChanges();
+        }
+
+        /// <summary>
+        /// The amount authorised for a client's credit sale (the first not used), as text; "0"
+        /// without one. Asked with MarcaUsado, the authorisation is marked used.
+        /// </summary>
+        public string ConsultaMontoAutorizacion(Peticion p)
+        {
+            if (Autorizado(p) == null)
+                return NoAutorizado;
+            DataRow autorizacion = Filas(almacen.Tables["Autorizaciones"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"]
+                && r["CodigoCliente"].Equals(p["CodigoCliente"]) && !(bool)r["Usado"]).FirstOrDefault();
+            if (autorizacion == null)
+                return "0";
+            if (XmlConvert.ToBoolean(p["MarcaUsado"] ?? "false"))
+            {
+                autorizacion["Usado"] = true;
+                Guardar();
+            }
+            return ((double)autorizacion["Monto"]).ToString(CultureInfo.InvariantCulture);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace BrariTor.Tests
             telefono.Hacer("pick 1 0");
             telefono.Hacer("pick 2 0");
             telefono.Hacer("tap 4");
-            Assert.Contains("[6] Picker \"\": Factura electrónica (0 Factura electrónica, 1 Tiquete electrónico)", telefono.Abrir("Crear Documento"));
+            Assert.Contains("[6] Picker \"\": Factura electrónica (0 Factura electrónica, 1 Tiquete electrónico, 2 Nota de crédito electrónica)", telefono.Abrir("Crear Documento"));
             return telefono;
         }
 

@@ -36,8 +36,13 @@ namespace BrariTor.Tests
             Environment.SetEnvironmentVariable("BRARITOR_WS_URL", $"http://127.0.0.1:{Puerto}/WebServiceFEApp/Service.asmx");
         }
 
+        // El teléfono de la prueba anterior, que se cierra si una falla lo dejó abierto.
+        private static Telefono abierto;
+
         public Telefono()
         {
+            abierto?.Dispose();
+            abierto = this;
             servicio = new ServicioWeb(Path.Combine(raiz, "servicio"));
             servicio.Iniciar(Puerto);
             Carpeta = Path.Combine(raiz, "telefono");
@@ -139,6 +144,9 @@ namespace BrariTor.Tests
 
         public void Dispose()
         {
+            if (abierto != this)
+                return;
+            abierto = null;
             telefono?.Execute("quit");
             servicio.Detener();
             Environment.SetEnvironmentVariable("DEVICE_LOCATION", null);

@@ -3,6 +3,8 @@ using BrariTor.Helpers;
 using BrariTor.Models;
 using BrariTor.Services;
 using BrariTor.Views.Popup;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;
@@ -489,6 +491,142 @@ namespace BrariTor.ViewModels
             get { return att_txt_doc_info; }
         }
 
+        #region doc_ref
+
+        bool att_vi_agr_referencia;
+        public bool vi_agr_referencia
+        {
+            set { SetValue(ref att_vi_agr_referencia, value); }
+            get { return att_vi_agr_referencia; }
+        }
+        ObservableCollection<TReferenciasTem> att_lv_referencias_carrito;
+        public ObservableCollection<TReferenciasTem> lv_referencias_carrito
+        {
+            set { SetValue(ref att_lv_referencias_carrito, value); }
+            get { return att_lv_referencias_carrito; }
+        }
+        TReferenciasTem att_lv_referencias_carrito_seleccionado;
+        public TReferenciasTem lv_referencias_carrito_seleccionado
+        {
+            // Elegir una referencia del documento pregunta si se elimina.
+            set { SetValue(ref att_lv_referencias_carrito_seleccionado, value); ReferenciaCarritoSeleccionada(); }
+            get { return att_lv_referencias_carrito_seleccionado; }
+        }
+        List<clasePicker> att_pck_tipo_doc_referencia;
+        public List<clasePicker> pck_tipo_doc_referencia
+        {
+            set { SetValue(ref att_pck_tipo_doc_referencia, value); }
+            get { return att_pck_tipo_doc_referencia; }
+        }
+        clasePicker att_pck_tipo_doc_referencia_sel;
+        public clasePicker pck_tipo_doc_referencia_sel
+        {
+            set { SetValue(ref att_pck_tipo_doc_referencia_sel, value); }
+            get { return att_pck_tipo_doc_referencia_sel; }
+        }
+        int att_pck_tipo_doc_referencia_sel_idx;
+        public int pck_tipo_doc_referencia_sel_idx
+        {
+            set { SetValue(ref att_pck_tipo_doc_referencia_sel_idx, value); }
+            get { return att_pck_tipo_doc_referencia_sel_idx; }
+        }
+        string att_txt_num_doc_referencia;
+        public string txt_num_doc_referencia
+        {
+            set { SetValue(ref att_txt_num_doc_referencia, value); }
+            get { return att_txt_num_doc_referencia; }
+        }
+        DateTime att_dpk_doc_referencia;
+        public DateTime dpk_doc_referencia
+        {
+            set { SetValue(ref att_dpk_doc_referencia, value); }
+            get { return att_dpk_doc_referencia; }
+        }
+        List<clasePicker> att_pck_tipo_referencia;
+        public List<clasePicker> pck_tipo_referencia
+        {
+            set { SetValue(ref att_pck_tipo_referencia, value); }
+            get { return att_pck_tipo_referencia; }
+        }
+        clasePicker att_pck_tipo_referencia_sel;
+        public clasePicker pck_tipo_referencia_sel
+        {
+            set { SetValue(ref att_pck_tipo_referencia_sel, value); }
+            get { return att_pck_tipo_referencia_sel; }
+        }
+        int att_pck_tipo_referencia_sel_idx;
+        public int pck_tipo_referencia_sel_idx
+        {
+            set { SetValue(ref att_pck_tipo_referencia_sel_idx, value); }
+            get { return att_pck_tipo_referencia_sel_idx; }
+        }
+        ObservableCollection<TDocumentos> att_lv_referencias;
+        public ObservableCollection<TDocumentos> lv_referencias
+        {
+            set { SetValue(ref att_lv_referencias, value); }
+            get { return att_lv_referencias; }
+        }
+        TDocumentos att_lv_referencia_seleccionada;
+        public TDocumentos lv_referencia_seleccionada
+        {
+            // Elegir un documento de la búsqueda lo toma como referencia.
+            set { SetValue(ref att_lv_referencia_seleccionada, value); ReferenciaSeleccionada(); }
+            get { return att_lv_referencia_seleccionada; }
+        }
+        #endregion
+
+        #region doc_exonera
+
+        List<clasePicker> att_pck_tipo_exoneracion;
+        public List<clasePicker> pck_tipo_exoneracion
+        {
+            set { SetValue(ref att_pck_tipo_exoneracion, value); }
+            get { return att_pck_tipo_exoneracion; }
+        }
+        clasePicker att_pck_tipo_exoneracion_sel;
+        public clasePicker pck_tipo_exoneracion_sel
+        {
+            set { SetValue(ref att_pck_tipo_exoneracion_sel, value); }
+            get { return att_pck_tipo_exoneracion_sel; }
+        }
+        string att_txt_num_doc_exonera;
+        public string txt_num_doc_exonera
+        {
+            set { SetValue(ref att_txt_num_doc_exonera, value); }
+            get { return att_txt_num_doc_exonera; }
+        }
+        string att_txt_nombre_institucion_exonera;
+        public string txt_nombre_institucion_exonera
+        {
+            set { SetValue(ref att_txt_nombre_institucion_exonera, value); }
+            get { return att_txt_nombre_institucion_exonera; }
+        }
+        DateTime att_dpk_doc_exonera;
+        public DateTime dpk_doc_exonera
+        {
+            set { SetValue(ref att_dpk_doc_exonera, value); }
+            get { return att_dpk_doc_exonera; }
+        }
+        List<clasePicker> att_pck_porcentaje_exonera;
+        public List<clasePicker> pck_porcentaje_exonera
+        {
+            set { SetValue(ref att_pck_porcentaje_exonera, value); }
+            get { return att_pck_porcentaje_exonera; }
+        }
+        clasePicker att_pck_porcentaje_exonera_sel;
+        public clasePicker pck_porcentaje_exonera_sel
+        {
+            set { SetValue(ref att_pck_porcentaje_exonera_sel, value); }
+            get { return att_pck_porcentaje_exonera_sel; }
+        }
+        string att_btn_agr_exonera_lbl;
+        public string btn_agr_exonera_lbl
+        {
+            set { SetValue(ref att_btn_agr_exonera_lbl, value); }
+            get { return att_btn_agr_exonera_lbl; }
+        }
+        #endregion
+
         #region doc_factura
 
         // El cliente que trajo la búsqueda de identificación, y si se está eligiendo su ubicación.
@@ -903,6 +1041,14 @@ namespace BrariTor.ViewModels
             txt_copia_correo = "";
             txt_medio_pago_1 = "";
             LimpiarClienteManual();
+            CargarReferencias();
+            vi_agr_referencia = true;
+            txt_num_doc_referencia = "";
+            dpk_doc_referencia = DateTime.Now;
+            txt_num_doc_exonera = "";
+            txt_nombre_institucion_exonera = "";
+            dpk_doc_exonera = DateTime.Now;
+            btn_agr_exonera_lbl = "Agregar";
             //doc_pag
             btp_apl_documento_enable = true;
             //doc_pag -> doc_info
@@ -955,7 +1101,14 @@ namespace BrariTor.ViewModels
                     vi_swt_coordenadas = false;
                 }
                 CodigoOtroImpuesto = MVM._Usuario.UsaOtroImpuesto;
-                CargarTipoCambio();
+                if (DocumentoOrigen == null)
+                {
+                    CargarTipoCambio();
+                }
+                else
+                {
+                    await CargarDocumentoGuardado(DocumentoOrigen);
+                }
             }
         }
         void CargarPicker()
@@ -970,6 +1123,10 @@ namespace BrariTor.ViewModels
             pck_pm_servicio = ObtenerSiNo();
             pck_cm_tipo_identificacion = ObtenerTiposIdentificacion();
             CargarTiposPrecio();
+            pck_tipo_doc_referencia = ObtenerTiposDocReferencia();
+            pck_tipo_referencia = ObtenerTiposReferencia();
+            pck_tipo_exoneracion = ObtenerTiposExoneracion();
+            pck_porcentaje_exonera = Enumerable.Range(1, 13).Select(p => new clasePicker { Key = p.ToString(), Value = p + "%" }).ToList();
         }
         /// <summary>
         /// The exchange rate is loaded asynchronously. Product prices calculated before it arrives
@@ -1076,6 +1233,38 @@ namespace BrariTor.ViewModels
             l.Add(new clasePicker { Key = "03", Value = "DIMEX" });
             l.Add(new clasePicker { Key = "04", Value = "NITE" });
             pck_cm_tipo_identificacion_sel_idx = 0;
+            return l;
+        }
+        public List<clasePicker> ObtenerTiposDocReferencia()
+        {
+            List<clasePicker> l = new List<clasePicker>();
+            l.Add(new clasePicker { Key = "01", Value = "Factura electrónica" });
+            l.Add(new clasePicker { Key = "02", Value = "Nota de débito electrónica" });
+            l.Add(new clasePicker { Key = "03", Value = "Nota de crédito electrónica" });
+            l.Add(new clasePicker { Key = "04", Value = "Tiquete electrónico" });
+            l.Add(new clasePicker { Key = "99", Value = "Otros" });
+            pck_tipo_doc_referencia_sel_idx = 0;
+            return l;
+        }
+        public List<clasePicker> ObtenerTiposReferencia()
+        {
+            List<clasePicker> l = new List<clasePicker>();
+            l.Add(new clasePicker { Key = "01", Value = "Anula documento de referencia" });
+            l.Add(new clasePicker { Key = "02", Value = "Corrige texto documento de referencia" });
+            l.Add(new clasePicker { Key = "03", Value = "Corrige monto" });
+            l.Add(new clasePicker { Key = "04", Value = "Referencia a otro documento" });
+            l.Add(new clasePicker { Key = "99", Value = "Otros" });
+            pck_tipo_referencia_sel_idx = 0;
+            return l;
+        }
+        public List<clasePicker> ObtenerTiposExoneracion()
+        {
+            List<clasePicker> l = new List<clasePicker>();
+            l.Add(new clasePicker { Key = "01", Value = "Compras autorizadas" });
+            l.Add(new clasePicker { Key = "02", Value = "Ventas exentas a diplomáticos" });
+            l.Add(new clasePicker { Key = "03", Value = "Autorizado por ley especial" });
+            l.Add(new clasePicker { Key = "04", Value = "Exenciones Dirección General de Hacienda" });
+            l.Add(new clasePicker { Key = "99", Value = "Otros" });
             return l;
         }
         /// <summary>
@@ -1670,6 +1859,46 @@ namespace BrariTor.ViewModels
             get { return new RelayCommand(btp_aceptar_doc_aplicado_Command); }
         }
 
+        public ICommand btp_pdf_doc
+        {
+            get { return new RelayCommand(btp_pdf_doc_Command); }
+        }
+
+        public ICommand btp_pdf_compartir
+        {
+            get { return new RelayCommand(btp_pdf_compartir_Command); }
+        }
+
+        public ICommand btn_agr_referencia
+        {
+            get { return new RelayCommand(btn_agr_referencia_Command); }
+        }
+
+        public ICommand btn_buscar_referencia
+        {
+            get { return new RelayCommand(btn_buscar_referencia_Command); }
+        }
+
+        public ICommand btp_agr_referencia
+        {
+            get { return new RelayCommand(btp_agr_referencia_Command); }
+        }
+
+        public ICommand btp_eli_referencia_car
+        {
+            get { return new RelayCommand(btp_eli_referencia_car_Command); }
+        }
+
+        public ICommand btn_agr_exonera
+        {
+            get { return new RelayCommand(btn_agr_exonera_Command); }
+        }
+
+        public ICommand btp_agr_exonera
+        {
+            get { return new RelayCommand(btp_agr_exonera_Command); }
+        }
+
         public ICommand btp_imprimir_doc                 //POPUP IMPRIMIR
         {
             get { return new RelayCommand(btp_imprimir_doc_Command); }
@@ -1715,6 +1944,8 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PopAsync(true);
             Limpiar_producto_popup();
             Limpiar_carrito_popup();
+            att_lv_referencia_seleccionada = null;
+            att_lv_referencias_carrito_seleccionado = null;
         }
 
         void sbr_cmd_clientes_Command()
@@ -2105,8 +2336,10 @@ namespace BrariTor.ViewModels
             btp_apl_documento_enable = false;
             await PopupNavigation.Instance.PushAsync(new EnviandoPopup(), true);
 
-            // El número interno se forma con la hora local, yyyyMMddHHmmss.
-            Documento.NumeroInterno = DateTime.Now.ToString("yyyyMMddHHmmss");
+            // El número interno se forma con la hora local, yyyyMMddHHmmss; una proforma editada
+            // conserva el suyo.
+            Documento.Editar = Modo == "Proforma" && DocumentoOrigen != null;
+            Documento.NumeroInterno = Documento.Editar ? DocumentoOrigen.NumeroInterno : DateTime.Now.ToString("yyyyMMddHHmmss");
 
             if (pck_tipo_documento_sel != null)
             {
@@ -2143,7 +2376,7 @@ namespace BrariTor.ViewModels
             Documento.Sucursal = MVM._Usuario.Sucursal;
             Documento.Terminal = MVM._Usuario.Terminal;
             Documento.Enviado = false;
-            Documento.ClaveNumerica = "";
+            Documento.ClaveNumerica = Documento.Editar ? DocumentoOrigen.ClaveNumerica ?? "" : "";
 
             // El documento no guarda coordenadas, pero si el interruptor está encendido y no hay
             // posición no se aplica, igual que el pedido.
@@ -2198,7 +2431,27 @@ namespace BrariTor.ViewModels
                 return;
             }
 
+            // Un cliente con crédito restringido necesita un monto autorizado que cubra la venta.
+            string credito = await VerificarCredito();
+            if (!string.IsNullOrEmpty(credito))
+            {
+                btp_apl_documento_enable = true;
+                await PopupNavigation.Instance.PopAsync(true);
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Alerta", credito, "Aceptar");
+                return;
+            }
+
+            if (Documento.Editar)
+            {
+                // La proforma editada reemplaza a la guardada.
+                await dataService.DeleteTDocumentos(Documento.NumeroInterno);
+            }
             await dataService.Insert(Documento);
+            if (autorizacion_credito)
+            {
+                await MarcarAutorizacionUsada();
+            }
             // Las líneas, sus impuestos y las referencias pasan del carrito al documento.
             await dataService.InsertLineasDoc(Documento.NumeroInterno);
 
@@ -2273,9 +2526,323 @@ namespace BrariTor.ViewModels
         async void btp_can_imprimir_Command()
         {
             await PopupNavigation.Instance.PopAsync(true);
-            //Siempre limpiar el documento
+            //Siempre limpiar el documento; el nuevo ya no viene de una proforma.
+            DocumentoOrigen = null;
             IniciarDocumento();
         }
+
+        /// <summary>
+        /// Guarda y abre el PDF del documento enviado; pide antes el permiso de almacenamiento.
+        /// </summary>
+        async void btp_pdf_doc_Command()
+        {
+            try
+            {
+                var status = await CrossPermissions.Current.CheckPermissionStatusAsync<StoragePermission>();
+                if (status != PermissionStatus.Granted)
+                {
+                    if (await CrossPermissions.Current.ShouldShowRequestPermissionRationaleAsync(Permission.Storage))
+                    {
+                        await Application.Current.MainPage.DisplayAlert("Alerta", "Se requieren permisos de Almacenamiento.", "Aceptar");
+                    }
+                    status = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
+                }
+                if (status == PermissionStatus.Granted)
+                {
+                    await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
+                    await Utility.GuardarMostrarArchivo(Documento.ClaveNumerica + ".pdf", ConsultarPDF());
+                    await PopupNavigation.Instance.PopAsync(true);
+                }
+                else if (status != PermissionStatus.Unknown)
+                {
+                    await Application.Current.MainPage.DisplayAlert("Alerta", "No puede continuar, inténtelo nuevamente.", "Aceptar");
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        async void btp_pdf_compartir_Command()
+        {
+            try
+            {
+                await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
+                await Utility.CompartirArchivo(Documento.ClaveNumerica + ".pdf", ConsultarPDF());
+                await PopupNavigation.Instance.PopAsync(true);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        string ConsultarPDF()
+        {
+            return Documento.TipoDocumento == "PR" ? Utility.ConsultarProformaPDFbase64(Documento.ClaveNumerica) : Utility.ConsultarPDFbase64(Documento.ClaveNumerica);
+        }
+
+        #region Referencias
+        async void CargarReferencias()
+        {
+            lv_referencias_carrito = new ObservableCollection<TReferenciasTem>(await dataService.ObtenerReferenciasCarrito());
+        }
+
+        async void btn_agr_referencia_Command()
+        {
+            txt_num_doc_referencia = "";
+            dpk_doc_referencia = DateTime.Now;
+            pck_tipo_doc_referencia_sel_idx = 0;
+            pck_tipo_referencia_sel_idx = 0;
+            await PopupNavigation.Instance.PushAsync(new FacturaReferenciasAgregarPopup(), true);
+        }
+
+        /// <summary>
+        /// Busca en los documentos del teléfono el número digitado (o todos si está en blanco).
+        /// </summary>
+        async void btn_buscar_referencia_Command()
+        {
+            List<TDocumentos> documentos = await dataService.ObtenerDocumentos("", "desc", "Factura");
+            if (!string.IsNullOrEmpty(txt_num_doc_referencia))
+            {
+                documentos = documentos.Where(d => d.NumeroInterno.Contains(txt_num_doc_referencia) || (d.ClaveNumerica ?? "").Contains(txt_num_doc_referencia)).ToList();
+            }
+            lv_referencias = new ObservableCollection<TDocumentos>(documentos);
+            await PopupNavigation.Instance.PushAsync(new FacturaReferenciasPopup(), true);
+        }
+
+        async void ReferenciaSeleccionada()
+        {
+            if (lv_referencia_seleccionada != null)
+            {
+                TDocumentos documento = lv_referencia_seleccionada;
+                txt_num_doc_referencia = string.IsNullOrEmpty(documento.ClaveNumerica) ? documento.NumeroInterno : documento.ClaveNumerica;
+                dpk_doc_referencia = documento.FechaDocumento;
+                int tipo = pck_tipo_doc_referencia.FindIndex(t => t.Key == documento.TipoDocumento);
+                pck_tipo_doc_referencia_sel_idx = tipo < 0 ? 0 : tipo;
+                await PopupNavigation.Instance.PopAsync(true);
+                lv_referencia_seleccionada = null;
+            }
+        }
+
+        async void btp_agr_referencia_Command()
+        {
+            string mensaje = "";
+            if (string.IsNullOrEmpty(txt_num_doc_referencia))
+            {
+                mensaje = "El número del documento de referencia esta en blanco.";
+            }
+            else if (pck_tipo_doc_referencia_sel == null)
+            {
+                mensaje = "Seleccione el tipo de documento de referencia.";
+            }
+            else if (pck_tipo_referencia_sel == null)
+            {
+                mensaje = "Seleccione el tipo de referencia.";
+            }
+            else if (await dataService.ExisteReferencia(txt_num_doc_referencia))
+            {
+                mensaje = "La referencia ya está en el documento.";
+            }
+            if (!string.IsNullOrEmpty(mensaje))
+            {
+                await Application.Current.MainPage.DisplayAlert("Alerta", mensaje, "Aceptar");
+                return;
+            }
+            await dataService.Insert(new TReferenciasTem
+            {
+                NumeroReferencia = txt_num_doc_referencia,
+                TipoDocReferencia = pck_tipo_doc_referencia_sel.Key,
+                FechaEmisionReferencia = dpk_doc_referencia,
+                CodigoReferencia = pck_tipo_referencia_sel.Key,
+                RazonReferencia = pck_tipo_referencia_sel.Value
+            });
+            CargarReferencias();
+            txt_num_doc_referencia = "";
+            await PopupNavigation.Instance.PopAsync(true);
+        }
+
+        async void ReferenciaCarritoSeleccionada()
+        {
+            if (lv_referencias_carrito_seleccionado != null)
+            {
+                await PopupNavigation.Instance.PushAsync(new FacturaReferenciasCarritoPopup(), true);
+            }
+        }
+
+        async void btp_eli_referencia_car_Command()
+        {
+            if (lv_referencias_carrito_seleccionado != null)
+            {
+                await dataService.Delete(lv_referencias_carrito_seleccionado);
+                CargarReferencias();
+            }
+            await PopupNavigation.Instance.PopAsync(true);
+            lv_referencias_carrito_seleccionado = null;
+        }
+        #endregion
+
+        #region Exoneracion
+        async void btn_agr_exonera_Command()
+        {
+            await PopupNavigation.Instance.PushAsync(new FacturaExoneraPopup(), true);
+        }
+
+        /// <summary>
+        /// La exoneración es una sola por documento y viaja en cada línea.
+        /// </summary>
+        async void btp_agr_exonera_Command()
+        {
+            string mensaje = "";
+            if (pck_tipo_exoneracion_sel == null)
+            {
+                mensaje = "Seleccione el tipo de exoneración.";
+            }
+            else if (string.IsNullOrEmpty(txt_num_doc_exonera))
+            {
+                mensaje = "El número del documento de exoneración esta en blanco.";
+            }
+            else if (string.IsNullOrEmpty(txt_nombre_institucion_exonera))
+            {
+                mensaje = "El nombre de la institución esta en blanco.";
+            }
+            else if (pck_porcentaje_exonera_sel == null)
+            {
+                mensaje = "Seleccione el porcentaje de exoneración.";
+            }
+            if (!string.IsNullOrEmpty(mensaje))
+            {
+                await Application.Current.MainPage.DisplayAlert("Alerta", mensaje, "Aceptar");
+                return;
+            }
+            Documento.TipoDocExoneracion = pck_tipo_exoneracion_sel.Key;
+            Documento.NumeroDocExoneracion = txt_num_doc_exonera;
+            Documento.NombreInstExoneracion = txt_nombre_institucion_exonera;
+            Documento.FechaEmisionExoneracion = dpk_doc_exonera;
+            Documento.PorcentajeExoneracion = Convert.ToInt32(pck_porcentaje_exonera_sel.Key);
+            btn_agr_exonera_lbl = "Editar";
+            await PopupNavigation.Instance.PopAsync(true);
+        }
+        #endregion
+
+        #region Documento guardado
+        /// <summary>
+        /// Abre una proforma guardada: sus líneas, impuestos y referencias pasan al carrito y sus
+        /// datos al documento y a la pantalla.
+        /// </summary>
+        async Task CargarDocumentoGuardado(TDocumentos documento)
+        {
+            await dataService.DeleteAll<TLineasTem>("TLineasTem");
+            await dataService.DeleteAll<TReferenciasTem>("TReferenciasTem");
+            await dataService.InsertLineasDocEditar(documento.NumeroInterno);
+            foreach (TReferencias referencia in await dataService.ObtenerReferencias(documento.NumeroInterno))
+            {
+                await dataService.Insert(new TReferenciasTem
+                {
+                    NumeroReferencia = referencia.NumeroReferencia,
+                    TipoDocReferencia = referencia.TipoDocReferencia,
+                    FechaEmisionReferencia = referencia.FechaEmisionReferencia,
+                    CodigoReferencia = referencia.CodigoReferencia,
+                    RazonReferencia = referencia.RazonReferencia
+                });
+            }
+
+            foreach (string columna in new[] { "CodigoCliente", "NombreCliente", "CedulaCliente", "TipoCedulaCliente", "ClienteExtranjero", "ProvinciaCliente",
+                "CantonCliente", "DistritoCliente", "BarrioCliente", "DireccionCliente", "TelefonoCliente", "CodigoPaisCliente", "CorreoElectronicoCliente",
+                "CondicionVenta", "PlazoCredito", "CodigoMoneda", "TipoCambio", "CodigoActividad", "Observacion", "CopiaCorreoElectronicoCliente",
+                "TipoDocExoneracion", "NumeroDocExoneracion", "NombreInstExoneracion", "FechaEmisionExoneracion", "PorcentajeExoneracion",
+                "LimiteCredito", "PlazoCreditoCliente", "CodigoTipoPrecio" })
+            {
+                var propiedad = typeof(TDocumentos).GetProperty(columna);
+                propiedad.SetValue(Documento, propiedad.GetValue(documento) ?? (propiedad.PropertyType == typeof(string) ? "" : null));
+            }
+            pck_condicion_sel_idx = Math.Max(0, pck_condicion.FindIndex(c => c.Key == documento.CondicionVenta));
+            txt_plazo = documento.PlazoCredito;
+            pck_moneda_sel_idx = Math.Max(0, pck_moneda.FindIndex(m => m.Key == documento.CodigoMoneda));
+            txt_tipo_cambio = documento.TipoCambio.ToString();
+            pck_actividad_sel_idx = Math.Max(0, pck_actividad.FindIndex(a => a.Key == documento.CodigoActividad));
+            txt_observacion = documento.Observacion ?? "";
+            txt_copia_correo = documento.CopiaCorreoElectronicoCliente ?? "";
+            if (!string.IsNullOrEmpty(documento.NumeroDocExoneracion))
+            {
+                btn_agr_exonera_lbl = "Editar";
+            }
+            txt_cliente_seleccionado = "Cliente: " + documento.NombreCliente;
+            cliente_seleccionado = await dataService.ObtenerClientePorCedula(documento.CedulaCliente);
+            _CodigoTipoPrecio = string.IsNullOrEmpty(documento.CodigoTipoPrecio) ? _CodigoTipoPrecio : documento.CodigoTipoPrecio;
+
+            // Las líneas guardadas no traen el descuento máximo ni la existencia: se toman del
+            // producto, como al elegirlo.
+            List<TProductos> productos = await dataService.ObtenerProductos(_CodigoTipoPrecio, "", documento.CodigoMoneda, documento.TipoCambio);
+            foreach (TLineasTem linea in await dataService.ObtenerCarrito())
+            {
+                TProductos producto = productos.FirstOrDefault(p => p.CodigoArticulo == linea.CodigoArticulo);
+                linea.Existencia = Convert.ToDouble(producto?.Existencia ?? 0);
+                linea.PorcentajeDescuentoMax = !MVM._Usuario.AppUsaERP ? 100
+                    : Math.Min(cliente_seleccionado?.PorcentajeDescuento ?? 0, producto?.PorcentajeDescuentoMax ?? 0);
+                await dataService.Update(linea);
+            }
+            CargarProductos(_CodigoTipoPrecio, "", documento.CodigoMoneda);
+            CargarCarrito();
+            CargarReferencias();
+            CalcularTotales();
+        }
+        #endregion
+
+        #region Credito
+        // Si la venta se aplica con un monto autorizado, que luego se marca como usado.
+        bool autorizacion_credito;
+
+        /// <summary>
+        /// Con crédito restringido, una venta a crédito a un cliente con documentos vencidos, o cuyo
+        /// saldo pendiente más esta venta pasa su límite, solo se aplica si el servicio tiene un
+        /// monto autorizado que la cubra. Devuelve el mensaje cuando no se puede aplicar.
+        /// </summary>
+        async Task<string> VerificarCredito()
+        {
+            autorizacion_credito = false;
+            if (!MVM._Usuario.VentasRestringeCredito || Documento.CondicionVenta != "02" || string.IsNullOrEmpty(Documento.CodigoCliente))
+            {
+                return "";
+            }
+            bool vencidos = (await dataService.ObtenerDocumentosCreditoPendienteVencido(Documento.CodigoCliente)).Count > 0;
+            TotalesRecibos pendiente = await dataService.ObtenerSUMCreditoPendienteCliente(Documento.CodigoCliente);
+            bool excede = (pendiente?.MontoTotal ?? 0) + Documento.Total > Documento.LimiteCredito;
+            if (!vencidos && !excede)
+            {
+                return "";
+            }
+            try
+            {
+                TUsuario U = MVM._Usuario;
+                string cliente = Documento.CodigoCliente;
+                string monto = await Task.Run(() => DependencyService.Get<IWS>().ConsultaMontoAutorizacion(U.Usuario, U.Contrasena, U.CedulaEmisor, cliente, false));
+                if (double.TryParse(monto, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double autorizado) && autorizado >= Documento.Total)
+                {
+                    autorizacion_credito = true;
+                    return "";
+                }
+            }
+            catch (Exception ex)
+            {
+                return "Error: " + ex.Message;
+            }
+            return vencidos ? "El cliente tiene documentos vencidos y no tiene un monto autorizado que cubra este documento."
+                : "El cliente sobrepasa su límite de crédito y no tiene un monto autorizado que cubra este documento.";
+        }
+
+        async Task MarcarAutorizacionUsada()
+        {
+            try
+            {
+                TUsuario U = MVM._Usuario;
+                string cliente = Documento.CodigoCliente;
+                await Task.Run(() => DependencyService.Get<IWS>().ConsultaMontoAutorizacion(U.Usuario, U.Contrasena, U.CedulaEmisor, cliente, true));
+            }
+            catch (Exception)
+            {
+            }
+        }
+        #endregion
 
         #region Cliente manual
         async void btn_agr_cliente_manual_Command()
