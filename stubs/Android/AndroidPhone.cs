@@ -35,6 +35,9 @@ namespace AndroidDevice
         public string DataFolder { get; }
         public Application App { get; private set; }
         public AlertArguments Alert { get; private set; }
+        /// <summary>What a pending picker or camera asks the person for (`file PATH`).</summary>
+        public string FileRequest { get; private set; }
+        private TaskCompletionSource<string> fileRequest;
         public bool Ended { get; private set; }
         /// <summary>Whether the phone has a network connection (`network on|off`).</summary>
         public bool NetworkOn { get; set; } = true;
@@ -148,6 +151,35 @@ namespace AndroidDevice
 
         public void Notice(string text) => notices.Add(text);
 
+        /// <summary>
+        /// A picker, the gallery or the camera: waits for the file the person names, or null when
+        /// they cancel.
+        /// </summary>
+        public Task<string> PickFile(string what)
+        {
+            FileRequest = what;
+            fileRequest = new TaskCompletionSource<string>();
+            return fileRequest.Task;
+        }
+
+        internal void AnswerFile(string path)
+        {
+            if (fileRequest == null)
+            {
+                Notice("No hay nada que elegir");
+                return;
+            }
+            if (path != "" && !File.Exists(path))
+            {
+                Notice("No existe el archivo " + path);
+                return;
+            }
+            var pendiente = fileRequest;
+            fileRequest = null;
+            FileRequest = null;
+            pendiente.SetResult(path == "" ? null : Path.GetFullPath(path));
+        }
+
         /// <summary>A question of the phone itself (a permission, say), answered like an alert.</summary>
         public System.Threading.Tasks.Task<bool> Ask(string title, string message, string accept, string cancel)
         {
@@ -170,7 +202,7 @@ namespace AndroidDevice
             try
             {
                 loop.Post(_ => action(), null);
-                loop.RunUntilIdle(() => Alert != null, TimeSpan.FromSeconds(120));
+                loop.RunUntilIdle(() => Alert != null || FileRequest != null, TimeSpan.FromSeconds(120));
             }
             catch (Exception ex)
             {

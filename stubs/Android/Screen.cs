@@ -31,15 +31,17 @@ namespace AndroidDevice
                 return text.ToString();
             }
             var popups = PopupNavigation.Instance.PopupStack;
-            interactive = popups.Count == 0 && phone.Alert == null;
+            interactive = popups.Count == 0 && phone.Alert == null && phone.FileRequest == null;
             if (phone.App?.MainPage != null)
                 PageOnShow(phone.App.MainPage);
             if (popups.Count > 0)
             {
-                interactive = phone.Alert == null;
+                interactive = phone.Alert == null && phone.FileRequest == null;
                 text.AppendLine("-- ventana --");
                 Element(popups[popups.Count - 1].Content);
             }
+            if (phone.FileRequest != null)
+                text.AppendLine($"!! {phone.FileRequest} [file PATH] [file]");
             var alert = phone.Alert;
             if (alert != null)
                 text.AppendLine($"!! {alert.Title}: {alert.Message}" +
@@ -191,12 +193,17 @@ namespace AndroidDevice
                 phone.NetworkOn = words[1] == "on";
                 return;
             }
+            if (verb == "file")
+            {
+                phone.AnswerFile(command.Substring(verb.Length).Trim());
+                return;
+            }
             if (verb == "answer")
             {
                 phone.Answer(command.Substring(verb.Length).Trim());
                 return;
             }
-            if (phone.Alert != null)
+            if (phone.Alert != null || phone.FileRequest != null)
             {
                 phone.Notice("Responda primero la alerta");
                 return;

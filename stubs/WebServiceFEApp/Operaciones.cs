@@ -41,10 +41,10 @@ namespace WebServiceFEApp
                 (string)r["Usuario"] == usuario && (string)r["Contrasena"] == contrasenna);
 
         /// <summary>The user when user, password and issuer match the store; otherwise null.</summary>
-        private DataRow Autorizado(Peticion p)
+        private DataRow Autorizado(Peticion p, string cedula = null)
         {
             DataRow usuario = Usuario(p["Usuario"], p["Contraseña"]);
-            return usuario != null && (string)usuario["CedulaEmisor"] == p["CedulaEmisor"] ? usuario : null;
+            return usuario != null && (string)usuario["CedulaEmisor"] == (cedula ?? p["CedulaEmisor"]) ? usuario : null;
         }
 
         private const string NoAutorizado = "Error: Usuario o contraseña incorrectos";
@@ -292,8 +292,8 @@ namespace WebServiceFEApp
         }
 
         /// <summary>The issuer when its access key matches; otherwise null.</summary>
-        private DataRow EmisorConClave(Peticion p) =>
-            Filas(almacen.Tables["Emisores"], r => (string)r["CedulaEmisor"] == p["CedulaEmisor"] && (string)r["ClaveAcceso"] == p["ClaveAcceso"]).FirstOrDefault();
+        private DataRow EmisorConClave(Peticion p, string cedula = null) =>
+            Filas(almacen.Tables["Emisores"], r => (string)r["CedulaEmisor"] == (cedula ?? p["CedulaEmisor"]) && (string)r["ClaveAcceso"] == p["ClaveAcceso"]).FirstOrDefault();
 
         /// <summary>
         /// Adds the issuer's product with a price of every price type, or updates it and all its
@@ -468,6 +468,153 @@ namespace WebServiceFEApp
                 Guardar();
             }
             return ((double)autorizacion["Monto"]).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The purchases the issuer received between two dates (calendar days, both included;
+        /// "yyyy/MM/dd" or the invariant date and time), optionally for an activity and a branch.
+        /// </summary>
+        public DataSet BuscarListaDocsCompras(Peticion p)
+        {
+            DateTime inicio = DateTime.Parse(p["FechaInicio"], CultureInfo.InvariantCulture).Date;
+            DateTime fin = DateTime.Parse(p["FechaFin"], CultureInfo.InvariantCulture).Date;
+            string actividad = p["ActEconomica"] ?? "", sucursal = p["SucursalFiltro"] ?? "";
+            DataTable compras = almacen.Tables["Compras"];
+            DataTable respuesta = compras.Clone();
+            if (Autorizado(p) != null)
+                foreach (DataRow compra in Filas(compras, r => (string)r["CedulaReceptor"] == p["CedulaEmisor"]
+                    && ((DateTime)r["FechaEmision"]).Date >= inicio && ((DateTime)r["FechaEmision"]).Date <= fin
+                    && (actividad == "" || r["CodigoActividad"].Equals(actividad)) && (sucursal == "" || r["Sucursal"].Equals(sucursal))))
+                    respuesta.ImportRow(compra);
+            return Respuesta(respuesta);
+        }
+
+        private DataRow Compra(string receptor, string clave) =>
+            Filas(almacen.Tables["Compras"], r => (string)r["CedulaReceptor"] == receptor && (string)r["Clave"] == clave).FirstOrDefault();
+
+        public DataSet BuscarListaDocsComprasDetalle(Peticion p)
+        {
+            DataTable lineas = almacen.Tables["ComprasLineas"];
+            DataTable respuesta = lineas.Clone();
+            if (Autorizado(p) != null && Compra(p["CedulaEmisor"], p["Clave"]) != null)
+                foreach (DataRow linea in Filas(lineas, r => (string)r["Clave"] == p["Clave"]))
+                    respuesta.ImportRow(linea);
+            return Respuesta(respuesta);
+        }
+
+        public DataSet BuscarListaTipoCompras(Peticion p) =>
+            Respuesta(Autorizado(p) != null ? almacen.Tables["TiposCompra"].Copy() : almacen.Tables["TiposCompra"].Clone());
+
+        public DataSet BuscarListaSucursales(Peticion p) => Lista("Sucursales", p);
+
+        /// <summary>
+        /// Stores the classification of a purchase: "Clave•TipoCompra•CodigoActividad•CompraVerificada•Sucursal•TipoCompraActividad".
+        /// </summary>
+        public string ActualizarDocsCompras(Peticion p)
+        {
+            if (Autorizado(p) == null)
+                return NoAutorizado;
+            string[] campos = (p["Documento"] ?? "").Split('•');
+            if (campos.Length != 6)
+                return "Error: Formato del documento incorrecto";
+            DataRow compra = Compra(p["CedulaEmisor"], campos[0]);
+            if (compra == null)
+                return "Error: No existe la compra " + campos[0];
+            compra["TipoCompra"] = campos[1];
+            compra["CodigoActividad"] = campos[2];
+            compra["CompraVerificada"] = campos[3];
+            compra["Sucursal"] = campos[4];
+            compra["TipoCompraActividad"] = campos[5];
+            Guardar();
+            return "Compra actualizada correctamente";
+        }
+
+        /// <summary>Attaches an image or PDF ("jpg•base64" or "pdf•base64") to a purchase received.</summary>
+        public string CargarCompraPDFbase64(Peticion p)
+        {
+            if (EmisorConClave(p, p["CedulaReceptor"]) == null)
+                return "Error: Clave de acceso incorrecta";
+            if (Compra(p["CedulaReceptor"], p["ClaveDocumento"]) == null)
+                return "Error: No existe la compra " + p["ClaveDocumento"];
+            string[] archivo = (p["StringBase64"] ?? "").Split('•');
+            if (archivo.Length != 2 || (archivo[0] != "jpg" && archivo[0] != "pdf"))
+                return "Error: El archivo debe ser jpg o pdf";
+            try { Convert.FromBase64String(archivo[1]); }
+            catch (FormatException) { return "Error: El archivo no está en base64"; }
+            foreach (DataRow anterior in Filas(almacen.Tables["ComprasAdjuntos"], r => (string)r["Clave"] == p["ClaveDocumento"]))
+                anterior.Delete();
+            almacen.Tables["ComprasAdjuntos"].Rows.Add(p["ClaveDocumento"], archivo[0], archivo[1]);
+            Guardar();
+            return "Documento cargado correctamente";
+        }
+
+        /// <summary>
+        /// The purchase's attached file as ".jpg•base64" or ".pdf•base64", or a PDF made from the
+        /// purchase when it has none.
+        /// </summary>
+        public string ConsultarCompraPDFbase64(Peticion p)
+        {
+            if (EmisorConClave(p, p["CedulaReceptor"]) == null)
+                return "Error•Clave de acceso incorrecta";
+            DataRow compra = Compra(p["CedulaReceptor"], p["ClaveDocumento"]);
+            if (compra == null)
+                return "Error•No existe el documento " + p["ClaveDocumento"];
+            DataRow adjunto = Filas(almacen.Tables["ComprasAdjuntos"], r => (string)r["Clave"] == p["ClaveDocumento"]).FirstOrDefault();
+            if (adjunto != null)
+                return "." + adjunto["Tipo"] + "•" + adjunto["Base64"];
+            string Monto(object valor) => ((decimal)valor).ToString("#,##0.00", CultureInfo.InvariantCulture);
+            var lineas = new List<string>
+            {
+                (string)compra["NombreEmisor"], "Identificación: " + compra["CedulaEmisor"] + "   Tel: " + compra["TelefonoEmisor"], "",
+                "Compra recibida", "Clave: " + compra["Clave"], "Consecutivo: " + compra["NumeroConsecutivo"],
+                "Fecha: " + ((DateTime)compra["FechaEmision"]).ToString("dd/MM/yyyy HH:mm"), "Receptor: " + compra["CedulaReceptor"], "",
+                "Línea  Código  Descripción  Cantidad x Precio  Total",
+            };
+            foreach (DataRow linea in Filas(almacen.Tables["ComprasLineas"], r => (string)r["Clave"] == (string)compra["Clave"]).OrderBy(r => r["Linea"]))
+                lineas.Add(linea["Linea"] + "  " + linea["CodigoArticulo"] + "  " + linea["DetalleArticulo"] + "  " + linea["Cantidad"] + " x " + Monto(linea["PrecioUnitario"]) + "  " + Monto(linea["MontoTotalLinea"]));
+            lineas.AddRange(new[] { "", "Impuestos: " + Monto(compra["ImpuestoVentas"]), "Total: " + Monto(compra["Total_Debito"]) });
+            return ".pdf•" + Convert.ToBase64String(Pdf.DeTexto(lineas));
+        }
+
+        /// <summary>
+        /// Stores a purchase typed by hand: the supplier comes in the document's client fields.
+        /// Answers with its key.
+        /// </summary>
+        public string CargarCompra(Peticion p)
+        {
+            if (Autorizado(p, p["CedulaReceptor"]) == null)
+                return NoAutorizado;
+            XElement documento = p.Elemento("Documento");
+            XElement[] lineas = Hijo(documento, "Lineas")?.Elements().ToArray() ?? new XElement[0];
+            if (lineas.Length == 0)
+                return "Error: El documento no tiene líneas";
+            string proveedor = Hijo(documento, "CedulaCliente")?.Value ?? "";
+            if (proveedor == "")
+                return "Error: La compra no tiene proveedor";
+            DateTime fecha = (DateTime)Valor(typeof(DateTime), Hijo(documento, "FechaDocumento").Value);
+            long consecutivo = Filas(almacen.Tables["Compras"], r => (string)r["CedulaReceptor"] == p["CedulaReceptor"] && (string)r["TipoDocumento"] == "08").Length + 1;
+            string numero = "00100001" + "08" + consecutivo.ToString("D10");
+            string clave = "506" + fecha.ToString("ddMMyy") + proveedor.PadLeft(12, '0') + numero + "1" + new Random().Next(10000000, 99999999);
+            decimal impuestos = 0, total = 0, descuentos = 0;
+            foreach (XElement linea in lineas)
+            {
+                decimal montoTotal = (decimal)(Numero(linea, "Cantidad") * Numero(linea, "PrecioUnitario"));
+                decimal montoDescuento = Math.Round(montoTotal * (decimal)Numero(linea, "PorcentajeDescuento") / 100, 2);
+                decimal montoImpuesto = Hijo(linea, "Impuestos")?.Elements().Sum(i => (decimal)Numero(i, "MontoImpuesto"))
+                    ?? Math.Round((montoTotal - montoDescuento) * (decimal)Numero(linea, "PorcentajeImpuesto") / 100, 2);
+                Nueva("ComprasLineas", linea, ("Clave", clave), ("MontoTotal", montoTotal), ("MontoDescuento", montoDescuento), ("MontoOtroImpuesto", 0m),
+                    ("MontoImpuesto", montoImpuesto), ("MontoTotalLinea", montoTotal - montoDescuento + montoImpuesto), ("UnidadMedida", "Unid"),
+                    ("EsServicio", Hijo(linea, "EsServicio")?.Value == "1" ? 1 : 0));
+                impuestos += montoImpuesto;
+                descuentos += montoDescuento;
+                total += montoTotal - montoDescuento + montoImpuesto;
+            }
+            almacen.Tables["Compras"].Rows.Add(clave, p["CedulaReceptor"], "08", Hijo(documento, "Sucursal")?.Value ?? "", Hijo(documento, "CodigoActividad")?.Value ?? "",
+                "No", "aceptado", "Compra", numero, DateTime.Now, fecha, proveedor, Hijo(documento, "NombreCliente")?.Value ?? "",
+                Hijo(documento, "TelefonoCliente")?.Value ?? "", Hijo(documento, "CorreoElectronicoCliente")?.Value ?? "", Hijo(documento, "CodigoMoneda")?.Value ?? "CRC",
+                descuentos, 0m, impuestos, total, 0m, "", "", "", "", "", "", "", "");
+            Guardar();
+            return clave;
         }
     }
 }

@@ -1,9 +1,12 @@
 // Stand-in for the members of Xamarin.Essentials that the app calls, answered by the Android
 // phone stand-in: its network state, the addresses it is asked to open and its location (the
 // device setting DEVICE_LOCATION, "latitude,longitude"; unset means the phone has no position),
-// and what is shared, which the screen shows.
+// what is shared, which the screen shows, and the files that the file picker and the camera
+// return: the one the person names with `file PATH` (`file` alone cancels).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Threading.Tasks;
 using AndroidDevice;
 
@@ -75,6 +78,57 @@ namespace Xamarin.Essentials
         {
             AndroidPhone.Current.Notice("Comparte " + request.Title + ": " + request.File.FullPath);
             return Task.CompletedTask;
+        }
+    }
+
+    public class DevicePlatform
+    {
+        private readonly string nombre;
+        private DevicePlatform(string nombre) => this.nombre = nombre;
+        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
+        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
+        public static DevicePlatform UWP { get; } = new DevicePlatform("UWP");
+        public static DevicePlatform Tizen { get; } = new DevicePlatform("Tizen");
+        public static DevicePlatform macOS { get; } = new DevicePlatform("macOS");
+        public override string ToString() => nombre;
+    }
+
+    public class FilePickerFileType
+    {
+        public FilePickerFileType(IDictionary<DevicePlatform, IEnumerable<string>> fileTypes) => Value = fileTypes[DevicePlatform.Android];
+        public IEnumerable<string> Value { get; }
+    }
+
+    public class PickOptions
+    {
+        public FilePickerFileType FileTypes { get; set; }
+        public string PickerTitle { get; set; }
+    }
+
+    public class FileResult
+    {
+        public FileResult(string fullPath) => FullPath = fullPath;
+        public string FullPath { get; }
+        public string FileName => Path.GetFileName(FullPath);
+        public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
+    }
+
+    public static class FilePicker
+    {
+        public static async Task<FileResult> PickAsync(PickOptions options = null)
+        {
+            string tipos = options?.FileTypes == null ? "" : " (" + string.Join(", ", options.FileTypes.Value) + ")";
+            string ruta = await AndroidPhone.Current.PickFile((options?.PickerTitle ?? "Elija un archivo") + tipos);
+            return ruta == null ? null : new FileResult(ruta);
+        }
+    }
+
+    public static class MediaPicker
+    {
+        public static async Task<FileResult> CapturePhotoAsync()
+        {
+            string ruta = await AndroidPhone.Current.PickFile("Cámara: tome la foto");
+            return ruta == null ? null : new FileResult(ruta);
         }
     }
 }

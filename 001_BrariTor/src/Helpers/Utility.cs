@@ -629,6 +629,22 @@ namespace BrariTor.Helpers
         }
 
         /// <summary>
+        /// El archivo adjunto de una compra recibida, como "extensión•base64".
+        /// </summary>
+        public static string ConsultarCompraPDFbase64(string ClaveDocumento)
+        {
+            try
+            {
+                TUsuario U = MainViewModel.GetInstance()._Usuario;
+                return DependencyService.Get<IWS>().ConsultarCompraPDFbase64(U.CedulaEmisor, U.ClaveAcceso, ClaveDocumento);
+            }
+            catch (Exception ex)
+            {
+                return "Error•" + ex.Message;
+            }
+        }
+
+        /// <summary>
         /// Elimina la proforma en el servicio y, si la elimina, también en el teléfono. Devuelve la
         /// respuesta del servicio.
         /// </summary>
@@ -824,7 +840,7 @@ namespace BrariTor.Helpers
         /// <summary>
         /// Crea un objeto con las propiedades del mismo nombre y tipo del origen.
         /// </summary>
-        private static T Copiar<T>(object origen) where T : new()
+        internal static T Copiar<T>(object origen) where T : new()
         {
             T copia = new T();
             foreach (var propiedad in typeof(T).GetProperties().Where(p => p.CanWrite))

@@ -794,8 +794,6 @@ namespace BrariTor.ViewModels
                         // password used by the other calls. The payload has the form "jpg•"
                         // followed by the base64 data.
                         respuesta = servicio.CargarCompraPDFbase64(MVM._Usuario.CedulaEmisor, MVM._Usuario.ClaveAcceso, lv_documento_seleccionado.Clave, "jpg•" + b64);
-
-                        await Application.Current.MainPage.DisplayAlert("Alerta", respuesta, "Aceptar");
                     }
 
                     await PopupNavigation.Instance.PopAsync(true);

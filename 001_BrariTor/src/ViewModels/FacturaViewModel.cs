@@ -1063,7 +1063,7 @@ namespace BrariTor.ViewModels
             // user, Documento keeps its constructor values.
             if (MVM._Usuario != null)
             {
-                Documento.TipoDocumento = Modo == "Proforma" ? "PR" : "01";
+                Documento.TipoDocumento = Modo == "Proforma" ? "PR" : Modo == "Compra" ? "08" : "01";
                 Documento.FechaDocumento = DateTime.Now;
                 Documento.CodigoMoneda = "CRC";
                 Documento.CondicionVenta = "01";
@@ -1148,6 +1148,10 @@ namespace BrariTor.ViewModels
             if (Modo == "Proforma")
             {
                 l.Add(new clasePicker { Key = "PR", Value = "Proforma" });
+            }
+            else if (Modo == "Compra")
+            {
+                l.Add(new clasePicker { Key = "08", Value = "Factura compra" });
             }
             else
             {
@@ -2431,6 +2435,14 @@ namespace BrariTor.ViewModels
                 return;
             }
 
+            if (Modo == "Compra")
+            {
+                // La compra escrita a mano va directo al servicio; no se guarda en el teléfono.
+                await EnviarCompra();
+                btp_apl_documento_enable = true;
+                return;
+            }
+
             // Un cliente con crédito restringido necesita un monto autorizado que cubra la venta.
             string credito = await VerificarCredito();
             if (!string.IsNullOrEmpty(credito))
@@ -2578,7 +2590,74 @@ namespace BrariTor.ViewModels
 
         string ConsultarPDF()
         {
+            if (Modo == "Compra")
+            {
+                // El servicio responde "extensión•base64", o "Error•mensaje".
+                string[] archivo = Utility.ConsultarCompraPDFbase64(Documento.ClaveNumerica).Split('•');
+                return archivo.Length > 1 ? archivo[1] : archivo[0];
+            }
             return Documento.TipoDocumento == "PR" ? Utility.ConsultarProformaPDFbase64(Documento.ClaveNumerica) : Utility.ConsultarPDFbase64(Documento.ClaveNumerica);
+        }
+
+        /// <summary>
+        /// Envía la compra escrita a mano con el carrito (el proveedor va en los datos del cliente)
+        /// y muestra la clave que le dio el servicio.
+        /// </summary>
+        async Task EnviarCompra()
+        {
+            string respuesta;
+            try
+            {
+                if (!await Utility.CheckConnection())
+                {
+                    respuesta = "Error: No hay conexión a Internet";
+                }
+                else
+                {
+                    claseDocumento compra = Utility.Copiar<claseDocumento>(Documento);
+                    compra.OtrasSeñasCliente = Documento.DireccionCliente;
+                    List<claseLinea> lineas = new List<claseLinea>();
+                    foreach (TLineasTem l in await dataService.ObtenerCarrito())
+                    {
+                        claseLinea linea = Utility.Copiar<claseLinea>(l);
+                        linea.TipoDocExoneracion = Documento.TipoDocExoneracion;
+                        linea.NumeroDocExoneracion = Documento.NumeroDocExoneracion;
+                        linea.NombreInstExoneracion = Documento.NombreInstExoneracion;
+                        linea.FechaEmisionExoneracion = Documento.FechaEmisionExoneracion;
+                        linea.PorcentajeExoneracion = Documento.PorcentajeExoneracion;
+                        List<claseImpuestos> impuestos = new List<claseImpuestos>();
+                        foreach (string codigo in new[] { "01", CodigoOtroImpuesto }.Where(c => !string.IsNullOrEmpty(c)))
+                        {
+                            TImpuestosTem impuesto = await dataService.ObtenerImpuesto(l.Linea.ToString(), codigo);
+                            if (impuesto != null)
+                            {
+                                impuestos.Add(Utility.Copiar<claseImpuestos>(impuesto));
+                            }
+                        }
+                        linea.Impuestos = impuestos.ToArray();
+                        lineas.Add(linea);
+                    }
+                    compra.Lineas = lineas.ToArray();
+                    compra.Referencias = (await dataService.ObtenerReferenciasCarrito()).Select(Utility.Copiar<claseReferencia>).ToArray();
+                    TUsuario U = MVM._Usuario;
+                    respuesta = await Task.Run(() => DependencyService.Get<IWS>().CargarCompra(U.Usuario, U.Contrasena, U.CedulaEmisor, compra));
+                }
+            }
+            catch (Exception ex)
+            {
+                respuesta = "Error: " + ex.Message;
+            }
+            if (respuesta == null || respuesta.Contains("Error"))
+            {
+                await PopupNavigation.Instance.PopAsync(true);
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", respuesta, "Aceptar");
+                return;
+            }
+            Documento.ClaveNumerica = respuesta;
+            vi_doc_info = true;
+            txt_doc_info = "Compra registrada: " + respuesta;
+            await PopupNavigation.Instance.PushAsync(new FacturaDocAplicadosPopup(), true);
         }
 
         #region Referencias

@@ -21,6 +21,7 @@ namespace BrariTor.ViewModels
         public ReciboViewModel Recibo { get; set; }
         public ConsultarVentasViewModel ConsultarVentas { get; set; }
         public ConsultarDocSinEnviarViewModel ConsultarDocSinEnviar { get; set; }
+        public ConsultarComprasViewModel ConsultarCompras { get; set; }
         public ProductosViewModel Producto { get; set; }
         public ActualizacionViewModel Actualizacion { get; set; }
         public ImpresionViewModel Impresion { get; set; }
@@ -78,6 +79,10 @@ namespace BrariTor.ViewModels
             }
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_documentos", Title = "Consultar Documentos", PageName = "ConsultarVentasPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_sin_enviar", Title = "Documentos sin enviar", PageName = "ConsultarDocSinEnviarPage" });
+            if (Permiso(Settings.ConsultaCompras))
+            {
+                Menus.Add(new MenuItemViewModel { Icon = "ic_menu_compras", Title = "Consultar Compras", PageName = "ConsultarComprasPage" });
+            }
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_productos", Title = "Lista Productos", PageName = "ProductosPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_actualizacion", Title = "Actualización", PageName = "ActualizacionPage" });
             Menus.Add(new MenuItemViewModel { Icon = "ic_menu_impresion", Title = "Impresión", PageName = "ImpresionPage" });

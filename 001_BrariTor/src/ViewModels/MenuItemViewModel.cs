@@ -55,6 +55,11 @@ namespace BrariTor.ViewModels
                     MVM.ConsultarDocSinEnviar = new ConsultarDocSinEnviarViewModel();
                     await App.Navigator.PushAsync(new ConsultarDocSinEnviarPage());
                     break;
+                case "ConsultarComprasPage":
+                    // La primera carga del view model cierra la ventana "Cargando..." que queda aquí.
+                    MVM.ConsultarCompras = new ConsultarComprasViewModel();
+                    await App.Navigator.PushAsync(new ConsultarComprasPage());
+                    return;
                 case "ReciboTabbedPage":
                     MVM.Recibo = new ReciboViewModel();
                     await App.Navigator.PushAsync(new ReciboTabbedPage());
