@@ -103,6 +103,15 @@ namespace BrariTor.Helpers
         }
 
         /// <summary>
+        /// Indica si el texto son solo dígitos con a lo sumo un punto decimal; el texto vacío, "12."
+        /// y ".5" pasan, para que se puedan ir escribiendo.
+        /// </summary>
+        public static bool EsNumero(string texto)
+        {
+            return (texto ?? "").All(c => char.IsDigit(c) || c == '.') && (texto ?? "").Count(c => c == '.') <= 1;
+        }
+
+        /// <summary>
         /// Indica si el teléfono tiene conexión a Internet.
         /// </summary>
         public static async Task<bool> CheckConnection()
