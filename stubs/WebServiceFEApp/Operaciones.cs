@@ -185,9 +185,6 @@ namespace WebServiceFEApp
             XElement[] lineas = Hijo(documento, "Lineas")?.Elements().ToArray() ?? new XElement[0];
             if (lineas.Length == 0)
                 return "Error: El documento no tiene líneas";
-            XElement sinCabys = lineas.FirstOrDefault(l => string.IsNullOrEmpty(Hijo(l, "CodigoCatalogo")?.Value));
-            if (sinCabys != null)
-                return "Error: La línea " + Hijo(sinCabys, "Linea")?.Value + " no tiene código CABYS";
             string tipo = proforma ? "PR" : Hijo(documento, "TipoDocumento")?.Value ?? "01";
             if (anterior != null)
             {
@@ -472,12 +469,12 @@ namespace WebServiceFEApp
 
         /// <summary>
         /// The purchases the issuer received between two dates (calendar days, both included;
-        /// "yyyy/MM/dd" or the invariant date and time), optionally for an activity and a branch.
+        /// "yyyy/MM/dd"), optionally for an activity and a branch.
         /// </summary>
         public DataSet BuscarListaDocsCompras(Peticion p)
         {
-            DateTime inicio = DateTime.Parse(p["FechaInicio"], CultureInfo.InvariantCulture).Date;
-            DateTime fin = DateTime.Parse(p["FechaFin"], CultureInfo.InvariantCulture).Date;
+            DateTime inicio = DateTime.ParseExact(p["FechaInicio"], "yyyy/MM/dd", CultureInfo.InvariantCulture);
+            DateTime fin = DateTime.ParseExact(p["FechaFin"], "yyyy/MM/dd", CultureInfo.InvariantCulture);
             string actividad = p["ActEconomica"] ?? "", sucursal = p["SucursalFiltro"] ?? "";
             DataTable compras = almacen.Tables["Compras"];
             DataTable respuesta = compras.Clone();

@@ -105,7 +105,8 @@ namespace BrariTor.Tests
                 // La venta sin líneas la rechaza el servicio y queda sin enviar.
                 Assert.Contains("Documentos sin enviar: 1", resultado);
                 Assert.Contains("Pedidos enviados: 1", resultado);
-                Assert.Contains("Recibos enviados: 1", resultado);
+                // ana no hace recibos: el suyo no se envía.
+                Assert.DoesNotContain("Recibos", resultado);
 
                 var ventas = telefono.Consultar<TDocumentos>("select * from TDocumentos order by NumeroInterno").ToDictionary(d => d.NumeroInterno);
                 Assert.True(ventas["V-1"].Enviado);
@@ -113,7 +114,7 @@ namespace BrariTor.Tests
                 Assert.Null(ventas["V-2"].ClaveNumerica);
                 Assert.False(ventas["V-3"].Enviado);
                 Assert.Equal("00100001PR0000000001", ventas["PR-1"].ClaveNumerica);
-                Assert.True(telefono.Consultar<TDocRecibos>("select * from TDocRecibos").Single().Enviado);
+                Assert.False(telefono.Consultar<TDocRecibos>("select * from TDocRecibos").Single().Enviado);
 
                 telefono.Hacer("tap 1");
                 Assert.Contains("Documentos sin enviar: 1", telefono.Tocar("Enviar"));

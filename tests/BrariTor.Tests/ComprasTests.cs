@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -30,20 +31,31 @@ namespace BrariTor.Tests
         [Fact]
         public void BuscaPorFechasYMuestraLasLineas()
         {
-            using (var telefono = Compras())
+            // El teléfono en español de Costa Rica: el selector escribe la fecha en ese idioma.
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("es-CR");
+            try
             {
-                Assert.Contains("6.0 No: 00100001010000000788 | Factura electrónica | Emisor: Agrícola Los Robles Ltda.", telefono.Pantalla);
-                // Las dos fechas se incluyen: del 2 al 10 quedan dos compras.
-                telefono.Hacer("date 2 2026-12-02");
-                telefono.Hacer("date 3 2026-12-10");
-                string lista = telefono.Hacer("tap 4");
-                Assert.Contains("[6] List 2 items", lista);
-                Assert.Contains(Rivera, lista);
+                using (var telefono = Compras())
+                {
+                    Assert.Contains("6.0 No: 00100001010000000788 | Factura electrónica | Emisor: Agrícola Los Robles Ltda.", telefono.Pantalla);
+                    // Las dos fechas se incluyen: del 2 al 10 quedan dos compras.
+                    telefono.Hacer("date 2 2026-12-02");
+                    telefono.Hacer("date 3 2026-12-10");
+                    string lista = telefono.Hacer("tap 4");
+                    Assert.Contains("[6] List 2 items", lista);
+                    Assert.Contains(Rivera, lista);
 
-                telefono.Hacer("select 6 0");
-                string lineas = telefono.Hacer("tap 2");
-                Assert.Contains("AR-01", lineas);
-                Assert.Contains("Frijoles negros, saco de 25", lineas);
+                    telefono.Hacer("select 6 0");
+                    string lineas = telefono.Hacer("tap 2");
+                    Assert.Contains("AR-01", lineas);
+                    Assert.Contains("Frijoles negros, saco de 25", lineas);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+                CultureInfo.CurrentCulture = cultura;
             }
         }
 

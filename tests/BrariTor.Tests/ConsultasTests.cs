@@ -29,7 +29,7 @@ namespace BrariTor.Tests
                 Vender(telefono);
                 var venta = telefono.Consultar<TDocumentos>("select * from TDocumentos").Single();
                 string lista = telefono.Abrir("Consultar Documentos");
-                Assert.Contains("[2] Picker \"\": Documentos de Venta (0 Documentos de Venta, 1 Pedidos, 2 Ordenes App, 3 Recibos)", lista);
+                Assert.Contains("[2] Picker \"\": Documentos de Venta (0 Documentos de Venta, 1 Pedidos, 2 Ordenes App)", lista);
                 Assert.Contains("3.0 No: " + venta.NumeroInterno + " | Factura electrónica | Cliente: María Fernández Soto", lista);
 
                 telefono.Hacer("select 3 0");

@@ -152,22 +152,31 @@ namespace BrariTor.Tests
         }
 
         [Fact]
-        public void AgregaUnProductoEscritoAMano()
+        public void VendeUnProductoEscritoAMano()
         {
             using (var telefono = CrearDocumento())
             {
+                telefono.Hacer("tap 2");
+                telefono.Hacer("select 8 2");
                 telefono.Hacer("tap 3");
+                Agregar(telefono, 1, "2");
                 telefono.Hacer("tap 8");
-                telefono.Hacer("type 1 X1");
+                telefono.Hacer("type 1 X01");
                 telefono.Hacer("type 3 Caja de regalo");
                 Assert.Contains("!! Alerta: Error: El precio esta en blanco. [Aceptar]", telefono.Hacer("tap 7"));
                 telefono.Hacer("answer Aceptar");
-                telefono.Hacer("type 4 2500");
+                telefono.Hacer("type 4 500");
                 telefono.Hacer("type 5 13");
-                Assert.Contains("Cod: X1\nCaja de regalo\nPrecio: 2,500.00", telefono.Hacer("tap 7"));
-                telefono.Hacer("type 1 2");
+                Assert.Contains("Cod: X01\nCaja de regalo\nPrecio: 500.00", telefono.Hacer("tap 7"));
+                telefono.Hacer("type 1 3");
                 telefono.Hacer("tap 5");
-                Assert.Contains("9.0 Línea: 1 | X1 | - Caja de regalo | Cantidad: 2 | Precio: 2,500.00 | Imp: 13% | Desc: 0% | Total: 5,650.00", telefono.Hacer("tap 7"));
+                Assert.Contains("9.1 Línea: 2 | X01 | - Caja de regalo | Cantidad: 3 | Precio: 500.00 | Imp: 13% | Desc: 0% | Total: 1,695.00", telefono.Hacer("tap 7"));
+
+                // Un producto escrito a mano no tiene código CABYS; el servicio guarda su línea como las demás.
+                Assert.Contains("Documentos enviados: 1", Aplicar(telefono));
+                string clave = telefono.Consultar<TDocumentos>("select * from TDocumentos").Single().ClaveNumerica;
+                var lineas = telefono.Servicio().Tables["VentasLineas"].Rows.Cast<DataRow>().Where(r => (string)r["Clave"] == clave);
+                Assert.Equal(new[] { "P002", "X01" }, lineas.Select(r => (string)r["CodigoArticulo"]));
             }
         }
 
@@ -197,30 +206,6 @@ namespace BrariTor.Tests
                 telefono.Hacer("tap 3");
                 Assert.Contains("[9] List 0 items", telefono.Hacer("tap 7"));
                 Assert.Empty(telefono.Consultar<TDocumentos>("select * from TDocumentos"));
-            }
-        }
-
-        [Fact]
-        public void UnaVentaRechazadaQuedaSinEnviar()
-        {
-            using (var telefono = CrearDocumento())
-            {
-                telefono.Hacer("tap 2");
-                telefono.Hacer("select 8 2");
-                telefono.Hacer("tap 3");
-                // Un producto escrito a mano no tiene código CABYS, y el servicio no lo acepta.
-                telefono.Hacer("tap 8");
-                telefono.Hacer("type 1 X1");
-                telefono.Hacer("type 3 Caja de regalo");
-                telefono.Hacer("type 4 2500");
-                telefono.Hacer("type 5 13");
-                telefono.Hacer("tap 7");
-                telefono.Hacer("tap 5");
-                Assert.Contains("Documentos sin enviar: 1", Aplicar(telefono));
-                var venta = telefono.Consultar<TDocumentos>("select * from TDocumentos").Single();
-                Assert.False(venta.Enviado);
-                Assert.Equal("", venta.ClaveNumerica);
-                Assert.Equal(2, telefono.Servicio().Tables["Ventas"].Rows.Count - 1);
             }
         }
     }

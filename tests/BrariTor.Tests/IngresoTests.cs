@@ -13,7 +13,7 @@ namespace BrariTor.Tests
             {
                 telefono.Arrancar();
                 Assert.Contains("== Inicio ==", telefono.Ingresar("ana", "ana2024"));
-                Assert.Contains("[1] List 10 items\n  1.0 Crear Documento\n  1.1 Consultar Proformas\n  1.2 Recibo\n  1.3 Consultar Documentos\n  1.4 Documentos sin enviar\n  1.5 Consultar Compras\n  1.6 Lista Productos\n  1.7 Actualización\n  1.8 Impresión\n  1.9 Configuración", telefono.Hacer("menu"));
+                Assert.Contains("[1] List 9 items\n  1.0 Crear Documento\n  1.1 Consultar Proformas\n  1.2 Consultar Documentos\n  1.3 Documentos sin enviar\n  1.4 Consultar Compras\n  1.5 Lista Productos\n  1.6 Actualización\n  1.7 Impresión\n  1.8 Configuración", telefono.Hacer("menu"));
 
                 // Lo que queda guardado: el usuario y sus permisos, y la versión de la aplicación.
                 Assert.Equal("ana", Settings.Usuario);

@@ -54,6 +54,9 @@ namespace BrariTor.Tests
                 Assert.Contains("3.0 P100 | - Clavos de 2 pulgadas, kilo | Precio: 1,800.00 | I.V.A: 13% | Cabys: 4299402000100", telefono.Pantalla);
 
                 Assert.Contains("[1] Entry \"\": P100 (desactivado)", telefono.Hacer("tap 3.0"));
+                // Cerrar la búsqueda CABYS deja el formulario como estaba.
+                telefono.Hacer("tap 7");
+                Assert.Contains("[1] Entry \"\": P100 (desactivado)", telefono.Hacer("tap 4"));
                 telefono.Hacer("type 4 1950.5");
                 Assert.Contains("!! Alerta: Producto actualizado correctamente [Aceptar]", telefono.Hacer("tap 10"));
                 telefono.Hacer("answer Aceptar");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -86,15 +87,16 @@ namespace BrariTor.ViewModels
             set => SetValue(ref att_ena_actualizar, value);
         }
 
+        // The date picker writes the date in the phone's culture; it is kept as "yyyy/MM/dd".
         public string dpk_inicio
         {
             get => att_dpk_inicio;
-            set => SetValue(ref att_dpk_inicio, value);
+            set => SetValue(ref att_dpk_inicio, DateTime.Parse(value).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
         }
         public string dpk_fin
         {
             get => att_dpk_fin;
-            set => SetValue(ref att_dpk_fin, value);
+            set => SetValue(ref att_dpk_fin, DateTime.Parse(value).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
         }
         public string sbr_documentos
         {

@@ -396,6 +396,13 @@ namespace BrariTor.ViewModels
                 return new RelayCommand(btp_buscar_cabys_Command);
             }
         }
+        public System.Windows.Input.ICommand btp_cerrar_cabys
+        {
+            get
+            {
+                return new RelayCommand(btp_cerrar_cabys_Command);
+            }
+        }
         async void btp_can_Command()
         {
             await PopupNavigation.Instance.PopAsync(true);
@@ -475,6 +482,11 @@ namespace BrariTor.ViewModels
         void btp_buscar_cabys_Command()
         {
             BuscarCabys();
+        }
+        async void btp_cerrar_cabys_Command()
+        {
+            // Closes only the search; the product form under it keeps its values.
+            await PopupNavigation.Instance.PopAsync(true);
         }
         void sbr_cmd_productos_Command()
         {
