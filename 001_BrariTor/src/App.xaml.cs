@@ -67,8 +67,10 @@ namespace BrariTor
             }
             else
             {
-                //obtiene usuario guardado
-                CargarUsuario();
+                //obtiene usuario guardado; la página principal se abre con el usuario ya cargado.
+                // La carga corre fuera del hilo de la pantalla, que la espera, y un error se lanza
+                // aquí.
+                Task.Run(CargarUsuario).GetAwaiter().GetResult();
                 MainPage = new MasterPage();
             }
 

@@ -39,6 +39,12 @@ namespace BrariTor.Tests
                 using (var telefono = Compras())
                 {
                     Assert.Contains("6.0 No: 00100001010000000788 | Factura electrónica | Emisor: Agrícola Los Robles Ltda.", telefono.Pantalla);
+                    // Un rango sin compras deja la lista vacía, también al filtrarla.
+                    telefono.Hacer("date 2 2025-01-01");
+                    telefono.Hacer("date 3 2025-01-02");
+                    Assert.Contains("[6] List 0 items", telefono.Hacer("tap 4"));
+                    Assert.Contains("[6] List 0 items", telefono.Hacer("type 5 a"));
+                    telefono.Hacer("type 5 ");
                     // Las dos fechas se incluyen: del 2 al 10 quedan dos compras.
                     telefono.Hacer("date 2 2026-12-02");
                     telefono.Hacer("date 3 2026-12-10");
@@ -83,6 +89,18 @@ namespace BrariTor.Tests
                 Assert.Equal("Si", compra["CompraVerificada"]);
                 Assert.Equal("002", compra["Sucursal"]);
                 Assert.Equal("SERVICIO", compra["TipoCompraActividad"]);
+
+                // Otra compra sin tipo ni clase no toma los de la anterior, y la anterior vuelve con los suyos.
+                telefono.Hacer("answer Aceptar");
+                telefono.Hacer("tap 6");
+                telefono.Hacer("select 6 1");
+                string otra = telefono.Hacer("tap 1");
+                Assert.Contains("[1] Picker \"\":  (0 Inventario, 1 Gasto, 2 Activo)", otra);
+                Assert.Contains("[5] Picker \"\":  (0 Bien, 1 Servicio)", otra);
+                telefono.Hacer("tap 6");
+                telefono.Hacer("tap 6");
+                telefono.Hacer("select 6 0");
+                Assert.Contains("[5] Picker \"\": Servicio (0 Bien, 1 Servicio)", telefono.Hacer("tap 1"));
             }
         }
 
@@ -136,6 +154,14 @@ namespace BrariTor.Tests
                 Assert.DoesNotContain("!!", telefono.Hacer("file"));
                 Assert.Null(Fila(telefono, "ComprasAdjuntos", Rivera));
                 Assert.Contains("[1] Button \"Cargar Imagen\"", telefono.Pantalla);
+
+                // Sin conexión, el aviso no deja la pantalla de carga encima.
+                telefono.Hacer("network off");
+                foreach (string boton in new[] { "tap 1", "tap 3" })
+                {
+                    Assert.Contains("!! Error: No hay conexión a Internet [Aceptar]", telefono.Hacer(boton));
+                    Assert.Contains("[1] Button \"Cargar Imagen\"", telefono.Hacer("answer Aceptar"));
+                }
             }
         }
 

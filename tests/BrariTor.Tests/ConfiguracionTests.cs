@@ -31,7 +31,7 @@ namespace BrariTor.Tests
                 Assert.Contains("!! Cambiar Contraseña: Contraseña actualizada correctamente [Aceptar]",
                     Guardar(telefono, "marta2024", "nueva77", "nueva77"));
                 Assert.DoesNotContain("-- ventana --", telefono.Hacer("answer Aceptar"));
-                Assert.Equal("nueva77", Settings.Contrasenna);
+                Assert.True(Telefono.ContrasennaGuardada("nueva77"));
 
                 // El teléfono guardó la nueva contraseña para el siguiente inicio.
                 Assert.Contains("== Inicio ==", telefono.Arrancar());
@@ -59,7 +59,7 @@ namespace BrariTor.Tests
                 Assert.Contains("!! Cambiar Contraseña: Error: Usuario o contraseña actual incorrectos [Aceptar]",
                     Guardar(telefono, "otra", "nueva77", "nueva77"));
                 Assert.Contains("-- ventana --", telefono.Hacer("answer Aceptar"));
-                Assert.Equal("ana2024", Settings.Contrasenna);
+                Assert.True(Telefono.ContrasennaGuardada("ana2024"));
             }
         }
     }

@@ -107,6 +107,8 @@ namespace BrariTor.Tests
                 telefono.Hacer("network off");
                 Assert.Contains("No hay conexión a Internet\nGuardado correctamente", Vender(telefono));
                 Vender(telefono);
+                // Un documento guardado sin correo de copia se abre igual.
+                telefono.Consultar<TDocumentos>("update TDocumentos set CopiaCorreoElectronicoCliente = null");
                 Assert.Contains("[2] List 2 items", telefono.Abrir("Documentos sin enviar"));
 
                 Assert.Contains("[1] Entry \"maria.fernandez@correo.example\": ", telefono.Hacer("select 2 0"));

@@ -1,3 +1,4 @@
+using System.IO;
 using BrariTor.Helpers;
 using BrariTor.ViewModels;
 using Xunit;
@@ -17,7 +18,8 @@ namespace BrariTor.Tests
 
                 // Lo que queda guardado: el usuario y sus permisos, y la versión de la aplicación.
                 Assert.Equal("ana", Settings.Usuario);
-                Assert.Equal("ana2024", Settings.Contrasenna);
+                Assert.True(Telefono.ContrasennaGuardada("ana2024"));
+                Assert.DoesNotContain("ana2024", File.ReadAllText(Path.Combine(telefono.Carpeta, "Settings.xml")));
                 Assert.Equal("True", Settings.HaceVentas);
                 Assert.Equal("False", Settings.AppUsaERP);
                 Assert.Equal("Distribuidora Central del Valle S.A.", Settings.NombreEmisor);

@@ -123,6 +123,49 @@ namespace BrariTor.Tests
         }
 
         [Fact]
+        public void UnPlazoQueNoEsNumeroSeRechaza()
+        {
+            using (var telefono = Pedido(0))
+            {
+                Agregar(telefono, 0, "3");
+                telefono.Hacer("tap 1");
+                telefono.Hacer("type 7 treinta");
+                Assert.Contains("!! Alerta: Error: Formato del plazo del crédito incorrecto [Aceptar]", Aplicar(telefono, false));
+                Assert.Empty(telefono.Consultar<TPedidos>("select * from TPedidos"));
+            }
+        }
+
+        [Fact]
+        public void ElIvaEspecialEsSoloDelClienteQueLoTiene()
+        {
+            using (var telefono = Pedido(4, new TClientes { CodigoCliente = "C999", NombreCliente = "Cliente con IVA especial", CedulaCliente = "3101999999",
+                CodigoTipoPrecio = "1", CodigoMoneda = "CRC", PorcentajeIvaEspecial = 4, Usuario = "luis" }))
+            {
+                telefono.Hacer("tap 2");
+                telefono.Hacer("select 6 0");
+                Assert.Contains("Cliente: Supermercado La Esquina S.A.", telefono.Hacer("answer Aceptar"));
+                telefono.Hacer("tap 3");
+                Agregar(telefono, 3, "1");
+                Assert.Equal(13, telefono.Consultar<TLineasTem>("select * from TLineasTem").Single().PorcentajeImpuesto);
+            }
+        }
+
+        [Fact]
+        public void UnErrorAlEnviarNoDuplicaElPedido()
+        {
+            using (var telefono = Pedido(0))
+            {
+                Agregar(telefono, 0, "3");
+                telefono.Encender(false);
+                Assert.Contains("!! Error: Error: ", Aplicar(telefono, false));
+                telefono.Hacer("answer Aceptar");
+                telefono.Encender(true);
+                Assert.Contains("Pedidos enviados: 1", Aplicar(telefono, false));
+                Assert.Single(telefono.Consultar<TPedidos>("select * from TPedidos"));
+            }
+        }
+
+        [Fact]
         public void SinPosicionNoGuardaElPedido()
         {
             using (var telefono = Pedido(0))

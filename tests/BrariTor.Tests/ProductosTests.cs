@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using BrariTor.Models;
 using Xunit;
@@ -58,8 +59,20 @@ namespace BrariTor.Tests
                 telefono.Hacer("tap 7");
                 Assert.Contains("[1] Entry \"\": P100 (desactivado)", telefono.Hacer("tap 4"));
                 telefono.Hacer("type 4 1950.5");
-                Assert.Contains("!! Alerta: Producto actualizado correctamente [Aceptar]", telefono.Hacer("tap 10"));
+                // En un teléfono en español de Costa Rica, con la coma decimal, el producto guarda el precio con sus decimales.
+                CultureInfo cultura = CultureInfo.CurrentCulture;
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("es-CR");
+                try
+                {
+                    Assert.Contains("!! Alerta: Producto actualizado correctamente [Aceptar]", telefono.Hacer("tap 10"));
+                }
+                finally
+                {
+                    CultureInfo.DefaultThreadCurrentCulture = null;
+                    CultureInfo.CurrentCulture = cultura;
+                }
                 telefono.Hacer("answer Aceptar");
+                Assert.Equal(1950.5m, telefono.Consultar<TProductos>("select * from TProductos where CodigoArticulo = 'P100'").Single().PrecioUnitario);
 
                 // El servicio guardó el cambio: la siguiente descarga trae el nuevo precio.
                 telefono.Abrir("Actualización");

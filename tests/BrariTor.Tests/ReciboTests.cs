@@ -141,6 +141,52 @@ namespace BrariTor.Tests
             }
         }
 
+        [Fact]
+        public void UnAbonoEditadoRechazadoNoCambiaElMontoFijo()
+        {
+            using (var telefono = Recibo())
+            {
+                Cliente(telefono, 0, intereses: false, montoFijo: "120000");
+                Agregar(telefono, 1, "50000");
+                telefono.Hacer("tap 5");
+                telefono.Hacer("select 7 0");
+                telefono.Hacer("type 1 100000");
+                Assert.Contains("!! Alerta: El monto digitado es mayor al saldo [Aceptar]", telefono.Hacer("tap 4"));
+                telefono.Hacer("answer Aceptar");
+                telefono.Hacer("type 1 60000");
+                Assert.Contains("Monto Afectar: 60,000.00 | Saldo Actual: 20,000.00", telefono.Hacer("tap 4"));
+                // Del monto fijo de 120000 quedan 60000 para el otro documento.
+                telefono.Hacer("tap 4");
+                Assert.Contains("[1] Entry \"60000\": ", telefono.Hacer("select 7 0"));
+                Assert.Contains("!! Alerta: El monto digitado es mayor al monto fijo [Aceptar]", Agregar(telefono, 0, "100000"));
+            }
+        }
+
+        [Fact]
+        public void UnMontoQueNoEsNumeroOUnMontoFijoEnCeroSeRechazan()
+        {
+            using (var telefono = Recibo())
+            {
+                Cliente(telefono, 0, intereses: false, montoFijo: "60000");
+                telefono.Hacer("tap 1");
+                telefono.Hacer("select 5 0");
+                telefono.Hacer("type 2 0");
+                telefono.Hacer("tap 4");
+                Assert.Contains("!! Alerta: El monto fijo tiene que ser mayor a 0 o dejar el campo en blanco si no se va a utilizar monto fijo. [Aceptar]", telefono.Hacer("answer Aceptar"));
+                telefono.Hacer("answer Aceptar");
+                telefono.Hacer("tap 2");
+                // El nuevo cliente queda sin el monto fijo de 60000.
+                Assert.Contains("[7] List 1 items", Agregar(telefono, 0, "100000"));
+                Rechazado(telefono, Agregar(telefono, 0, "abc"), "El monto es menor o igual a 0");
+
+                telefono.Hacer("tap 1");
+                telefono.Hacer("select 5 0");
+                telefono.Hacer("type 2 abc");
+                telefono.Hacer("tap 4");
+                Assert.Contains("!! Alerta: El monto fijo tiene que ser mayor a 0", telefono.Hacer("answer Aceptar"));
+            }
+        }
+
         private static void Rechazado(Telefono telefono, string pantalla, string mensaje)
         {
             Assert.Contains("!! Alerta: " + mensaje + " [Aceptar]", pantalla);

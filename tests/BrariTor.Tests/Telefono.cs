@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using AndroidDevice;
 using BrariTor.Droid;
 using SQLite;
@@ -24,7 +25,7 @@ namespace BrariTor.Tests
     {
         private static readonly int Puerto = PuertoLibre();
         private readonly string raiz = Path.Combine(Path.GetTempPath(), "braritor-" + Guid.NewGuid().ToString("N"));
-        private readonly ServicioWeb servicio;
+        private ServicioWeb servicio;
         private AndroidPhone telefono;
         private int instalaciones;
 
@@ -132,6 +133,25 @@ namespace BrariTor.Tests
         {
             using (var conexion = new SQLiteConnection(Path.Combine(Carpeta, "BrariTor.db3"), true))
                 return conexion.Query<T>(sql, parametros);
+        }
+
+        /// <summary>Apaga el servicio web, con el teléfono todavía conectado, o lo enciende de nuevo con lo que tenía guardado.</summary>
+        public void Encender(bool encendido)
+        {
+            servicio.Detener();
+            if (encendido)
+            {
+                servicio = new ServicioWeb(Path.Combine(raiz, "servicio"));
+                servicio.Iniciar(Puerto);
+            }
+        }
+
+        /// <summary>Indica si el resumen de la contraseña guardado en los ajustes es el de esa contraseña.</summary>
+        public static bool ContrasennaGuardada(string contrasenna)
+        {
+            string[] partes = BrariTor.Helpers.Settings.Contrasenna.Split(':');
+            using (var resumen = new Rfc2898DeriveBytes(contrasenna, Convert.FromBase64String(partes[0]), 10000))
+                return partes.Length == 2 && Convert.ToBase64String(resumen.GetBytes(32)) == partes[1];
         }
 
         /// <summary>Lo que el servicio web tiene guardado.</summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Security.Cryptography;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 
@@ -34,10 +36,22 @@ namespace BrariTor.Helpers
             set => AppSettings.AddOrUpdateValue(id_Usuario, value);
         }
 
+        // Solo indica que hay una contraseña guardada: se guarda su resumen con sal (PBKDF2), no
+        // la contraseña, y el vacío se guarda tal cual.
         public static string Contrasenna
         {
             get => AppSettings.GetValueOrDefault(id_Contrasenna, stringDefault);
-            set => AppSettings.AddOrUpdateValue(id_Contrasenna, value);
+            set
+            {
+                if (!string.IsNullOrEmpty(value))
+                {
+                    using (var resumen = new Rfc2898DeriveBytes(value, 16, 10000))
+                    {
+                        value = Convert.ToBase64String(resumen.Salt) + ":" + Convert.ToBase64String(resumen.GetBytes(32));
+                    }
+                }
+                AppSettings.AddOrUpdateValue(id_Contrasenna, value);
+            }
         }
 
         public static string Usuario_tem

@@ -60,6 +60,12 @@ namespace BrariTor.Models
         {
             var entry = sender as Entry;
 
+            // Text set to null, as when a form is cleared, has nothing to check.
+            if (entry.Text == null)
+            {
+                return;
+            }
+
             // A lone separator is cleared, so the field never holds just "," or ".".
             if (entry.Text.Equals(",") || entry.Text.Equals("."))
             {

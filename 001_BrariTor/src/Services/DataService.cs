@@ -30,10 +30,10 @@ namespace BrariTor.Services
         /// </summary>
         public DataService()
         {
-            // OpenOrCreateDB contains no await, so it runs to the end before the constructor
-            // returns, and connection is already assigned. The table-creation tasks it starts are
-            // not awaited, though, so they may still be running when the first query arrives.
-            this.OpenOrCreateDB();
+            // The tables are created before the constructor returns, so the first query finds them,
+            // and a failure to create them is raised here. Each step continues off the calling
+            // thread, so waiting here cannot block it.
+            this.OpenOrCreateDB().GetAwaiter().GetResult();
         }
 
         #endregion
@@ -53,26 +53,26 @@ namespace BrariTor.Services
 
             //2°Creando las tablas necesarias
             //Cada vez que se agregue un nuevo nombre de tabla se tiene que apuntar aqui
-            connection.CreateTableAsync<TClientes>().ConfigureAwait(false);
-            connection.CreateTableAsync<TDocumentos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TExistencias>().ConfigureAwait(false);
-            connection.CreateTableAsync<TImpuestos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TImpuestosTem>().ConfigureAwait(false);
-            connection.CreateTableAsync<TLineas>().ConfigureAwait(false);
-            connection.CreateTableAsync<TLineasTem>().ConfigureAwait(false);
-            connection.CreateTableAsync<TPrecios>().ConfigureAwait(false);
-            connection.CreateTableAsync<TProductos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TReferencias>().ConfigureAwait(false);
-            connection.CreateTableAsync<TReferenciasTem>().ConfigureAwait(false);
-            connection.CreateTableAsync<TUsuario>().ConfigureAwait(false);
-            connection.CreateTableAsync<TImpresora>().ConfigureAwait(false);
-            connection.CreateTableAsync<TPedidos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TLineasPedidos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TCreditoPendiente>().ConfigureAwait(false);
-            connection.CreateTableAsync<TDocRecibos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TLineasRecibos>().ConfigureAwait(false);
-            connection.CreateTableAsync<TLineasRecibosTem>().ConfigureAwait(false);
-            connection.CreateTableAsync<TTipoCambio>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TClientes>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TDocumentos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TExistencias>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TImpuestos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TImpuestosTem>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TLineas>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TLineasTem>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TPrecios>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TProductos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TReferencias>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TReferenciasTem>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TUsuario>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TImpresora>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TPedidos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TLineasPedidos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TCreditoPendiente>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TDocRecibos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TLineasRecibos>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TLineasRecibosTem>().ConfigureAwait(false);
+            await connection.CreateTableAsync<TTipoCambio>().ConfigureAwait(false);
 
         }
 
@@ -2067,8 +2067,8 @@ namespace BrariTor.Services
             await this.connection.QueryAsync<TProductos>(command, new object[] {
                 producto.DetalleArticulo,
                 Convert.ToString(producto.EsServicio),
-                producto.PrecioUnitario.ToString(),
-                producto.PorcentajeImpuesto.ToString(),
+                producto.PrecioUnitario,
+                producto.PorcentajeImpuesto,
                 producto.CodigoCatalogo,
                 producto.DescripcionCatalogo,
                 producto.CodigoArticulo,
@@ -2080,7 +2080,7 @@ namespace BrariTor.Services
                 " where CodigoArticulo = ? and Usuario = ? ";
 
             // Gives each price type of the article the same value as the product row above.
-            await this.connection.QueryAsync<TPrecios>(command, new object[] { producto.PrecioUnitario.ToString(), producto.CodigoArticulo, Usuario });
+            await this.connection.QueryAsync<TPrecios>(command, new object[] { producto.PrecioUnitario, producto.CodigoArticulo, Usuario });
         }
 
         /// <summary>
@@ -2088,9 +2088,9 @@ namespace BrariTor.Services
         /// </summary>
         public async Task UpdateTProductos(string CodigoArticulo, string columna, string dato)
         {
-            // Matches on CodigoArticulo only, with no Usuario condition, so the rows of every user
-            // with this code are changed.
-            await this.connection.QueryAsync<TProductos>("update [TProductos] set " + ColumnaSegura(columna) + " = ? where CodigoArticulo = ?", new object[] { dato, CodigoArticulo });
+            // Only the row of the session user is changed; other users keep their own.
+            string Usuario = MainViewModel.GetInstance()._Usuario?.Usuario ?? "";
+            await this.connection.QueryAsync<TProductos>("update [TProductos] set " + ColumnaSegura(columna) + " = ? where CodigoArticulo = ? and Usuario = ?", new object[] { dato, CodigoArticulo, Usuario });
         }
 
         /// <summary>

@@ -333,7 +333,7 @@ namespace BrariTor.ViewModels
         //Enviar Documentos Pendientes Command
         private async void btn_act_enviar_Command()
         {
-            Enviar(true);
+            await Enviar(true);
         }
 
         //Aceptar el mensaje del resultado de envio
@@ -451,11 +451,9 @@ namespace BrariTor.ViewModels
 
                         await Utility.ActualizarTipoCambio();
 
-                        // This call is not awaited. Sending runs alongside the refresh below and
-                        // pushes and pops its own popup, so the popup stack and ena_actualizar can
-                        // change while the refresh is still running. With false, no result popup
-                        // is shown.
-                        Enviar(false);
+                        // Sending runs to the end before the refresh below, with its own popup.
+                        // With false, no result popup is shown.
+                        await Enviar(false);
 
                         string _clientes = await ActualizarClientes();
                         string _productos = await ActualizarProductos();
@@ -498,7 +496,7 @@ namespace BrariTor.ViewModels
 
         #region Envio Todos los docs
         //Metodo generico de Envio
-        private async void Enviar(bool resultado)
+        private async Task Enviar(bool resultado)
         {
 
             // Ventana de envio

@@ -275,13 +275,10 @@ namespace BrariTor.ViewModels
                         // requested only by the date range.
                         ds = servicio.BuscarListaDocsCompras(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor, dpk_inicio, dpk_fin, "", "");
 
-                        // When the service returns no rows, both the previous ListaDocumentos and
-                        // the previous bound list are left as they were.
-                        if (ds.Tables[0].Rows.Count > 0)
-                        {
-                            ListaDocumentos = Utility.ToList<TDocCompras>(ds.Tables[0]);
-                            lv_documentos = new ObservableCollection<TDocCompras>(ListaDocumentos);
-                        }
+                        // A range with no documents leaves both lists empty, so the filter does not
+                        // bring back the previous range.
+                        ListaDocumentos = Utility.ToList<TDocCompras>(ds.Tables[0]);
+                        lv_documentos = new ObservableCollection<TDocCompras>(ListaDocumentos);
                     }
 
                     if (tabla.Equals("det"))
@@ -290,13 +287,10 @@ namespace BrariTor.ViewModels
                         // to fetch.
                         ds = servicio.BuscarListaDocsComprasDetalle(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor, lv_documento_seleccionado.Clave);
 
-                        // When there are no rows, lv_linea keeps the lines of the previously
-                        // loaded document.
-                        if (ds.Tables[0].Rows.Count > 0)
-                        {
-                            ListaLineas = Utility.ToList<TLineasCompras>(ds.Tables[0]);
-                            lv_linea = new ObservableCollection<TLineasCompras>(ListaLineas);
-                        }
+                        // A document with no lines shows an empty list, not the previous
+                        // document's lines.
+                        ListaLineas = Utility.ToList<TLineasCompras>(ds.Tables[0]);
+                        lv_linea = new ObservableCollection<TLineasCompras>(ListaLineas);
                     }
                 }
                 else
@@ -441,9 +435,8 @@ namespace BrariTor.ViewModels
 
         public List<clasePicker> ObtenerTipoCompraActividad()
         {
-            // Key is upper case and Value is title case. Line 616 preselects by exact match on
-            // Value, but line 866 saves Key. A stored value is preselected only if it equals
-            // "Bien" or "Servicio" exactly.
+            // Key is upper case and Value is title case. The edit preselects by Value without
+            // regard to case, so the Key that saving sends ("BIEN", "SERVICIO") is found again.
             return new List<clasePicker>{
                 new clasePicker { Key = "BIEN", Value = "Bien" },
                 new clasePicker { Key = "SERVICIO", Value = "Servicio" },
@@ -595,9 +588,8 @@ namespace BrariTor.ViewModels
         {
             if (MVM._Usuario != null)
             {
-                // Clearing the bound list first means an empty search result shows an empty list
-                // instead of the old rows. ListaDocumentos still holds the older rows, though, and
-                // the search filter reads from it.
+                // Clearing the bound list first means the old rows are not shown while the search
+                // runs.
                 lv_documentos = null;
                 await PopupNavigation.Instance.PushAsync(new CargandoPopup(), true);
                 await Actualizar("enc");
@@ -611,6 +603,11 @@ namespace BrariTor.ViewModels
         /// </summary>
         private void sbr_cmd_documentos_Command()
         {
+            // Before the first load there is nothing to filter.
+            if (ListaDocumentos == null)
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(sbr_documentos))
             {
                 // An empty search text restores every loaded document.
@@ -631,8 +628,10 @@ namespace BrariTor.ViewModels
             if (MVM._Usuario != null)
             {
                 // Each loop preselects the picker entry that matches the document. When nothing
-                // matches, the index keeps its previous value from an earlier document.
-                for (int i = 0; i < pck_tipo_compra.Count(); i++)
+                // matches, the picker is left with no selection. Without a connection the lists
+                // were not loaded and stay empty.
+                pck_tipo_compra_sel_idx = -1;
+                for (int i = 0; i < (pck_tipo_compra?.Count() ?? 0); i++)
                 {
                     if (pck_tipo_compra[i].Key == lv_documento_seleccionado.TipoCompra)
                     {
@@ -641,7 +640,8 @@ namespace BrariTor.ViewModels
                     }
                 }
 
-                for (int i = 0; i < pck_actividad.Count(); i++)
+                pck_actividad_sel_idx = -1;
+                for (int i = 0; i < (pck_actividad?.Count() ?? 0); i++)
                 {
                     if (pck_actividad[i].Key == lv_documento_seleccionado.CodigoActividad)
                     {
@@ -650,16 +650,18 @@ namespace BrariTor.ViewModels
                     }
                 }
 
-                for (int i = 0; i < pck_verificado.Count(); i++)
+                pck_verificado_sel_idx = -1;
+                for (int i = 0; i < (pck_verificado?.Count() ?? 0); i++)
                 {
-                    if (pck_verificado[i].Value.ToLower() == lv_documento_seleccionado.CompraVerificada.ToLower())
+                    if (string.Equals(pck_verificado[i].Value, lv_documento_seleccionado.CompraVerificada, StringComparison.OrdinalIgnoreCase))
                     {
                         pck_verificado_sel_idx = i;
                         break;
                     }
                 }
 
-                for (int i = 0; i < pck_sucursal.Count(); i++)
+                pck_sucursal_sel_idx = -1;
+                for (int i = 0; i < (pck_sucursal?.Count() ?? 0); i++)
                 {
                     if (pck_sucursal[i].Value == lv_documento_seleccionado.Sucursal)
                     {
@@ -668,9 +670,10 @@ namespace BrariTor.ViewModels
                     }
                 }
 
-                for (int i = 0; i < pck_tipo_compra_actividad.Count(); i++)
+                pck_tipo_compra_actividad_sel_idx = -1;
+                for (int i = 0; i < (pck_tipo_compra_actividad?.Count() ?? 0); i++)
                 {
-                    if (pck_tipo_compra_actividad[i].Value == lv_documento_seleccionado.TipoCompraActividad)
+                    if (string.Equals(pck_tipo_compra_actividad[i].Value, lv_documento_seleccionado.TipoCompraActividad, StringComparison.OrdinalIgnoreCase))
                     {
                         pck_tipo_compra_actividad_sel_idx = i;
                         break;
@@ -740,9 +743,10 @@ namespace BrariTor.ViewModels
                     await Application.Current.MainPage.DisplayAlert("Alerta", "No puede continuar, inténtelo nuevamente.", "Aceptar");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 
@@ -760,9 +764,10 @@ namespace BrariTor.ViewModels
                 await PopupNavigation.Instance.PopAsync(true);
                 btp_can_Command();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 
@@ -786,9 +791,11 @@ namespace BrariTor.ViewModels
                         System.IO.Stream stream = await photo.OpenReadAsync();
 
                         // The whole stream is read into one buffer sized from stream.Length, and
-                        // the buffer is sent as a single base64 string.
+                        // the buffer is sent as a single base64 string. Read may return fewer bytes
+                        // than asked for, so it is called until the buffer is full.
                         byte[] by = new byte[stream.Length];
-                        stream.Read(by, 0, (int)stream.Length);
+                        for (int leido = 0, n = 1; leido < by.Length && n > 0; leido += n) n = stream.Read(by, leido, by.Length - leido);
+                        stream.Dispose();
                         string b64 = Convert.ToBase64String(by);
 
                         IWS servicio = DependencyService.Get<IWS>();
@@ -802,11 +809,13 @@ namespace BrariTor.ViewModels
                 }
                 else
                 {
+                    await PopupNavigation.Instance.PopAsync(true);
                     await Application.Current.MainPage.DisplayAlert("Error", "No hay conexión a Internet", "Aceptar");
                 }
             }
             catch (Exception err)
             {
+                await PopupNavigation.Instance.PopAsync(true);
                 respuesta = err.Message;
             }
 
@@ -834,7 +843,8 @@ namespace BrariTor.ViewModels
                     System.IO.Stream stream = (await CrossMedia.Current.PickPhotoAsync(pmo)).GetStream();
 
                     byte[] by = new byte[stream.Length];
-                    stream.Read(by, 0, (int)stream.Length);
+                    for (int leido = 0, n = 1; leido < by.Length && n > 0; leido += n) n = stream.Read(by, leido, by.Length - leido);
+                    stream.Dispose();
                     string b64 = Convert.ToBase64String(by);
 
                     IWS servicio = DependencyService.Get<IWS>();
@@ -848,6 +858,7 @@ namespace BrariTor.ViewModels
                 }
                 else
                 {
+                    await PopupNavigation.Instance.PopAsync(true);
                     await Application.Current.MainPage.DisplayAlert("Error", "No hay conexión a Internet", "Aceptar");
                 }
             }
@@ -886,7 +897,8 @@ namespace BrariTor.ViewModels
                         System.IO.Stream stream = await photo.OpenReadAsync();
 
                         byte[] by = new byte[stream.Length];
-                        stream.Read(by, 0, (int)stream.Length);
+                        for (int leido = 0, n = 1; leido < by.Length && n > 0; leido += n) n = stream.Read(by, leido, by.Length - leido);
+                        stream.Dispose();
                         string b64 = Convert.ToBase64String(by);
 
                         IWS servicio = DependencyService.Get<IWS>();
@@ -903,6 +915,7 @@ namespace BrariTor.ViewModels
                 }
                 else
                 {
+                    await PopupNavigation.Instance.PopAsync(true);
                     await Application.Current.MainPage.DisplayAlert("Error", "No hay conexión a Internet", "Aceptar");
                 }
             }
@@ -965,18 +978,21 @@ namespace BrariTor.ViewModels
                     await Application.Current.MainPage.DisplayAlert("Error", "No hay conexión a Internet", "Aceptar");
                 }
 
-                // Copies the chosen values onto the matching row in the shown list. This runs
-                // without checking the service response, and also when there was no connection.
-                for (int i = 0; i < lv_documentos.Count(); i++)
+                // Copies the chosen values onto the matching row in the shown list, only once the
+                // service has stored them.
+                if (respuesta.Equals("Compra actualizada correctamente"))
                 {
-                    if (lv_documentos[i].Clave == Clave)
+                    for (int i = 0; i < lv_documentos.Count(); i++)
                     {
-                        lv_documentos[i].TipoCompra = TipoCompra;
-                        lv_documentos[i].CodigoActividad = CodigoActividad;
-                        lv_documentos[i].CompraVerificada = CompraVerificada;
-                        lv_documentos[i].Sucursal = Sucursal;
-                        lv_documentos[i].TipoCompraActividad = TipoCompraActividad;
-                        break;
+                        if (lv_documentos[i].Clave == Clave)
+                        {
+                            lv_documentos[i].TipoCompra = TipoCompra;
+                            lv_documentos[i].CodigoActividad = CodigoActividad;
+                            lv_documentos[i].CompraVerificada = CompraVerificada;
+                            lv_documentos[i].Sucursal = Sucursal;
+                            lv_documentos[i].TipoCompraActividad = TipoCompraActividad;
+                            break;
+                        }
                     }
                 }
 

@@ -339,10 +339,9 @@ namespace BrariTor.ViewModels
                     switch (this.pck_enviado_sel.Key)
                     {
                         case "Doc":
-                            // ToString on a null address would throw here, so both e-mail fields
-                            // must be non-null on sales documents.
-                            this.txt_correo_cliente_ph = this.lv_documento_seleccionado.CorreoElectronicoCliente.ToString();
-                            this.txt_copia_correo_ph = this.lv_documento_seleccionado.CopiaCorreoElectronicoCliente.ToString();
+                            // A document without an address shows an empty placeholder.
+                            this.txt_correo_cliente_ph = this.lv_documento_seleccionado.CorreoElectronicoCliente;
+                            this.txt_copia_correo_ph = this.lv_documento_seleccionado.CopiaCorreoElectronicoCliente;
                             await PopupNavigation.Instance.PushAsync(new ConsultarDocSinEnviarLineasPopup(), true);
                             break;
                         case "Pe":

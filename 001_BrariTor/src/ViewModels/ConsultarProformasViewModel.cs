@@ -235,8 +235,11 @@ namespace BrariTor.ViewModels
 
         private void sbr_cmd_documentos_Command()
         {
-            // Assumes the first load has finished. A search typed before ListaDocumentos is filled
-            // would fail on a null list.
+            // Before the first load has finished there is nothing to filter.
+            if (this.ListaDocumentos == null)
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(this.sbr_documentos))
             {
                 this.lv_documentos = new ObservableCollection<TDocumentos>(this.ListaDocumentos);
@@ -331,8 +334,10 @@ namespace BrariTor.ViewModels
                     await Application.Current.MainPage.DisplayAlert("Alerta", "No puede continuar, inténtelo nuevamente.", "Aceptar");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }    
         }
 
@@ -347,8 +352,10 @@ namespace BrariTor.ViewModels
                 await PopupNavigation.Instance.PopAsync(true);
                 this.btp_can_Command();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await PopupNavigation.Instance.PopAsync(true);
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 

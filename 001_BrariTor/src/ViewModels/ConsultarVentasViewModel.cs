@@ -379,6 +379,11 @@ namespace BrariTor.ViewModels
         /// </summary>
         private void sbr_cmd_documentos_Command()
         {
+            // Before a document type is picked and loaded there is nothing to filter.
+            if (ListaDocumentos == null)
+            {
+                return;
+            }
             // An empty or cleared search box shows the full loaded list again.
             if (string.IsNullOrEmpty(sbr_documentos))
             {
@@ -439,10 +444,10 @@ namespace BrariTor.ViewModels
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-                
+                await PopupNavigation.Instance.PopAsync(true); //Cerramos el PopUp
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
         /// <summary>
@@ -460,10 +465,10 @@ namespace BrariTor.ViewModels
                 btp_can_Command();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
+                await PopupNavigation.Instance.PopAsync(true); //Cerramos el PopUp
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
         #endregion

@@ -1358,6 +1358,10 @@ namespace BrariTor.ViewModels
                         {
                             PorcentajeIvaEspecial = cliente_seleccionado.PorcentajeIvaEspecial;
                         }
+                        else
+                        {
+                            PorcentajeIvaEspecial = 0;
+                        }
                         if (cliente_seleccionado.CodigoMoneda == "CRC")
                         {
                             pck_moneda_sel_idx = 0;

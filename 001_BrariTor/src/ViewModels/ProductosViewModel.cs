@@ -239,7 +239,7 @@ namespace BrariTor.ViewModels
                 {
                     mensaje = "El precio esta en blanco.";
                 }
-                else if (Convert.ToDouble(txt_pm_precio.ToString()) <= 0)
+                else if (Convert.ToDouble(Utility.ReplacePunto(txt_pm_precio.ToString())) <= 0)
                 {
                     mensaje = "El precio es menor o igual a 0.";
                 }
@@ -247,7 +247,7 @@ namespace BrariTor.ViewModels
                 {
                     mensaje = "El impuesto esta en blanco.";
                 }
-                else if (Convert.ToDouble(txt_pm_porcentaje_impuesto.ToString()) < 0)
+                else if (Convert.ToDouble(Utility.ReplacePunto(txt_pm_porcentaje_impuesto.ToString())) < 0)
                 {
                     mensaje = "El impuesto es menor a 0.";
                 }
@@ -436,10 +436,11 @@ namespace BrariTor.ViewModels
                 producto.DetalleArticulo = txt_pm_descripcion.ToString();
                 // The key is the picker's "1" or "0", sent as a string.
                 producto.EsServicio = pck_pm_servicio_sel.Key.ToString();
-                producto.PrecioUnitario = Convert.ToDouble(txt_pm_precio.ToString());
+                // El separador decimal se ajusta al del teléfono antes de convertir.
+                producto.PrecioUnitario = Convert.ToDouble(Utility.ReplacePunto(txt_pm_precio.ToString()));
                 // Discount is always sent as zero; the form has no field for it.
                 producto.PorcentajeDescuento = 0;
-                producto.PorcentajeImpuesto = Convert.ToDouble(txt_pm_porcentaje_impuesto.ToString());
+                producto.PorcentajeImpuesto = Convert.ToDouble(Utility.ReplacePunto(txt_pm_porcentaje_impuesto.ToString()));
                 producto.CodigoCatalogo = txt_pm_codigo_cabys.ToString();
                 producto.DescripcionCatalogo = txt_pm_descripcion_cabys.ToString();
 
@@ -490,6 +491,11 @@ namespace BrariTor.ViewModels
         }
         void sbr_cmd_productos_Command()
         {
+            // Before the products are loaded there is nothing to filter.
+            if (ListaProductos == null)
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(sbr_productos))
             {
                 lv_productos = new ObservableCollection<TProductos>(ListaProductos);

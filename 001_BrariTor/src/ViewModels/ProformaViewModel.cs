@@ -720,6 +720,10 @@ namespace BrariTor.ViewModels
                         {
                             PorcentajeIvaEspecial = cliente_seleccionado.PorcentajeIvaEspecial;
                         }
+                        else
+                        {
+                            PorcentajeIvaEspecial = 0;
+                        }
                         if (cliente_seleccionado.CodigoMoneda == "CRC")
                         {
                             pck_moneda_sel_idx = 0;
@@ -1637,8 +1641,10 @@ namespace BrariTor.ViewModels
 
             // The consecutive number is built from the current local time as yyyyMMddHHmmss. For
             // example, 2:05:09 pm on 3 March of year 2024 gives "20240303140509". Two orders
-            // applied within the same second get the same number.
-            string NumeroConsecutivo = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00") + DateTime.Now.Second.ToString("00");
+            // applied within the same second get the same number. Every part is read from the same
+            // instant.
+            DateTime ahora = DateTime.Now;
+            string NumeroConsecutivo = ahora.Year.ToString() + ahora.Month.ToString("00") + ahora.Day.ToString("00") + ahora.Hour.ToString("00") + ahora.Minute.ToString("00") + ahora.Second.ToString("00");
             Documento.NumeroConsecutivo = NumeroConsecutivo;
 
             if (pck_tipo_documento_sel != null)
@@ -1715,10 +1721,10 @@ namespace BrariTor.ViewModels
                 // passes.
                 if ((!string.IsNullOrEmpty(Documento.PlazoCredito)) && (!string.IsNullOrEmpty(Documento.PlazoCreditoCliente)))
                 {
-                    // The term was defaulted to "0" above when empty, so both values are expected
-                    // to be whole numbers here.
-                    int xUserPlazo = int.Parse(Documento.PlazoCredito);
-                    int xCustPlazo = int.Parse(Documento.PlazoCreditoCliente);
+                    // A term that is not a whole number is left to VerificarDocumento below, which
+                    // rejects it.
+                    int.TryParse(Documento.PlazoCredito, out int xUserPlazo);
+                    int.TryParse(Documento.PlazoCreditoCliente, out int xCustPlazo);
 
                     if (xUserPlazo > xCustPlazo)
                     {
@@ -1765,13 +1771,15 @@ namespace BrariTor.ViewModels
             await dataService.InsertLineasPedidos(Documento.NumeroConsecutivo);
 
             // The order is saved locally before it is sent, so a failed send still leaves it on
-            // the device. The reply is read in three ways. Text containing "Error" aborts. Text of
-            // the form "sent|unsent" is shown as two counts. Any other text is shown followed by
-            // "Guardado correctamente".
+            // the device. The reply is read in three ways. Text containing "Error" aborts and
+            // takes the saved order off again, since the cart stays and applying it again saves it
+            // anew. Text of the form "sent|unsent" is shown as two counts. Any other text is shown
+            // followed by "Guardado correctamente".
             string respuesta_sesion = await Utility.EnviarPedidosPendientes(Documento.NumeroConsecutivo);
 
             if (respuesta_sesion.Contains("Error"))
             {
+                await dataService.DeleteTPedidos(Documento.NumeroConsecutivo);
                 btp_apl_documento_enable = true;
                 await PopupNavigation.Instance.PopAsync(true);
                 await PopupNavigation.Instance.PopAsync(true);

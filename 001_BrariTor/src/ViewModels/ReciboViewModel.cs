@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -491,7 +492,7 @@ namespace BrariTor.ViewModels
         #endregion
 
         #region Metodos
-        private void IniciarDocumento()
+        private async void IniciarDocumento()
         {
             Documento = new TDocRecibos();
             dataService = new DataService();
@@ -520,8 +521,8 @@ namespace BrariTor.ViewModels
             txt_ps_monto = "";
             txt_ps_monto_ph = "0";
             /*CARRITO*/
-            BorrarCarrito();
-            CargarCarrito();
+            await BorrarCarrito();
+            await CargarCarrito();
             /*APLICAR DOCUMENTO*/
             txt_observacion = "";
             btp_apl_documento_enable = true;
@@ -656,17 +657,13 @@ namespace BrariTor.ViewModels
             }
         }
         /*CARRITO*/
-        private async void CargarCarrito()
+        private async Task CargarCarrito()
         {
             this.ListaCarrito = await dataService.ObtenerCarritoRecibo();
             lv_carrito = new ObservableCollection<TLineasRecibosTem>(this.ListaCarrito);
             sbr_carrito = "";
         }
-        /// <summary>
-        /// async void: the delete is not awaited by callers, so a following reload may read the
-        /// table before it is cleared.
-        /// </summary>
-        private async void BorrarCarrito()
+        private async Task BorrarCarrito()
         {
             txt_monto_afectado = "0.00";
             txt_intereses_moratorios = "0.00";
@@ -913,19 +910,20 @@ namespace BrariTor.ViewModels
                     Documento.TelefonoCliente = cliente_seleccionado.TelefonoCliente;
                     Documento.CorreoElectronicoCliente = cliente_seleccionado.CorreoElectronicoCliente;
                     this.calcula_interes = swt_calcula_intereses;
-                    // A cap must be greater than 0. A zero or negative value only raises an alert
-                    // and leaves the previous cap flags as they were. Convert.ToDecimal throws on
-                    // text that is not numeric.
+                    // A cap must be a number greater than 0. Any other value raises an alert and
+                    // the new customer starts without a cap.
                     if (!string.IsNullOrEmpty(txt_cs_monto_fijo))
                     {
                         txt_cs_monto_fijo = Utility.ReplacePunto(txt_cs_monto_fijo);
-                        if (Convert.ToDecimal(txt_cs_monto_fijo) > 0)
+                        if (decimal.TryParse(txt_cs_monto_fijo, out decimal monto_fijo_digitado) && monto_fijo_digitado > 0)
                         {
                             usa_monto_fijo = true;
                             monto_fijo = Math.Round(Convert.ToDouble(txt_cs_monto_fijo), decimales);
                         }
                         else
                         {
+                            usa_monto_fijo = false;
+                            monto_fijo = 0;
                             await Application.Current.MainPage.DisplayAlert("Alerta", "El monto fijo tiene que ser mayor a 0 o dejar el campo en blanco si no se va a utilizar monto fijo.", "Aceptar");
                         }
                     }
@@ -934,10 +932,9 @@ namespace BrariTor.ViewModels
                         usa_monto_fijo = false;
                         monto_fijo = 0;
                     }
-                    // Clearing and reloading the cart run as fire-and-forget async void calls, so
-                    // their order against the document load is not guaranteed.
-                    BorrarCarrito();
-                    CargarCarrito();
+                    // The cart is cleared before it is reloaded.
+                    await BorrarCarrito();
+                    await CargarCarrito();
                     CargarDocumentos(cliente_seleccionado.CodigoCliente);
                 }
                 // The label and the popup close run even when the change is cancelled, so the
@@ -950,16 +947,21 @@ namespace BrariTor.ViewModels
         }
         private void sbr_cmd_documentos_Command()
         {
+            // Before a customer is chosen there is nothing to filter.
+            if (ListaDocumentos == null)
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(sbr_documentos))
             {
                 lv_documentos = new ObservableCollection<TCreditoPendiente>(ListaDocumentos);
             }
             else
             {
-                // Filtering is case-insensitive over consecutive and internal number. A null in
-                // either field throws.
+                // Filtering is case-insensitive over consecutive and internal number; a document
+                // without one of them is matched on the other.
                 lv_documentos = new ObservableCollection<TCreditoPendiente>(
-                    ListaDocumentos.Where(l => l.NumeroConsecutivo.ToLower().Contains(sbr_documentos.ToLower()) || l.NumeroInterno.ToLower().Contains(sbr_documentos.ToLower())));
+                    ListaDocumentos.Where(l => (l.NumeroConsecutivo ?? "").ToLower().Contains(sbr_documentos.ToLower()) || (l.NumeroInterno ?? "").ToLower().Contains(sbr_documentos.ToLower())));
             }
         }
         private void sbr_cmd_carrito_Command()
@@ -995,12 +997,14 @@ namespace BrariTor.ViewModels
                 txt_ps_monto = Utility.ReplacePunto(txt_ps_monto);
                 txt_ps_monto_ph = Utility.ReplacePunto(txt_ps_monto_ph);
                 // The typed amount wins over the placeholder. When the field is empty, the
-                // suggested amount from the placeholder is used.
+                // suggested amount from the placeholder is used. Text that is not a number counts
+                // as 0 and is rejected below.
                 double monto = Math.Round(Convert.ToDouble(txt_ps_monto_ph),decimales);
 
                 if (!string.IsNullOrEmpty(txt_ps_monto))
                 {
-                    monto = Math.Round(Convert.ToDouble(txt_ps_monto),decimales);
+                    double.TryParse(txt_ps_monto, out monto);
+                    monto = Math.Round(monto,decimales);
                 }
 
                 if (monto > 0)
@@ -1041,7 +1045,7 @@ namespace BrariTor.ViewModels
                             monto_fijo = Math.Round(Math.Round(monto_fijo,decimales) - Math.Round(documento_seleccionado.MontoTotal,decimales),decimales);
                         }
                         CargarDocumentos(cliente_seleccionado.CodigoCliente);
-                        CargarCarrito();
+                        await CargarCarrito();
                         CalcularTotales();
                         Limpiar_documento_popup();
                         await PopupNavigation.Instance.PopAsync(true);
@@ -1078,7 +1082,7 @@ namespace BrariTor.ViewModels
                     // for the next insert.
                     await dataService.UpdateLineaRecibos();
                     CargarDocumentos(cliente_seleccionado.CodigoCliente);
-                    CargarCarrito();
+                    await CargarCarrito();
                     CalcularTotales();
                     Limpiar_carrito_popup();
                 }
@@ -1100,19 +1104,22 @@ namespace BrariTor.ViewModels
                 }
 
                 double monto_anterior = Math.Round(documento_car_seleccionado.MontoTotal,decimales);
+                // Text that is not a number counts as 0 and is rejected below.
+                double.TryParse(txt_car_monto, out double monto);
+                monto = Math.Round(monto, decimales);
 
                 if (usa_monto_fijo)
                 {
                     // Measures the edit against the cap as if this line were not yet charged,
                     // because its old total was already subtracted when it was added.
                     double monto_fijo_update = Math.Round(Math.Round(monto_fijo,decimales) + Math.Round(documento_car_seleccionado.MontoTotal, decimales), decimales);
-                    if (Convert.ToDouble(txt_car_monto) > monto_fijo_update)
+                    if (monto > monto_fijo_update)
                     {
                         txt_car_monto = "";
                         await Application.Current.MainPage.DisplayAlert("Alerta", "El monto digitado es mayor al monto fijo.", "Aceptar");
                         return;
                     }
-                    else if (Convert.ToDouble(txt_car_monto) + documento_car_seleccionado.Interes > monto_fijo_update)
+                    else if (monto + documento_car_seleccionado.Interes > monto_fijo_update)
                     {
                         txt_car_monto = "";
                         await Application.Current.MainPage.DisplayAlert("Alerta", "El monto total es mayor al monto fijo", "Aceptar");
@@ -1120,20 +1127,15 @@ namespace BrariTor.ViewModels
                     }
                 }
 
-                documento_car_seleccionado.Monto = Math.Round(Convert.ToDouble(txt_car_monto),decimales);
-                documento_car_seleccionado.SaldoActual = Math.Round(Math.Round(documento_car_seleccionado.SaldoAnterior, decimales) - Math.Round(documento_car_seleccionado.Monto, decimales),decimales);
-                // The fields are overwritten before validation. On a rejected amount the selected
-                // copy stays altered, but nothing is saved, since the update only runs in the
-                // final branch.
-                documento_car_seleccionado.MontoTotal = (documento_car_seleccionado.Monto + documento_car_seleccionado.Interes);
-
-                if (documento_car_seleccionado.Monto <= 0)
+                // The line takes the new amount only once it is accepted, so a rejected amount
+                // leaves it as it was for the next try.
+                if (monto <= 0)
                 {
                     txt_car_monto = "";
                     await Application.Current.MainPage.DisplayAlert("Alerta", "El monto es menor o igual a 0", "Aceptar");
                     return;
                 }
-                else if (documento_car_seleccionado.Monto > documento_car_seleccionado.SaldoAnterior)
+                else if (monto > documento_car_seleccionado.SaldoAnterior)
                 {
                     txt_car_monto = "";
                     await Application.Current.MainPage.DisplayAlert("Alerta", "El monto digitado es mayor al saldo", "Aceptar");
@@ -1141,6 +1143,9 @@ namespace BrariTor.ViewModels
                 }
                 else
                 {
+                    documento_car_seleccionado.Monto = monto;
+                    documento_car_seleccionado.SaldoActual = Math.Round(Math.Round(documento_car_seleccionado.SaldoAnterior, decimales) - Math.Round(documento_car_seleccionado.Monto, decimales),decimales);
+                    documento_car_seleccionado.MontoTotal = (documento_car_seleccionado.Monto + documento_car_seleccionado.Interes);
                     await dataService.Update(documento_car_seleccionado);
                     if (usa_monto_fijo)
                     {
@@ -1149,7 +1154,7 @@ namespace BrariTor.ViewModels
                         // 150.00.
                         monto_fijo = Math.Round(Math.Round(monto_fijo,decimales) + Math.Round(monto_anterior,decimales) - Math.Round(documento_car_seleccionado.MontoTotal,decimales),decimales);
                     }
-                    CargarCarrito();
+                    await CargarCarrito();
                     CalcularTotales();
                     Limpiar_carrito_popup();
                 }
@@ -1168,13 +1173,15 @@ namespace BrariTor.ViewModels
             await PopupNavigation.Instance.PushAsync(new EnviandoPopup(), true);
 
             // The receipt number is a yyyyMMddHHmmss timestamp, so two receipts applied within the
-            // same second get the same number. Example: 20240305143007.
-            string NumeroInterno = DateTime.Now.Year.ToString() +
-                        DateTime.Now.Month.ToString("00") +
-                        DateTime.Now.Day.ToString("00") +
-                        DateTime.Now.Hour.ToString("00") +
-                        DateTime.Now.Minute.ToString("00") +
-                        DateTime.Now.Second.ToString("00");
+            // same second get the same number. Example: 20240305143007. Every part is read from
+            // the same instant.
+            DateTime ahora = DateTime.Now;
+            string NumeroInterno = ahora.Year.ToString() +
+                        ahora.Month.ToString("00") +
+                        ahora.Day.ToString("00") +
+                        ahora.Hour.ToString("00") +
+                        ahora.Minute.ToString("00") +
+                        ahora.Second.ToString("00");
 
             Documento.NumeroInterno = NumeroInterno;
             Documento.TipoDocumento = "Re";

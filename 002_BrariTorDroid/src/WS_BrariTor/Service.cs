@@ -109,7 +109,7 @@ namespace BrariTor.Droid.WS_BrariTor {
         
         /// <remarks/>
         public Service() {
-            this.Url = "http://203.0.113.10/WebServiceFEApp/Service.asmx";
+            this.Url = "https://203.0.113.10/WebServiceFEApp/Service.asmx";
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
