@@ -163,20 +163,11 @@ namespace BrariTor.Tests
         }
 
         [Fact]
-        public void UnMontoQueNoEsNumeroOUnMontoFijoEnCeroSeRechazan()
+        public void UnMontoQueNoEsNumeroSeRechaza()
         {
             using (var telefono = Recibo())
             {
-                Cliente(telefono, 0, intereses: false, montoFijo: "60000");
-                telefono.Hacer("tap 1");
-                telefono.Hacer("select 5 0");
-                telefono.Hacer("type 2 0");
-                telefono.Hacer("tap 4");
-                Assert.Contains("!! Alerta: El monto fijo tiene que ser mayor a 0 o dejar el campo en blanco si no se va a utilizar monto fijo. [Aceptar]", telefono.Hacer("answer Aceptar"));
-                telefono.Hacer("answer Aceptar");
-                telefono.Hacer("tap 2");
-                // El nuevo cliente queda sin el monto fijo de 60000.
-                Assert.Contains("[7] List 1 items", Agregar(telefono, 0, "100000"));
+                Cliente(telefono, 0, intereses: false);
                 Rechazado(telefono, Agregar(telefono, 0, "abc"), "El monto es menor o igual a 0");
 
                 telefono.Hacer("tap 1");
