@@ -13,7 +13,7 @@ namespace BrariTor.Droid
     /// </summary>
     class PathService : IPathService
     {
-        public string GetDarabasePath()
+        public string GetDatabasePath()
         {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BrariTor.db3");
         }

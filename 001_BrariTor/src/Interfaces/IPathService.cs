@@ -5,6 +5,6 @@ namespace BrariTor.Interfaces
 	/// </summary>
 	public interface IPathService
 	{
-		string GetDarabasePath();
+		string GetDatabasePath();
 	}
 }

@@ -46,7 +46,7 @@ namespace BrariTor.Services
         private async Task OpenOrCreateDB()
         {
             //1°Creando la conexion
-            string databasePath = DependencyService.Get<IPathService>().GetDarabasePath();
+            string databasePath = DependencyService.Get<IPathService>().GetDatabasePath();
             // The second argument stores DateTime values as ticks. Date columns written with one
             // setting cannot be read with the other.
             this.connection = new SQLiteAsyncConnection(databasePath, true); // true == storeDateTimeAsTicks  
