@@ -51,7 +51,7 @@ namespace BrariTor.ViewModels
             get { return this.att_pck_enviado; }
             set
             {
-                this.SetValue(ref this.att_pck_enviado, value, "pck_enviado");
+                this.SetValue(ref this.att_pck_enviado, value);
             }
         }
 
@@ -65,7 +65,7 @@ namespace BrariTor.ViewModels
             get { return this.att_pck_enviado_sel; }
             set
             {
-                this.SetValue(ref this.att_pck_enviado_sel, value, "pck_enviado_sel");
+                this.SetValue(ref this.att_pck_enviado_sel, value);
                 // Runs as fire-and-forget async void; SetValue has already stored the new key when
                 // the reload reads it.
                 this.CargarDocumentos();
@@ -78,7 +78,7 @@ namespace BrariTor.ViewModels
             get { return this.att_pck_enviado_sel_idx; }
             set
             {
-                this.SetValue(ref this.att_pck_enviado_sel_idx, value, "pck_enviado_sel_idx");
+                this.SetValue(ref this.att_pck_enviado_sel_idx, value);
             }
         }
 
@@ -94,7 +94,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_documento_seleccionado; }
             set
             {
-                this.SetValue(ref this.att_lv_documento_seleccionado, value, "lv_documento_seleccionado");
+                this.SetValue(ref this.att_lv_documento_seleccionado, value);
                 // Limpiar sets this property back to null, which calls DocumentoSeleccionado
                 // again. The null check there stops it from running a second time.
                 this.DocumentoSeleccionado();
@@ -107,7 +107,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_documentos; }
             set
             {
-                this.SetValue(ref this.att_lv_documentos, value, "lv_documentos");
+                this.SetValue(ref this.att_lv_documentos, value);
             }
         }
 
@@ -117,7 +117,7 @@ namespace BrariTor.ViewModels
             get { return this.att_ena_enviar; }
             set
             {
-                this.SetValue(ref this.att_ena_enviar, value, "ena_enviar");
+                this.SetValue(ref this.att_ena_enviar, value);
             }
         }
 
@@ -128,7 +128,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_correo_cliente; }
             set
             {
-                this.SetValue(ref this.att_txt_correo_cliente, value, "txt_correo_cliente");
+                this.SetValue(ref this.att_txt_correo_cliente, value);
             }
         }
 
@@ -138,7 +138,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_correo_cliente_ph; }
             set
             {
-                this.SetValue(ref this.att_txt_correo_cliente_ph, value, "txt_correo_cliente_ph");
+                this.SetValue(ref this.att_txt_correo_cliente_ph, value);
             }
         }
 
@@ -148,7 +148,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_copia_correo; }
             set
             {
-                this.SetValue(ref this.att_txt_copia_correo, value, "txt_copia_correo");
+                this.SetValue(ref this.att_txt_copia_correo, value);
             }
         }
 
@@ -158,7 +158,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_copia_correo_ph; }
             set
             {
-                this.SetValue(ref this.att_txt_copia_correo_ph, value, "txt_copia_correo_ph");
+                this.SetValue(ref this.att_txt_copia_correo_ph, value);
             }
         }
 
@@ -169,7 +169,7 @@ namespace BrariTor.ViewModels
             get { return this.att_vi_doc_enviados; }
             set
             {
-                this.SetValue(ref this.att_vi_doc_enviados, value, "vi_doc_enviados");
+                this.SetValue(ref this.att_vi_doc_enviados, value);
             }
         }
 
@@ -179,7 +179,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_doc_enviados; }
             set
             {
-                this.SetValue(ref this.att_txt_doc_enviados, value, "txt_doc_enviados");
+                this.SetValue(ref this.att_txt_doc_enviados, value);
             }
         }
 
@@ -190,7 +190,7 @@ namespace BrariTor.ViewModels
             get { return this.att_vi_doc_no_enviados; }
             set
             {
-                this.SetValue(ref this.att_vi_doc_no_enviados, value, "vi_doc_no_enviados");
+                this.SetValue(ref this.att_vi_doc_no_enviados, value);
             }
         }
 
@@ -200,7 +200,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_doc_no_enviados; }
             set
             {
-                this.SetValue(ref this.att_txt_doc_no_enviados, value, "txt_doc_no_enviados");
+                this.SetValue(ref this.att_txt_doc_no_enviados, value);
             }
         }
 
@@ -210,7 +210,7 @@ namespace BrariTor.ViewModels
             get { return this.att_vi_doc_info; }
             set
             {
-                this.SetValue(ref this.att_vi_doc_info, value, "vi_doc_info");
+                this.SetValue(ref this.att_vi_doc_info, value);
             }
         }
 
@@ -220,7 +220,7 @@ namespace BrariTor.ViewModels
             get { return this.att_txt_doc_info; }
             set
             {
-                this.SetValue(ref this.att_txt_doc_info, value, "txt_doc_info");
+                this.SetValue(ref this.att_txt_doc_info, value);
             }
         }
 

@@ -44,7 +44,7 @@ namespace BrariTor.ViewModels
             get { return this.att_sbr_documentos; }
             set
             {
-                this.SetValue(ref this.att_sbr_documentos, value, "sbr_documentos");
+                this.SetValue(ref this.att_sbr_documentos, value);
                 this.sbr_cmd_documentos_Command();
             }
         }
@@ -56,7 +56,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_documento_seleccionado; }
             set
             {
-                this.SetValue(ref this.att_lv_documento_seleccionado, value, "lv_documento_seleccionado");
+                this.SetValue(ref this.att_lv_documento_seleccionado, value);
                 this.DocumentoSeleccionado();
             }
         }
@@ -67,7 +67,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_documentos; }
             set
             {
-                this.SetValue(ref this.att_lv_documentos, value, "lv_documentos");
+                this.SetValue(ref this.att_lv_documentos, value);
             }
         }
 
@@ -78,7 +78,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_linea_seleccionada; }
             set
             {
-                this.SetValue(ref this.att_lv_linea_seleccionada, value, "lv_linea_seleccionada");
+                this.SetValue(ref this.att_lv_linea_seleccionada, value);
                 this.LineaSeleccionada();
             }
         }
@@ -89,7 +89,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_linea; }
             set
             {
-                this.SetValue(ref this.att_lv_linea, value, "lv_linea");
+                this.SetValue(ref this.att_lv_linea, value);
             }
         }
 
@@ -100,7 +100,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_linea_seleccionada_recibo; }
             set
             {
-                this.SetValue(ref this.att_lv_linea_seleccionada_recibo, value, "lv_linea_seleccionada_recibo");
+                this.SetValue(ref this.att_lv_linea_seleccionada_recibo, value);
                 this.LineaSeleccionada();
             }
         }
@@ -111,7 +111,7 @@ namespace BrariTor.ViewModels
             get { return this.att_lv_linea_recibo; }
             set
             {
-                this.SetValue(ref this.att_lv_linea_recibo, value, "lv_linea_recibo");
+                this.SetValue(ref this.att_lv_linea_recibo, value);
             }
         }
 
