@@ -149,41 +149,41 @@ namespace BrariTor.Services
                 // TUsuario, the Tem tables, TImpresora and TTipoCambio are cleared for all users.
                 // The catalogue and credit tables are cleared only for the session user.
                 case "TUsuario":
-                    var statement1 = await this.connection.QueryAsync<TUsuario>("delete from [TUsuario]", new object[] { });
+                    await this.connection.QueryAsync<TUsuario>("delete from [TUsuario]", new object[] { });
                     break;
                 case "TClientes":
-                    var statement2 = await this.connection.QueryAsync<TClientes>("delete from [TClientes] where Usuario = ?", new object[] { Usuario });
+                    await this.connection.QueryAsync<TClientes>("delete from [TClientes] where Usuario = ?", new object[] { Usuario });
                     break;
                 case "TProductos":
-                    var statement3 = await this.connection.QueryAsync<TProductos>("delete from [TProductos] where Usuario = ?", new object[] { Usuario });
+                    await this.connection.QueryAsync<TProductos>("delete from [TProductos] where Usuario = ?", new object[] { Usuario });
                     break;
                 case "TPrecios":
-                    var statement4 = await this.connection.QueryAsync<TPrecios>("delete from [TPrecios] where Usuario = ?", new object[] { Usuario });
+                    await this.connection.QueryAsync<TPrecios>("delete from [TPrecios] where Usuario = ?", new object[] { Usuario });
                     break;
                 case "TExistencias":
-                    var statement5 = await this.connection.QueryAsync<TExistencias>("delete from [TExistencias] where Usuario = ?", new object[] { Usuario });
+                    await this.connection.QueryAsync<TExistencias>("delete from [TExistencias] where Usuario = ?", new object[] { Usuario });
                     break;
                 case "TCreditoPendiente":
-                    var statement6 = await this.connection.QueryAsync<TCreditoPendiente>("delete from [TCreditoPendiente] where Usuario = ?", new object[] { Usuario });
+                    await this.connection.QueryAsync<TCreditoPendiente>("delete from [TCreditoPendiente] where Usuario = ?", new object[] { Usuario });
                     break;
                 case "TLineasTem":
                     // Clearing the cart lines also clears their tax rows, which are keyed by the
                     // same Linea numbers. Otherwise stale taxes would attach to reused line
                     // numbers.
-                    var statement7 = await this.connection.QueryAsync<TLineasTem>("delete from [TLineasTem]", new object[] { });
-                    var statement8 = await this.connection.QueryAsync<TImpuestosTem>("delete from [TImpuestosTem]", new object[] { });
+                    await this.connection.QueryAsync<TLineasTem>("delete from [TLineasTem]", new object[] { });
+                    await this.connection.QueryAsync<TImpuestosTem>("delete from [TImpuestosTem]", new object[] { });
                     break;
                 case "TReferenciasTem":
-                    var statement9 = await this.connection.QueryAsync<TExistencias>("delete from [TReferenciasTem]", new object[] { });
+                    await this.connection.QueryAsync<TReferenciasTem>("delete from [TReferenciasTem]", new object[] { });
                     break;
                 case "TLineasRecibosTem":
-                    var statement10 = await this.connection.QueryAsync<TLineasRecibosTem>("delete from [TLineasRecibosTem]", new object[] { });
+                    await this.connection.QueryAsync<TLineasRecibosTem>("delete from [TLineasRecibosTem]", new object[] { });
                     break;
                 case "TImpresora":
-                    var statement11 = await this.connection.QueryAsync<TImpresora>("delete from [TImpresora]", new object[] { });
+                    await this.connection.QueryAsync<TImpresora>("delete from [TImpresora]", new object[] { });
                     break;
                 case "TTipoCambio":
-                    var statement12 = await this.connection.QueryAsync<TTipoCambio>("delete from [TTipoCambio]", new object[] { });
+                    await this.connection.QueryAsync<TTipoCambio>("delete from [TTipoCambio]", new object[] { });
                     break;
             }
         }
