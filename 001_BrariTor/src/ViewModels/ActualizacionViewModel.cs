@@ -688,8 +688,8 @@ namespace BrariTor.ViewModels
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         fila = Utility.ToObject<TClientes>(row);
-                        // Each stored row is tagged with the current user. The delete above clears
-                        // the whole table, not only this user's rows.
+                        // Each stored row is tagged with the current user, whose rows the delete
+                        // above cleared.
                         fila.Usuario = MVM._Usuario.Usuario;
                         await dataService.Insert<TClientes>(fila);
                     }

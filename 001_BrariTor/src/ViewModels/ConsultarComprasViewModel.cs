@@ -259,8 +259,8 @@ namespace BrariTor.ViewModels
 
         private async Task Actualizar(string tabla)
         {
-            // Disables the refresh control while a load is running. Line 284 turns it back on
-            // after both success and failure, because the catch does not rethrow.
+            // Disables the refresh control while a load is running. The last line turns it back
+            // on after both success and failure, because the catch does not rethrow.
             ena_actualizar = false;
             try
             {
@@ -352,15 +352,15 @@ namespace BrariTor.ViewModels
             List<clasePicker> lista = new List<clasePicker>();
             try
             {
-                DataSet ds2 = new DataSet();
-                ds2 = DependencyService.Get<IWS>().BuscarListaTipoCompras(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor);
+                DataSet ds = new DataSet();
+                ds = DependencyService.Get<IWS>().BuscarListaTipoCompras(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor);
 
-                if (ds2.Tables[0].Rows.Count > 0)
+                if (ds.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow row in ds2.Tables[0].Rows)
+                    foreach (DataRow row in ds.Tables[0].Rows)
                     {
-                        // Key and Value are both the purchase-type text. Matching at line 580 uses
-                        // Key, and saving also sends Key.
+                        // Key and Value are both the purchase-type text. The edit matches on Key,
+                        // and saving also sends Key.
                         lista.Add(new clasePicker() { Key = row["TipoCompra"].ToString(), Value = row["TipoCompra"].ToString() });
                     }
                 }
@@ -399,8 +399,8 @@ namespace BrariTor.ViewModels
 
         public List<clasePicker> ObtenerVerificado()
         {
-            // Key and Value are the same. Line 598 matches the stored flag against Value without
-            // regard to case, and line 858 saves Key.
+            // Key and Value are the same. The edit matches the stored flag against Value without
+            // regard to case, and saving sends Key.
             return new List<clasePicker>{
                 new clasePicker { Key = "Si", Value = "Si" },
                 new clasePicker { Key = "No", Value = "No" },
@@ -412,15 +412,15 @@ namespace BrariTor.ViewModels
             List<clasePicker> lista = new List<clasePicker>();
             try
             {
-                DataSet ds2 = new DataSet();
-                ds2 = DependencyService.Get<IWS>().BuscarListaSucursales(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor);
+                DataSet ds = new DataSet();
+                ds = DependencyService.Get<IWS>().BuscarListaSucursales(MVM._Usuario.Usuario, MVM._Usuario.Contrasena, MVM._Usuario.CedulaEmisor);
 
-                if (ds2.Tables[0].Rows.Count > 0)
+                if (ds.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow row in ds2.Tables[0].Rows)
+                    foreach (DataRow row in ds.Tables[0].Rows)
                     {
-                        // Branch Key and Value are identical, so matching on Value (line 607) and
-                        // saving Key (line 862) use the same text.
+                        // Branch Key and Value are identical, so matching on Value in the edit and
+                        // saving Key use the same text.
                         lista.Add(new clasePicker() { Key = row["Sucursal"].ToString(), Value = row["Sucursal"].ToString() });
                     }
                 }

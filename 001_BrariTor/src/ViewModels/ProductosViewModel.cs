@@ -60,22 +60,22 @@ namespace BrariTor.ViewModels
         }
         public List<clasePicker> ObtenerSiNo()
         {
-            List<clasePicker> us = new List<clasePicker>();
+            List<clasePicker> lista = new List<clasePicker>();
 
-            us.Add(new clasePicker()
+            lista.Add(new clasePicker()
             {
                 Key = "1",
                 Value = "Si"
             });
 
-            us.Add(new clasePicker()
+            lista.Add(new clasePicker()
             {
                 Key = "0",
                 Value = "No"
             });
 
             pck_pm_servicio_sel_idx = 1;
-            return us;
+            return lista;
         }
         public async void BuscarCabys()
         {
