@@ -131,7 +131,7 @@ namespace BrariTor.Droid
             // This is the simplest round trip to the service; an exception here means the endpoint
             // could not be reached or answered with a fault.
             msj = WS_App.VerificaEstadoWS();
-            return msj;;
+            return msj;
         }
 
         #region Métodos del servicio web
